@@ -1,0 +1,16 @@
+using RENDALOR.MolGraph.Declarations.Extesions;
+using RENDALOR.MolGraph.Declarations.Parsable;
+using RENDALOR.MolGraph.Declarations.Atom;
+using RENDALOR.MolGraph.Declarations.Archetype;
+
+namespace RENDALOR.MolGraph.Declarations.Search
+{
+    public static class SmartAtomAromaticityExt
+    {
+        public static bool Match(this SmartAtomAromacity aromaticity, bool aromatic)
+        {
+            return aromaticity == SmartAtomAromacity.Any ||
+                (aromatic ? aromaticity == SmartAtomAromacity.Aromatic : aromaticity == SmartAtomAromacity.Aliphatic);
+        }
+    }
+}

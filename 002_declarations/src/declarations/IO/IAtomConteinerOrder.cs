@@ -1,0 +1,7 @@
+namespace RENDALOR.MolGraph.Declarations
+{
+    public interface IAtomConteinerOrder
+    {
+        int[] OrderedAtoms(IEditableAtomsGraph molecule);
+    }
+}

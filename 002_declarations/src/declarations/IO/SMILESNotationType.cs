@@ -1,0 +1,23 @@
+using System;
+
+namespace RENDALOR.MolGraph.Declarations
+{
+    /// <summary>
+    /// Exported molecular notation
+    /// </summary>
+    public enum SMILESNotationType
+    {
+        /// <summary> OASIS SMILES notation </summary>
+        OasisSMILES,
+
+        /// <summary>  Oasis fragment SMILES </summary>
+        OasisFragmentSMILES,
+
+        OasisScreen,
+
+        /// <summary>  Daylight SMILES (Version 2001.3 April 21, 2009) </summary>
+        Dayligth,
+
+        DaylightFragmentSMILES
+    }
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using RENDALOR.Extensions;
+using RENDALOR.MolGraph.Declarations;
+
+namespace RENDALOR.MolGraph.SMILES
+{
+    public class ReplaceCycleIndices : ICycleIndicesNotation
+    {
+        protected bool ReuseCycIndicies;
+        protected int CycleInit = 0;
+
+        public ReplaceCycleIndices(bool reuseCycles)
+        {
+            ReuseCycIndicies = reuseCycles;
+        }
+
+        public virtual string ReplaceCycle(string smiles)
+        {
+            int counter = CycleInit;
+            char[] chars = smiles.ToCharArray();
+            var unique = new HashSet<int>();
+            var cycles = new Dictionary<int, CycleIndex>();
+            for (int i = 0; i < smiles.Length; i++)
+            {
+                if (chars[i] == '[')
+                {
+                    int j = i + 1;
+                    while (j < smiles.Length && char.IsDigit(smiles[j])) j++;
+                    if (chars[j] == ']')
+                    {
+                        int cycElength = j - (i + 1);
+                        int cyclIndex = int.Parse(smiles.Substring(i + 1, cycElength));
+                        if (cycles.ContainsKey(cyclIndex))
+                        {
+                            if (ReuseCycIndicies) unique.Remove(cycles[cyclIndex].NewIndex);
+                            counter = Math.Min(counter, cycles[cyclIndex].NewIndex - 1);
+                        }
+                        else
+                        {
+                            while (unique.Contains(counter = counter + 1)) { }
+                            cycles.Add(cyclIndex, new CycleIndex(i, cyclIndex, cycElength, counter));
+                            unique.Add(counter);
+                        }
+                        i = j;
+                    }
+                }
+            }
+
+            foreach (var cycle in cycles.Values)
+            {
+                string toReplace, replace;
+                toReplace = cycle.SmiCycleIndex.ToString();
+                replace = cycle.NewIndex.SMILESRing();
+                smiles = smiles.Replace("[" + toReplace + "]", replace);
+            }
+
+            return smiles;
+        }
+    }
+}

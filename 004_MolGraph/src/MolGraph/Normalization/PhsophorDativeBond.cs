@@ -1,0 +1,97 @@
+using RENDALOR.MolGraph.AtomValidation;
+using RENDALOR.MolGraph.Declarations;
+using System.Linq;
+
+namespace RENDALOR.MolGraph.Normalization
+{
+    public class PhsophorDativeBond : ModifierBaseImplcs, IModifyAtomAdjacent
+    {
+        public bool DecrementHydrogens { get; }
+        public bool Unify { get; }
+        public bool AllowDisconectAtoms { get; }
+
+        private     static readonly BondType[] BondTypes = new BondType[] { BondType.Single, BondType.Double, BondType.DoubleD };
+
+        public PhsophorDativeBond(bool worksOnDefinedMolecule, bool allowDisconectAtoms,bool unify)
+            : base("Phsophor.Covalence.To.DativeBond",1)
+        {
+            DecrementHydrogens = worksOnDefinedMolecule;
+            Unify = unify;
+            AllowDisconectAtoms = allowDisconectAtoms;
+        }
+
+        public bool AnalyseAtom(IEditableConnectedAtom atom)
+        {
+            if(atom.Element!=ChemicalElement.PHOSPHOR)
+                return false;
+            else if(!Unify &&atom.Charge!=0)
+                return false;
+            switch (atom.UsedCovalentBondsCode())
+            {
+                case 6:
+                    return Unify && atom.Charge == AtomQualifiers.Charges.Positive;
+                case 8:
+                    return true;
+            }
+            return false;
+        }
+
+        private bool DefineCharges(IEditableConnectedAtom atom)
+        {
+            if (atom.Charge == AtomQualifiers.Charges.Positive)
+            {
+                var bond = atom.Links.FirstOrDefault(x => x.ToAtom.Charge.IsNegative());
+                if(bond !=null && (bond.ToAtom.Element == ChemicalElement.NITROGEN ||
+                   bond.ToAtom.Element == ChemicalElement.CARBON ||
+                   bond.ToAtom.Element == ChemicalElement.SULFUR))
+                {
+                    BondType newbond = bond.Bond.DecrementBond();
+                    if (newbond == BondType.Unknown)
+                        return false;
+                    atom.SetBond(bond.ToAtom, newbond);
+                    newbond = bond.Bond.IncrementBond();
+                    if (newbond == BondType.Unknown)
+                        return false;
+                    atom.SetBond(bond.ToAtom, newbond);
+
+                    bond.ToAtom.Charge = AtomQualifiers.Charges.Neutral;
+                    atom.Charge = AtomQualifiers.Charges.Neutral;
+                    return true;
+                }
+
+            }
+            else if (atom.Links.Count == 3)
+            {
+                var bond = atom.Links.FirstOrDefault(x => x.ToAtom.Element == ChemicalElement.CARBON && x.Bond == BondType.Double && atom.Charge.IsNeutral());
+                if (bond != null)
+                {
+                    var newbondType = bond.Bond.DecrementBond();
+                    atom.SetBond(bond.ToAtom, newbondType);
+                    bond.ToAtom.Charge = AtomQualifiers.Charges.Negative;
+                    atom.Charge = AtomQualifiers.Charges.Positive;
+                    return true;
+                }
+            }
+
+            return false;
+        }
+
+
+        public override void Modify(IEditableAtomsGraph container)
+        {
+            foreach(var atom in container)
+            {
+                if(AnalyseAtom(atom))
+                    DefineCharges(atom);
+            }
+        }
+
+
+        public override string Description()
+        {
+            return "Transforms Nitrogen V5 to V4+";
+        }
+
+        public bool Modify(AtomAdjacent atom) => AnalyseAtom(atom) && DefineCharges(atom);
+    }
+}

@@ -1,0 +1,70 @@
+#region Using Directives
+
+#region Using Directives
+
+using RENDALOR.Extensions;
+using RENDALOR.MolGraph.Declarations;
+
+#endregion
+
+#endregion
+
+namespace RENDALOR.MolGraph.Stereo
+{
+    public static class NodeStereoRelatedExtension
+    {
+        public static int Permutations(this IConnectedAtom value, System.Comparison<IAtomLink> compare)
+        {
+            var all = 0;
+            for (var i = 1; i < value.Links.Count; i++)
+            {
+                if (compare(value.Links[i - 1], value.Links[i]) > 0)
+                {
+                    all++;
+                }
+            }
+            return all;
+        }
+
+        public static int MinimumNeibour(this IConnectedAtom atomAdjacent)
+        {
+            var minimal = atomAdjacent.Links[0].ToAtom.Number;
+            for (var i = 1; i < atomAdjacent.Links.Count; i++)
+            { if (atomAdjacent.Links[i].ToAtom.Number < minimal)
+                   minimal = atomAdjacent.Links[i].ToAtom.Number;
+            }
+            return minimal;
+        }
+
+
+        [System.Obsolete]
+        public static AtomQualifiers.Parity ParityReorder(this IConnectedAtom node)
+        {
+            switch (node.Parity)
+            {
+                case AtomQualifiers.Parity.Unspecified:
+                    return AtomQualifiers.Parity.Unspecified;
+
+                case AtomQualifiers.Parity.Counter_Clockwises:
+                case AtomQualifiers.Parity.Clockwiese:
+                    var altered = node.Parity;
+
+                    if (node.Links.Count == 3)
+                    {
+                        if (node.MinimumNeibour() > node.Number)
+                        {
+                            altered = node.Parity.Invert();
+                        }
+                    }
+
+                    if (Permutations(node, StereoHelper.Compare).Odd())
+                    {
+                        altered = altered.Invert();
+                    }
+
+                    return altered;
+            }
+            return node.Parity;
+        }
+    }
+}

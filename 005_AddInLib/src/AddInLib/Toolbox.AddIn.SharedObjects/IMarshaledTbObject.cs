@@ -1,0 +1,7 @@
+namespace Toolbox.AddIn.ScharedObjects
+{
+    public interface IMarshaledTbObject
+    {
+        void SetOptions(string newOptions);
+    }
+}

@@ -1,0 +1,33 @@
+using System.Windows;
+using StructureMap;
+using System;
+
+namespace Toolbox.DatabaseCopy4 {
+    /// <summary>
+    /// Interaction logic for App.xaml
+    /// </summary>
+    public partial class App : Application {
+        IContainer _container = new Container();
+
+        public string Error { get; private set; }
+
+        public IContainer Container { get { return _container; } }
+
+        protected override void OnStartup(StartupEventArgs e)
+        {
+
+            Error = string.Empty;
+
+            try
+            {
+                //Configure structure map  
+                StructureMapBootstrap.LoadContainer(_container);
+            }
+            catch (Exception ex)
+            {
+                Error = ex.Message;
+               
+            }
+        }
+    }
+}

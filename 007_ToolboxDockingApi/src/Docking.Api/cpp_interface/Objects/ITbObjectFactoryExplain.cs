@@ -1,0 +1,8 @@
+namespace Toolbox.Docking.Api.Objects
+{
+    public interface ITbObjectFactoryExplain : ITbObjectFactory
+    {
+        string ClientExplainModule { get; }
+    }
+
+}

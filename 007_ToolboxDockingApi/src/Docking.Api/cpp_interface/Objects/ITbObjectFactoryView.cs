@@ -1,0 +1,7 @@
+namespace Toolbox.Docking.Api.Objects
+{
+    public interface ITbObjectFactoryView : ITbObjectFactory
+    {
+        string ClientViewModule { get; }
+    }
+}

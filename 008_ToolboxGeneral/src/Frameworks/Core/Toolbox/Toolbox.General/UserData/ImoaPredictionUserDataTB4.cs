@@ -1,0 +1,24 @@
+using System;
+
+namespace Toolbox.General.UserData
+{
+    [Serializable]
+    public class ImoaPredictionUserDataTB4 : PredictionUserDataTB4
+    {
+        public ImoaPredictionUserDataTB4()
+        {
+        }
+
+        public ImoaPredictionUserDataTB4(PredictionUserDataTB4 other) : base(other)
+        {
+        }
+        /// <summary>
+        /// Provides a shallow copy of the class instance.
+        /// </summary>
+        /// <returns>A copy of the instance.</returns>
+        public override object Clone()
+        {
+            return new ImoaPredictionUserDataTB4(this);
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+
+namespace Toolbox.General.UserData
+{
+    [Serializable]
+    public class TAPredictionUserDataTB4 : PredictionUserDataTB4
+    {
+        public TAPredictionUserDataTB4()
+        {
+        }
+
+        public TAPredictionUserDataTB4(PredictionUserDataTB4 other) : base(other)
+        {
+        }
+        /// <summary>
+        /// Provides a shallow copy of the class instance.
+        /// </summary>
+        /// <returns>A copy of the instance.</returns>
+        public override object Clone()
+        {
+            return new TAPredictionUserDataTB4(this);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Toolbox.General.Metadata
+{
+    public class ExportQualifier : Attribute
+    {
+        public ExportQualifier() { }
+    }
+}

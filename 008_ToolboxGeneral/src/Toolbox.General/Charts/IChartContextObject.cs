@@ -1,0 +1,5 @@
+namespace Toolbox.General.Charts {
+    public interface IChartContextObject {
+        int ContextId { get; set; }
+    }
+}

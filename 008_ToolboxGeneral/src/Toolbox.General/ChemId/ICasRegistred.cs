@@ -1,0 +1,9 @@
+using RENDALOR.Tools.IDNumbers;
+
+namespace Toolbox.General.ChemId
+{
+    public interface ICasRegistred
+    {
+        CasNumber Cas { get; }
+    }
+}

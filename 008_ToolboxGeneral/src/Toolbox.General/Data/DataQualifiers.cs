@@ -1,0 +1,106 @@
+using System;
+
+namespace Toolbox.General.Data
+{
+	/// <summary>
+	/// Determines how to interpret floating point values stored in a <see cref="DataRow"/> column.
+	/// </summary>
+    [Serializable]
+    public enum DataQualifier
+	{
+		/// <summary>
+		/// No qualification, equals as qualifier.
+		/// </summary>
+        None = 0,
+		/// <summary>
+		/// Qualifies the value as an exact value
+		/// </summary>
+		Equal = 1,
+		/// <summary>
+		/// Qualifies the value as less or equal than the value <see cref="DataRow.Value"/>
+		/// (= smaller than '', often used to mark experiments below a signal noise).
+		/// </summary>
+		LessOrEqual = 3,
+		/// <summary>
+		/// Qualifies the value as smaller than <see cref="DataRow.Value"/>. (&lt;)
+		/// </summary>
+		Lower = 4,
+		/// <summary>
+		/// Qualifies the value as greater than <see cref="DataRow.Value"/>. (&gt;)
+		/// </summary>
+        Greater = 5,
+		/// <summary>
+		/// Qualifies the value as greater than, or equal to the value <see cref="DataRow.Value"/>.
+		/// </summary>
+		GreaterOrEqual = 6,
+		/// <summary>
+		/// Qualifies the value as not equal to the value of <see cref="DataRow.Value"/>.
+		/// </summary>
+		NotEqual = 7,
+		/// <summary>
+		/// Qualifies the value as 'approximately' equal (~, ungefähr)
+		/// </summary>
+		Circa = 8,
+		ClosedRange = 10,
+	}
+
+	/// <summary>
+	/// Stores the way how the data was created.
+	/// </summary>
+	[Serializable]
+	public enum DataType
+	{
+		Undefined							 = 0,
+		Measured							 = 1,
+		PredictionReadAcross				 = 2,
+		PredictionSimpleReadAcross			 = 3,
+		PredictionTrendAnalysis				 = 4,
+		PredictionQsar						 = 5,
+		PredictionIndependentMoa			 = 6,
+		PredictionSimilarMoa				 = 7,
+		/// <summary>
+		/// A measured value used in prediction - created via the QsarData table or a qsar measured descriptor.
+		/// </summary>
+		QsarMeasured						 = 8,
+		MeasuredBySmiles					 = 9,
+		Calculated							 = 10,
+	}
+
+	/// <summary>
+	/// Contains string constants for matching the measured data within scripts and xml-files (e.g. NetSerializer files)
+	/// in optimized way.
+	/// </summary>
+	/// <remarks>
+	/// You can use these constants in portable <see cref="System.IEquatable{T}"/> comparison functions in order
+	/// to assign the column identifier into the constant values at their compile time.
+	/// </remarks>
+	public static class MeasuredDataTypeConsts
+	{
+		public const string MeanValue = "MeanValue";
+		public const string MaxValue = "MaxValue";
+		public const string MinValue = "MinValue";
+		public const string MinQualifier = "MinQualifier";
+		public const string MaxQualifier = "MaxQualifier";
+		public const string MeanQualifier = "MeanQualifier";
+		public const string Unit = "Unit";
+		public const string ScaleValue = "ScaleValue";
+		public const string Scale = "Scale";
+	}
+
+	/// <summary>
+	/// Defines the structure and action to be taken for the declared data structure.
+	/// </summary>
+	public enum SubstanceMode {
+		/// <summary>
+		/// The algorithm considers the same structures with the same valence and charge as the equal ones.
+		/// </summary>
+		BySubstance,
+		/// <summary>
+		/// The algorithm exactly interpretes the way how the structure was drawn. In case that the manner
+		/// how two structures were drawn was different, it considers these structures as different and thus
+		/// allows to store all the drawings separately.
+		/// </summary>
+		BySmiles
+	}
+
+}

@@ -1,0 +1,10 @@
+using Toolbox.General.Metadata;
+
+namespace Toolbox.General.EndpointTree
+{
+    public interface IDesignation : System.IEquatable<IDesignation>
+    {
+        IRigidPath RigidPath { get; }
+        IDescription Description { get; }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace Toolbox.General.System
+{
+    [AttributeUsage(AttributeTargets.Assembly)]
+    public class AssemblyToolboxModuleAttribute : Attribute
+    {
+
+    }
+}

@@ -1,0 +1,11 @@
+using Toolbox.General.Attributes;
+
+namespace Toolbox.General.System
+{
+    public sealed class ToolboxServerModuleAttribute :ToolboxModuleAttribute
+    {
+        public ToolboxServerModuleAttribute(bool required, bool allowMultipleImlementations, string displayName):base(required, allowMultipleImlementations, displayName)
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace RENDALOR.Toolbox.Interfaces.Predictions.Specific
+{
+    public interface IReportExplainImageItem : IReportExplainItem
+    {
+        float? WidthScalePercentage { get; }
+        IToolboxPredictionImage Image { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace RENDALOR.Toolbox.Interfaces.ToolboxObjects
+{
+    public interface IObjectWrapper
+    {
+        IToolboxObject Origin { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace RENDALOR.Toolbox.Interfaces.ToolboxObjects
+{
+    public interface IToolboxViewable
+    {
+        string ClientViewModule { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace RENDALOR.Toolbox.Interfaces.ToolboxObjects.Profiling
+{
+    public interface ICacheableProfiler : IToolboxProfiler
+    {
+        int Hash { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.IO;
+
+namespace RENDALOR.Toolbox.Interfaces.Predictions
+{
+    public interface IToolboxPredictionImage
+    {
+        MemoryStream ImageContent { get; }
+    }
+}

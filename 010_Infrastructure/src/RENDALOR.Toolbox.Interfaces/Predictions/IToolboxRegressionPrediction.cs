@@ -1,0 +1,7 @@
+namespace RENDALOR.Toolbox.Interfaces.Predictions
+{
+    public interface IToolboxRegressionPrediction : IToolboxAnaloguesPrediction
+    {
+        string ModelEquation { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace RENDALOR.Toolbox.Interfaces.Predictions
+{
+    public enum ToolboxMixturePredictionType
+    {
+        Decomposition,
+        MetabolicSet,
+        TautomericSet
+    }
+}

@@ -1,0 +1,8 @@
+namespace RENDALOR.Toolbox.Interfaces.ToolboxObjects.Qsars
+{
+    public enum QsarPredictionMethod
+    {
+        Equation,
+        UrlLink
+    }
+}

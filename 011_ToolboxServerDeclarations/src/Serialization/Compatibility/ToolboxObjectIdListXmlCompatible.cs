@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using System.Xml;
+using System.Xml.Schema;
+using System.Xml.Serialization;
+using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
+using RENDALOR.Toolbox.Server.Declarations.Serialization.DataContract;
+
+// ReSharper disable InvertIf
+
+namespace RENDALOR.Toolbox.Server.Declarations.Serialization.Compatibility
+{
+    public class ToolboxObjectIdListXmlCompatible : List<ToolboxObjectId>, IXmlSerializable
+    {
+        public XmlSchema GetSchema()
+        {
+            return null;
+        }
+
+        public void ReadXml(XmlReader reader)
+        {
+            var doc = new XmlDocument();
+            doc.Load(reader);
+
+            var docRootElement = doc.DocumentElement ?? throw new SerializationException();
+            if (docRootElement.ChildNodes.Count == 0)
+                return;
+
+            XmlNode listNode = docRootElement;
+            if (docRootElement.ChildNodes[0].LocalName == ToolboxObjectIdListDataContract.XmlNodeName)
+            {
+                if (docRootElement.ChildNodes.Count > 1)
+                    throw new SerializationException();
+
+                listNode = docRootElement.ChildNodes[0];
+            }
+
+            for (int i = 0; i < listNode.ChildNodes.Count; i++)
+            {
+                var tbIdNode = listNode.ChildNodes[i];
+                var toolboxObjectId = SerializationTools.ReadToolboxObjectIdFromXml(tbIdNode);
+                if (toolboxObjectId != null)
+                    Add(toolboxObjectId);
+            }
+        }
+
+        public void WriteXml(XmlWriter writer)
+        {
+            var dataContract = new ToolboxObjectIdListDataContract(this);
+            var dataContractSerializer = new DataContractSerializer(typeof(ToolboxObjectIdListDataContract));
+            dataContractSerializer.WriteObject(writer, dataContract);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace RENDALOR.Toolbox.Server.Declarations.ChemList
+{
+    public enum PositionalDataSource
+    {
+        ExtractFromDb,
+        UseParentProducers,
+        UseOwnProducers
+    }
+
+
+}

@@ -1,0 +1,5 @@
+namespace RENDALOR.Toolbox.Server.Declarations.ChemList
+{
+    public enum ProviderChange
+    { Added, Removed }
+}

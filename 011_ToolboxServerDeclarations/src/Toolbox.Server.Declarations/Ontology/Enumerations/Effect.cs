@@ -1,0 +1,8 @@
+namespace RENDALOR.Toolbox.Server.Declarations.Ontology.Enumerations
+{
+    [System.Serializable]
+    public enum Effect
+    {
+        Mortality
+    }
+}

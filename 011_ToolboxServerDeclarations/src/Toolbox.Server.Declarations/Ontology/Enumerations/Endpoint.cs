@@ -1,0 +1,9 @@
+namespace RENDALOR.Toolbox.Server.Declarations.Ontology.Enumerations
+{
+    [System.Serializable]
+    public enum Endpoint
+    {
+        Lc50,
+        GeneMutation
+    }
+}

@@ -1,0 +1,9 @@
+namespace RENDALOR.Toolbox.Server.Declarations.Substance.Quantitative
+{
+    public enum NameType
+    {
+        Regular,
+        Iupack,
+        Synonyms
+    }
+}

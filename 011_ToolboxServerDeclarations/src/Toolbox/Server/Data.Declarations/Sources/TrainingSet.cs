@@ -1,0 +1,17 @@
+using Toolbox.General.Substance.QA;
+
+namespace RENDALOR.Toolbox.Server.Declarations.Sources
+{
+    public class TrainingSet : RegisteredSource
+    {
+        public TrainingSet(string name)
+            : base(name, SubstanceSourceQaFlag.NoUserQA)
+        {
+
+        }
+
+        public TrainingSet(Source other)
+            : base(other)
+        { }
+    }
+}
