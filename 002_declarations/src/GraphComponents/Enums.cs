@@ -138,7 +138,7 @@ namespace RENDALOR.MolGraph.Declarations.AtomQualifiers
             }
             else if (charge < 0)
             {
-                return charge == -1 ? "-" : $"{Math.Abs(charge)}-";
+                return charge == -1 ? "-" : $"{System.Math.Abs(charge)}-";
             }
             return "";
         }
@@ -192,7 +192,7 @@ namespace RENDALOR.MolGraph.Declarations.AtomQualifiers
         public static string ToRepeatingSign(this Charges value)
         {
             if (value == Charges.Zero) return string.Empty;
-            return new string(Sign(value), Math.Abs(value.ToInt()));
+            return new string(Sign(value), System.Math.Abs(value.ToInt()));
         }
 
         /// <summary>

@@ -80,7 +80,7 @@ namespace RENDALOR.MolGraph.Declarations.Search
             BondType bondType;
             bondSymbol.Parse(0, false, out bondType);
 
-            byte[] markers = new byte[Math.Max(m.Groups["mark"].Captures.Count, 1)];
+            byte[] markers = new byte[System.Math.Max(m.Groups["mark"].Captures.Count, 1)];
             int markerPos = 0;
             foreach (var mCapture in m.Groups["mark"].Captures)
             {

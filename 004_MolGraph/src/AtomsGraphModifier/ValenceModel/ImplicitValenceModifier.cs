@@ -92,7 +92,7 @@ namespace RENDALOR.MolGraph.ValenceModel
             var valenceExplicit = CalculateExplicitValence(atom);
             if (_countChargeAsUsedValence)
             {
-                valenceExplicit += (Int32)Math.Abs(charge);
+                valenceExplicit += (Int32)System.Math.Abs(charge);
             }
 
             Int32 totalValence = CalculateValence(atom, valenceExplicit);
@@ -106,7 +106,7 @@ namespace RENDALOR.MolGraph.ValenceModel
                 Int32 explicitValence = CalculateExplicitValence(atom);
                 Int32 valence = CalculateValence(atom);
 
-                return Math.Max(0, valence - explicitValence);
+                return System.Math.Max(0, valence - explicitValence);
             }
             catch (ValenceException)
             {

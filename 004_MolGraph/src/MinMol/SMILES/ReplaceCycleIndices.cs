@@ -34,7 +34,7 @@ namespace RENDALOR.MolGraph.SMILES
                         if (cycles.ContainsKey(cyclIndex))
                         {
                             if (ReuseCycIndicies) unique.Remove(cycles[cyclIndex].NewIndex);
-                            counter = Math.Min(counter, cycles[cyclIndex].NewIndex - 1);
+                            counter = System.Math.Min(counter, cycles[cyclIndex].NewIndex - 1);
                         }
                         else
                         {

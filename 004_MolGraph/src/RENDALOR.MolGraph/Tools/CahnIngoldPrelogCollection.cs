@@ -34,7 +34,7 @@ namespace RENDALOR.MolGraph.Tools
             var left = env1.GetPrioritySequence();
             var rigth = env2.GetPrioritySequence();
 
-            var k = Math.Max(left.Count, rigth.Count);
+            var k = System.Math.Max(left.Count, rigth.Count);
 
             if (k == 0) return 0;
 

@@ -50,7 +50,7 @@ namespace RENDALOR.MolGraph.Smart.SubSearch {
         private void RegisterMatch(Stack<MatchBondsPear> stack) {
             if (stack.Count < _maxLen)
                 return;
-            _maxLen = Math.Max(stack.Count, _maxLen);
+            _maxLen = System.Math.Max(stack.Count, _maxLen);
             var freeAtoms1 = _bondsList1.Where((t, i) => !_used1[i]).ToList();
             var freeAtoms2 = _bondsList2.Where((t, i) => !_used2[i]).ToList();
             var correspondence = new MathcBondsSet(stack, freeAtoms1, freeAtoms2);

@@ -64,7 +64,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.ResultProviders.Endpoint
     {
       var aPath = a.DataProducersPath();
       var bPath = b.DataProducersPath();
-      for (var i = 0; i < Math.Max (aPath.Count, bPath.Count); i++)
+      for (var i = 0; i < System.Math.Max (aPath.Count, bPath.Count); i++)
       {
         var aLevel = i < aPath.Count ? aPath [i] : null;
         if (aLevel == null)

@@ -10,7 +10,7 @@ namespace RENDALOR.MolGraph.Algorithms.Data
         private void AddCycleSize(SimpleEdge edge, int cycleSize)
         {
             if (_edgeCycleSize.TryGetValue(edge, out var tmp))
-                _edgeCycleSize[edge] = Math.Max(tmp, cycleSize);
+                _edgeCycleSize[edge] = System.Math.Max(tmp, cycleSize);
             else _edgeCycleSize.Add(edge, cycleSize);
         }
 

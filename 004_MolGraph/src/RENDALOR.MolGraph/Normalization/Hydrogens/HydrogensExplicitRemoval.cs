@@ -29,7 +29,7 @@ namespace RENDALOR.MolGraph.Normalization.Hydrogens
             var numCurrentlyExplicit = (usedCovalentBondsCode + atom.HydrogensExplicit * 2) / 2;
             var numCurrentlyImplicit = (usedCovalentBondsCode + atom.HydrogensImplicit * 2) / 2;
 
-            var covalence = Math.Max(numCurrentlyExplicit, numCurrentlyImplicit);
+            var covalence = System.Math.Max(numCurrentlyExplicit, numCurrentlyImplicit);
             var gNewValence = atomValentStates.FirstOrDefault(x => x >= covalence);
 
             if (atomValentStates.ToList().IndexOf(gNewValence) > 0) return false;

@@ -67,7 +67,7 @@ namespace RENDALOR.MolGraph.Smart
                     StringBuilder builder = new StringBuilder();
                     builder.Append(CanBeNegated && IsNegated ? "!" : "");
                     builder.Append(Value > 0 ? "+" : "-");
-                    int absValue = Math.Abs(Value);
+                    int absValue = System.Math.Abs(Value);
                     if (absValue != 1)
                     {
                         builder.Append(absValue.ToString());

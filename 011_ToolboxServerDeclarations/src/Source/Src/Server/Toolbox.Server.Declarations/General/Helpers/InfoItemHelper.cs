@@ -32,7 +32,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Helpers
             var reportChems = new List<IStructure>();
             if (infoItem.ChemicalsToReport < 0) reportChems.AddRange(chemicals);
             else
-                for (var i = 0; i < Math.Min(infoItem.ChemicalsToReport, chemicals.Count); i++)
+                for (var i = 0; i < System.Math.Min(infoItem.ChemicalsToReport, chemicals.Count); i++)
                     reportChems.Add(chemicals[i]);
             return reportChems;
         }
