@@ -41,7 +41,7 @@ namespace RENDALOR.MolGraph.Declarations.Extesions
             return btype;
         }
 
-        public static bool Parse(string text, int position, bool daylight, out BondType btype)
+        public static bool Parse(this string text, int position, bool daylight, out BondType btype)
         {
             foreach(var regb in _registeredBonds.Values)
             {
@@ -87,7 +87,7 @@ namespace RENDALOR.MolGraph.Declarations.Extesions
         /// <param name="implicitBond">Use daylight format (no explicit bond symbol for implicit bonds)</param>
         /// <param name="notation">Notation: Oasis o Daylight</param>
         /// <returns></returns>
-        public static string SmilesBond(this BondType value, bool implicitBond, SMILESNotationType notation = SMILESNotationType.OasisSMILES)
+        public static string SmilesBond(this BondType value, bool implicitBond = false, SMILESNotationType notation = SMILESNotationType.OasisSMILES)
         {
             if (notation == SMILESNotationType.Dayligth)
             {
@@ -102,7 +102,7 @@ namespace RENDALOR.MolGraph.Declarations.Extesions
         /// <param name="value">The bond type</param>
         /// <param name="implicitBond">Use daylight format (no explicit bond symbol for single bonds)</param>
         /// <returns></returns>
-        public static string DayligthSmilesBond(this BondType value, bool implicitBond)
+        public static string DayligthSmilesBond(this BondType value, bool implicitBond = false)
         {
             if (implicitBond)
             {

@@ -11,7 +11,7 @@ namespace RENDALOR.MolGraph.Declarations.Extesions
     /// </summary>
     public static class StringExtensions
     {
-        public static bool AtPosition(this string sequence, string substring, int position, bool caseSensitive)
+        public static bool AtPosition(this string sequence, string substring, int position = 0, bool caseSensitive = true)
         {
             if (position > sequence.Length)
                 throw new System.IndexOutOfRangeException("IndexAtPosition");

@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using RENDALOR.MolGraph.Declarations;
 using RENDALOR.MolGraph.Declarations.Extesions;
 using RENDALOR.MolGraph.Declarations.Parsable;
@@ -22,7 +24,7 @@ namespace RENDALOR.MolGraph.Smart.Parse
         public static IEnumerable<IAtomParsable> Brackets()
         {
             List<IAtomParsable> list = new List<IAtomParsable>();
-            foreach (ChemicalElement item in System.Enum.GetValues(typeof(ChemicalElement)))
+            foreach (ChemicalElement item in Enum.GetValues<ChemicalElement>().Distinct())
             {
                 if(item.IsRealAtom())
                     list.Add(new AtomEntry(item.Symbol(), item));

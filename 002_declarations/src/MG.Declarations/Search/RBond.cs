@@ -4,7 +4,6 @@ using System.Diagnostics;
 using RENDALOR.MolGraph.Declarations.Exceptions;
 using RENDALOR.MolGraph.Declarations.Extesions;
 using RENDALOR.MolGraph.Declarations.Parsable;
-using RENDALOR.MolGraph.Declarations.Smart.Parser;
 using System.Linq;
 using System.Text.RegularExpressions;
 

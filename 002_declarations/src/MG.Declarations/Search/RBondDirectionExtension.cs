@@ -2,7 +2,6 @@ using System;
 using RENDALOR.MolGraph.Declarations.Exceptions;
 using RENDALOR.MolGraph.Declarations.Extesions;
 using RENDALOR.MolGraph.Declarations.Parsable;
-using RENDALOR.MolGraph.Declarations.Smart.Parser;
 
 namespace RENDALOR.MolGraph.Declarations.Search
 {

@@ -49,5 +49,7 @@ namespace RENDALOR.MolGraph.Declarations
 
         [Description("Aromacity")]
         Aromatic = 0b1_0000_0000,
+
+        NoQualifiers = None,
     }
 }

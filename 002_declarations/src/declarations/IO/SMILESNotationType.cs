@@ -18,6 +18,19 @@ namespace RENDALOR.MolGraph.Declarations
         /// <summary>  Daylight SMILES (Version 2001.3 April 21, 2009) </summary>
         Dayligth,
 
-        DaylightFragmentSMILES
+        DaylightFragmentSMILES,
+
+        /// <summary> Oasis SMILES of an atom with the qualifiers asked for </summary>
+        Oasis,
+
+        /// <summary> Oasis SMILES with extensions </summary>
+        OasisExt,
+
+        /// <summary> Daylight SMILES with extensions </summary>
+        DayligthExt,
+
+        Daylight = Dayligth,
+
+        DaylightSmarts = DaylightFragmentSMILES,
     }
 }

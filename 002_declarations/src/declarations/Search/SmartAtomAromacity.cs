@@ -21,5 +21,16 @@ namespace RENDALOR.MolGraph.Declarations.Search
         /// </summary>
         Aliphatic,
 
+        /// <summary> Aromaticity not stated </summary>
+        NotDefined = 0,
+
+        /// <summary> Write the atom aromatic (lower case) when it is aromatic </summary>
+        Interpret = 4,
+
+        /// <summary> Write the atom without its aromaticity </summary>
+        DoNotInterpret = 5,
+
+        /// <summary> Aromaticity is written by a property: the symbol stays aliphatic </summary>
+        AliphaticOnly = DoNotInterpret,
     }
 }

@@ -62,7 +62,7 @@ namespace RENDALOR.MolGraph.Extensions
                 {
                     metalSaltBuilder.Append('.');
                     atomCounter[pair.Key]--;
-                    metalSaltBuilder.Append(pair.Key.ToString("G"));
+                    metalSaltBuilder.Append(pair.Key.Symbol());
                     if (pair.Value >=2 )metalSaltBuilder.Append(pair.Value); 
                     hydrogenCount++;
                 }
@@ -76,14 +76,14 @@ namespace RENDALOR.MolGraph.Extensions
                         var atomType = pair.Key;
                         
                         if (atomType.CompareTo(ChemicalElement.Hydrogen)<0){
-                            metalSaltBuilder.Append(pair.Key.ToString("G"));
+                            metalSaltBuilder.Append(pair.Key.Symbol());
                             
                             if(atomCounter[pair.Key]>=2) metalSaltBuilder.Append(pair.Value); 
-                            metalSaltBuilder.Append(ChemicalElement.Hydrogen.ToString("G"));}
+                            metalSaltBuilder.Append(ChemicalElement.Hydrogen.Symbol());}
 
                         else{
-                            metalSaltBuilder.Append(ChemicalElement.Hydrogen.ToString("G"));
-                            metalSaltBuilder.Append(pair.Key.ToString("G"));
+                            metalSaltBuilder.Append(ChemicalElement.Hydrogen.Symbol());
+                            metalSaltBuilder.Append(pair.Key.Symbol());
                             if(atomCounter[pair.Key]>=2) metalSaltBuilder.Append(pair.Value);
                         }
                             
@@ -98,9 +98,9 @@ namespace RENDALOR.MolGraph.Extensions
             if (atomCounter.ContainsKey(ChemicalElement.Carbon))
             {
                 if (atomCounter[ChemicalElement.Carbon]>=2)
-                    resultBilder.Append(ChemicalElement.Carbon.ToString("G")+atomCounter[ChemicalElement.Carbon]);
+                    resultBilder.Append(ChemicalElement.Carbon.Symbol()+atomCounter[ChemicalElement.Carbon]);
                 else if (atomCounter[ChemicalElement.Carbon] == 1)
-                    resultBilder.Append(ChemicalElement.Carbon.ToString("G"));
+                    resultBilder.Append(ChemicalElement.Carbon.Symbol());
                 isCarbon = true;
             }
 
@@ -109,21 +109,21 @@ namespace RENDALOR.MolGraph.Extensions
                 if(atomCounter.ContainsKey(ChemicalElement.Hydrogen))
                 {
                     if (atomCounter[ChemicalElement.Hydrogen]>=2)
-                        resultBilder.Append(ChemicalElement.Hydrogen.ToString("G")+atomCounter[ChemicalElement.Hydrogen]);
+                        resultBilder.Append(ChemicalElement.Hydrogen.Symbol()+atomCounter[ChemicalElement.Hydrogen]);
                     else if (atomCounter[ChemicalElement.Hydrogen] == 1)
-                        resultBilder.Append(ChemicalElement.Hydrogen.ToString("G"));    
+                        resultBilder.Append(ChemicalElement.Hydrogen.Symbol());    
                 }
             }
 
-            var listOrderedByValueDescending = atomCounter.OrderBy(z => z.Key.ToString("G"));
+            var listOrderedByValueDescending = atomCounter.OrderBy(z => z.Key.Symbol());
             foreach (var atom in listOrderedByValueDescending)
             {
                 if (isCarbon && (atom.Key == ChemicalElement.Carbon || atom.Key == ChemicalElement.Hydrogen))
                     continue;
                 if (atom.Value >= 2)
-                    resultBilder.Append(atom.Key.ToString("G") + atom.Value);
+                    resultBilder.Append(atom.Key.Symbol() + atom.Value);
                 else if (atom.Value == 1)
-                    resultBilder.Append(atom.Key.ToString("G"));
+                    resultBilder.Append(atom.Key.Symbol());
                 
             }
 

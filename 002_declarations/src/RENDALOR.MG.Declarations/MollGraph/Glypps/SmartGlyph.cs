@@ -1,7 +1,5 @@
 using RENDALOR.MolGraph.Declarations.Extesions;
 using RENDALOR.MolGraph.Declarations.Parsable;
-using RENDALOR.MolGraph.Declarations.Atom;
-using RENDALOR.MolGraph.Declarations.Archetype;
 
 namespace RENDALOR.MolGraph.Declarations.Search
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using RENDALOR.MolGraph.Declarations.Exceptions;
 using RENDALOR.MolGraph.Declarations.Parsable;
-using RENDALOR.MolGraph.Declarations.Smart.Parser;
 using RENDALOR.MolGraph.Declarations.Search;
 
 namespace RENDALOR.MolGraph.Declarations.Parsable

@@ -23,7 +23,9 @@ namespace RENDALOR.MolGraph.Declarations.Parsable.ParseLibrary
 
         T GetUnambiguousEntry(int number);
 
-        bool Parse(string sequence, int fromPos, out int parsedLength, out T entry, bool bypassDaylightQualifiers = false);
+        T GetUnambiguousEntry(BondType bond) => GetUnambiguousEntry((int)bond);
+
+        bool Parse(string sequence, int fromPos, out int parsedLength, out T entry, bool skipDayligth = false);
 
         bool ParseExact(string sequence, int fromPos, int length, out T entry);
     }

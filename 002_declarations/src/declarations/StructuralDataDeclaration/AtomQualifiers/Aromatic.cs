@@ -39,5 +39,13 @@ namespace RENDALOR.MolGraph.Declarations.AtomQualifiers
         /// </summary>
         [Description("Aromatic atom in five atom membered ring")]
         ar5,
+
+        Undefined = undefined,
+
+        /// <summary> Not aromatic: the values above it can be parsed </summary>
+        False = undefined,
+
+        /// <summary> First aromatic value (aromatic atom written in brackets) </summary>
+        Cbracket = ar,
     }
 }

@@ -19,5 +19,16 @@ namespace RENDALOR.MolGraph.Declarations.AtomQualifiers
 
         [Description("Double ammount of local anion charge")]
         DBAnion = -2,
+
+        Zero = None,
+        Neutral = None,
+        NoCharge = None,
+        Positive = Cation,
+        Positive1 = Cation,
+        Plus1 = Cation,
+        Positive2 = DBCation,
+        Negative = Anion,
+        Negative1 = Anion,
+        Minus1 = Anion,
     }
 }

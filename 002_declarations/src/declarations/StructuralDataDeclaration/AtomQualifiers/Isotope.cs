@@ -5,6 +5,11 @@ namespace RENDALOR.MolGraph.Declarations.AtomQualifiers
         None = 0,
 
         /// <summary> Isotope </summary>
-        lbl
+        lbl,
+
+        undefined = None,
+
+        /// <summary> Key of the isotope-label qualifier </summary>
+        Defined = -1,
     }
 }

@@ -182,5 +182,30 @@ namespace RENDALOR.MolGraph.Declarations.AtomQualifiers
         OctaedralAA = -8,
 
         Unspecified = 100,
+
+        // Short (Daylight class) names of the values above
+        Np = None,
+        Any = Unspecified,
+        Th = ThetraedralA,
+        Thi = ThetraedralAA,
+        Clockwiese = ThetraedralA,
+        Counter_Clockwises = ThetraedralAA,
+        Td = Thetraedral3A,
+        Tdi = Thetraedral3AA,
+        Db = DoubleStereoDown,
+        Dbi = DoubleStereoUP,
+        Tp = ThetraedralPositive,
+        Tpi = ThetraedralNegative,
+        Ae = AleneA,
+        Aei = AleneAA,
+        Ac = AleneToTetraedralA,
+        Aci = AleneToTetraedralAA,
+        Sp1 = SqPlanarUShape,
+        Sp2 = SqPlanar4Shape,
+        Sp3 = SqPlanarZShape,
+        Tb = BipiramydalA,
+        Tbi = BipiramydalAA,
+        Oh = OctaedralA,
+        Ohi = OctaedralAA,
     }
 }

@@ -12,6 +12,8 @@ namespace RENDALOR.MolGraph.Declarations.AtomQualifiers
         one = 1,
 
         /// <summary> Two free elctrons </summary>
-        two = 2
+        two = 2,
+
+        Undefined = none,
     }
 }

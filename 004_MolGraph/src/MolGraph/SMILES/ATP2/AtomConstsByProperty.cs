@@ -1,3 +1,4 @@
+using System.Linq;
 using RENDALOR.MolGraph.Declarations.Parsable;
 using RENDALOR.MolGraph.SMILES.Parsable.Entry;
 using System;
@@ -51,7 +52,7 @@ namespace RENDALOR.MolGraph.SMILES.Parsable.ParseLibrary
         public static ICollection<IAtomParsable> WildCards()
         {
             var list = new List<IAtomParsable>();
-            foreach (ChemicalElement item in Enum.GetValues(typeof(ChemicalElement)))
+            foreach (ChemicalElement item in Enum.GetValues<ChemicalElement>().Distinct())
             {
                 list.Add(new AtomEntry(item.Symbol(), item));
             }
@@ -66,7 +67,7 @@ namespace RENDALOR.MolGraph.SMILES.Parsable.ParseLibrary
         public static ICollection<IAtomParsable> Elements()
         {
             var list = new List<IAtomParsable>();
-            foreach (ChemicalElement item in Enum.GetValues(typeof(ChemicalElement)))
+            foreach (ChemicalElement item in Enum.GetValues<ChemicalElement>().Distinct())
             {
                 if (item.IsRealAtom())
                 {

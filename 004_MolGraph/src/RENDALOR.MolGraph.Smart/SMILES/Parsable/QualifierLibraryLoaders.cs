@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using System.Collections.Generic;
 using RENDALOR.MolGraph.Declarations.AtomQualifiers;
@@ -26,7 +27,7 @@ namespace RENDALOR.MolGraph.SMILES.Parsable.ParseLibrary
                 result.Add(new ValentQualifier(value));
             }
 
-            foreach (Aromatic value in Enum.GetValues(typeof(Aromatic)))
+            foreach (Aromatic value in Enum.GetValues<Aromatic>().Distinct())
             {
                 if (value.IsParsable())
                 {
@@ -65,7 +66,7 @@ namespace RENDALOR.MolGraph.SMILES.Parsable.ParseLibrary
 
             var result = new List<IQualifierParsable>();
 
-            foreach (Charges charges in Enum.GetValues(typeof(Charges)))
+            foreach (Charges charges in Enum.GetValues<Charges>().Distinct())
             {
                 if (charges != Charges.NoCharge)
                 {
@@ -102,7 +103,7 @@ namespace RENDALOR.MolGraph.SMILES.Parsable.ParseLibrary
             result.Add(new HydrogenQualifiers());
 
 
-            foreach (Parity value in Enum.GetValues(typeof(Parity)))
+            foreach (Parity value in Enum.GetValues<Parity>().Distinct())
             {
                 if (value.IsParsable())
                 {
@@ -110,7 +111,7 @@ namespace RENDALOR.MolGraph.SMILES.Parsable.ParseLibrary
                 }
             }
 
-            foreach (Radical value in Enum.GetValues(typeof(Radical)))
+            foreach (Radical value in Enum.GetValues<Radical>().Distinct())
             {
                 if (value.IsParsable())
                 {
