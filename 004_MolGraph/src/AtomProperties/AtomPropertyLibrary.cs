@@ -1,5 +1,4 @@
 using System;
-using RENDALOR.MolGraph.ElementsAndSubstances;
 using Newtonsoft.Json;
 
 namespace RENDALOR.MolGraph.AtomPropertiesLibrary {
