@@ -4,6 +4,7 @@
 
 using RENDALOR.Extensions;
 using RENDALOR.MolGraph.Declarations;
+using RENDALOR.MolGraph.Declarations.AtomQualifiers;
 
 #endregion
 
@@ -38,15 +39,15 @@ namespace RENDALOR.MolGraph.Stereo
 
 
         [System.Obsolete]
-        public static AtomQualifiers.Parity ParityReorder(this IConnectedAtom node)
+        public static Declarations.AtomQualifiers.Parity ParityReorder(this IConnectedAtom node)
         {
             switch (node.Parity)
             {
-                case AtomQualifiers.Parity.Unspecified:
-                    return AtomQualifiers.Parity.Unspecified;
+                case Declarations.AtomQualifiers.Parity.Unspecified:
+                    return Declarations.AtomQualifiers.Parity.Unspecified;
 
-                case AtomQualifiers.Parity.Counter_Clockwises:
-                case AtomQualifiers.Parity.Clockwiese:
+                case Declarations.AtomQualifiers.Parity.Counter_Clockwises:
+                case Declarations.AtomQualifiers.Parity.Clockwiese:
                     var altered = node.Parity;
 
                     if (node.Links.Count == 3)

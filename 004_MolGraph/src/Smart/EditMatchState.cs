@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using RENDALOR.MolGraph.Algorithms;
 using RENDALOR.MolGraph.Declarations;
+using RENDALOR.MolGraph.Declarations.Collections;
 using RENDALOR.MolGraph.Declarations.Search;
 using RENDALOR.Threading.Control;
 
@@ -128,7 +129,7 @@ namespace RENDALOR.MolGraph.Smart.SubSearch {
         /// <param name="targetAtom">target atom iwth H</param>
         /// <param name="queryAtom">query atom corresponded to H</param>
         /// <param name="countHAtoms">count H atoms to use</param>
-        public void UseHAtom(IConnectedAtom targetAtom, IConnectedAtom queryAtom, int countHAtoms) {
+        public void UseHAtom(IConnectedAtom targetAtom, IConnectedAtom queryAtom, int countHAtoms = 1) {
             int oldCount = _freeHAtoms[targetAtom];
             if (oldCount < countHAtoms)
                 throw new ArgumentException("Not enough H atoms to use");

@@ -2,7 +2,6 @@ namespace RENDALOR.MolGraph.RingModel.KekuleForms
 {
     using Declarations;
     using Declarations.Extesions;
-    using Molecules;
     using RingModel.HuckelRules;
     using SMILES;
     using SMILES.Parsable.ParseLibrary;

@@ -3,7 +3,6 @@ namespace RENDALOR.MolGraph.RingModel.KekuleForms
     using AtomValidation;
     using Declarations;
     using Declarations.Extesions;
-    using Molecules;
     using RingModel.HuckelRules;
     using System;
     using System.Collections.Generic;

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using RENDALOR.MolGraph.Declarations;
 using RENDALOR.MolGraph.Declarations.Extesions;
+using RENDALOR.MolGraph.Declarations.Search;
 using Xunit;
 
 namespace Toolbox.Tests
@@ -89,6 +90,26 @@ namespace Toolbox.Tests
             Assert.False(BondType.AnyRingBond.CanMatch(false, BondType.Single));
             Assert.True(BondType.AnyRingBond.CanMatch(true, BondType.Single));
             Assert.True(BondType.Any.CanMatch(false, BondType.Triple));
+        }
+
+        [Fact]
+        public void Correspondence_KeepsPairsAndForgetsADisconnectedTarget()
+        {
+            var target = new[] { new AtomAdjacent(ChemicalElement.C), new AtomAdjacent(ChemicalElement.O) };
+            var query = new[] { new AtomAdjacent(ChemicalElement.C) };
+            var correspondence = new Correspondence();
+            correspondence.Add(target[0], query[0]);
+            correspondence.Add(target[1], query[0]);
+
+            var copy = new Correspondence(correspondence);
+            Assert.Equal(new IConnectedAtom[] { target[0], target[1] }, correspondence.GetMappedTargetAtoms(query[0]));
+            Assert.Equal(new IConnectedAtom[] { query[0] }, correspondence.GetQueryAtomsThatMatch(target[1]));
+
+            Assert.False(correspondence.Disconnected(target[1]));
+            Assert.False(correspondence.ContainsTargetAtom(target[1]));
+            Assert.Equal(new IConnectedAtom[] { target[0] }, correspondence.GetMappedTargetAtoms(query[0]));
+            Assert.True(copy.ContainsTargetAtom(target[1]));
+            Assert.True(correspondence.Disconnected(target[1]));
         }
     }
 }

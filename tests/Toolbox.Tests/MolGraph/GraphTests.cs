@@ -1,11 +1,60 @@
+using System.Linq;
+using RENDALOR.MolGraph;
 using RENDALOR.MolGraph.AtomPropertiesLibrary;
+using RENDALOR.MolGraph.Algorithms;
 using RENDALOR.MolGraph.Declarations;
+using RENDALOR.MolGraph.Declarations.AtomQualifiers;
+using RENDALOR.MolGraph.Facades;
 using Xunit;
 
 namespace Toolbox.Tests
 {
     public class GraphTests
     {
+        /// <summary> Heavy-atom chain of the given elements, single bonds. </summary>
+        private static Molecule Chain(Molecule mol, params ChemicalElement[] elements)
+        {
+            IEditableConnectedAtom previous = null;
+            foreach (var element in elements)
+            {
+                var atom = mol.AddAtom(element);
+                if (previous != null) mol.AddBond(previous, atom, BondType.Single);
+                previous = atom;
+            }
+            return mol;
+        }
+
+        [Fact]
+        public void M16_TwoDisconnectedPartsAreAMixtureAndSplit()
+        {
+            var mol = Chain(new Molecule(), ChemicalElement.C, ChemicalElement.C, ChemicalElement.O);
+            Chain(mol, ChemicalElement.O);
+            var analyser = new MixtureAnylizer();
+
+            Assert.True(analyser.IsMixture(mol));
+            var parts = analyser.SplitMixture(mol);
+            Assert.Equal(new[] { 3, 1 }, parts.Select(x => x.Count));
+            Assert.Equal(new[] { "CCO", "O" }, analyser.SplitToSmiles(mol));
+            Assert.False(analyser.IsMixture(Chain(new Molecule(), ChemicalElement.C, ChemicalElement.O)));
+        }
+
+        [Fact]
+        public void M22_ShortestPathsAndFragment()
+        {
+            var mol = Chain(new Molecule(), ChemicalElement.C, ChemicalElement.C, ChemicalElement.C, ChemicalElement.O);
+
+            var paths = new FloydWarshalShortestPaths(mol, (atom, link) => true, link => 1);
+            Assert.Equal(3, paths.Distinaces[0, 3]);
+            Assert.Equal(1, paths.Distinaces[2, 1]);
+            Assert.Equal(new[] { mol[0], mol[1], mol[2], mol[3] }, paths.GetPath(0, 3));
+
+            var fragment = new MoleculeFragment(new IConnectedAtom[] { mol[1], mol[2], mol[3] });
+            Assert.Equal(3, fragment.Count);
+            Assert.Equal(4, fragment.Sum(x => x.Links.Count));
+            Assert.DoesNotContain(fragment, x => mol.Contains(x));
+            Assert.Equal("CCO", fragment.DayligthSMILES);
+        }
+
         [Fact]
         public void M18_AtomPropertiesOfCarbon()
         {
@@ -16,6 +65,57 @@ namespace Toolbox.Tests
             Assert.Equal("C", library.GetElementSymbol(carbon));
             Assert.Equal(13.0, library.GetAtomicWeight(new Atom(ChemicalElement.C) { Isotope = 13 }));
             Assert.Null(library.GetAtomicWeight(new Atom(ChemicalElement.X)));
+        }
+
+        [Fact]
+        public void Container_CloneCopiesAtomsAndBondsWithoutSharing()
+        {
+            var mol = Chain(new Molecule(), ChemicalElement.C, ChemicalElement.N);
+            mol[1].Charge = Charges.Positive;
+
+            var clone = mol.Clone();
+
+            Assert.IsType<Molecule>(clone);
+            Assert.Equal(2, clone.Count);
+            Assert.NotSame(mol[0], clone[0]);
+            Assert.Same(clone[1], clone[0].Links.Single().ToAtom);
+            Assert.Equal(Charges.Positive, clone[1].Charge);
+            clone.Remove(clone[1]);
+            Assert.Equal(2, mol.Count);
+            Assert.Single(mol[0].Links);
+        }
+
+        [Fact]
+        public void Container_RemovingAnAtomRemovesItsBonds()
+        {
+            var mol = Chain(new Molecule(), ChemicalElement.C, ChemicalElement.C, ChemicalElement.O);
+            var first = mol[0];
+            var last = mol[2];
+
+            Assert.True(mol.Remove(mol[1]));
+
+            Assert.Equal(2, mol.Count);
+            Assert.Empty(first.Links);
+            Assert.Empty(last.Links);
+            Assert.Equal(new[] { 1, 2 }, mol.Select(x => x.Number));
+            Assert.Equal("C.O", mol.DayligthSMILES);
+        }
+
+        [Fact]
+        public void Container_CannonicReordersAtoms()
+        {
+            var mol = Chain(new Molecule(), ChemicalElement.O, ChemicalElement.C, ChemicalElement.C);
+            var oxygen = mol[0];
+            var middle = mol[1];
+            var terminal = mol[2];
+
+            mol.Cannonic();
+
+            Assert.Equal(new[] { terminal, oxygen, middle }, mol.ToArray());
+            Assert.Equal(new[] { 1, 2, 3 }, mol.Select(x => x.Number));
+            var other = Chain(new Molecule(), ChemicalElement.C, ChemicalElement.C, ChemicalElement.O);
+            other.Cannonic();
+            Assert.Equal(other.DayligthSMILES, mol.DayligthSMILES);
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.Serialization;
 using RENDALOR.MolGraph.Declarations;
-using RENDALOR.MolGraph.SystemCore;
 
 namespace RENDALOR.MolGraph.Exceptions {
     [Serializable]

@@ -58,10 +58,10 @@ namespace RENDALOR.MolGraph.Stereo
             // Cleanup incorrect double bond parity, reset to unspecified parity
             foreach (var x in container)
             {
-                if (x.Parity.IsDoubleStereo())
+                if (Declarations.AtomQualifiers.ParityExtensions.IsDoubleStereo(x.Parity))
                 {
                     if (x.Links.Any(y => y.Bond.Is(Triple, Aromatic)))
-                        x.Parity = AtomQualifiers.Parity.Unspecified;
+                        x.Parity = Declarations.AtomQualifiers.Parity.Unspecified;
                 }
             }
 

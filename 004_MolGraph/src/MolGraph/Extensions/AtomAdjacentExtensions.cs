@@ -164,7 +164,7 @@ namespace RENDALOR.MolGraph.Extensions
                 }
             }
             
-            return atom.GetFormalChargeBasedOnConnectivity() == atom.Charge;
+            return atom.GetFormalChargeBasedOnConnectivity() == (int)atom.Charge;
         }
     }
 }

@@ -1,4 +1,5 @@
 using RENDALOR.MolGraph.Declarations;
+using RENDALOR.MolGraph.Declarations.Collections;
 using RENDALOR.MolGraph.Declarations.Extesions;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,6 @@
 using RENDALOR.MolGraph.AtomValidation;
 using RENDALOR.MolGraph.Declarations;
+using RENDALOR.MolGraph.Declarations.AtomQualifiers;
 using System.Linq;
 
 namespace RENDALOR.MolGraph.Normalization
@@ -29,7 +30,7 @@ namespace RENDALOR.MolGraph.Normalization
             switch (atom.UsedCovalentBondsCode())
             {
                 case 6:
-                    return Unify && atom.Charge == AtomQualifiers.Charges.Positive;
+                    return Unify && atom.Charge == Declarations.AtomQualifiers.Charges.Positive;
                 case 8:
                     return true;
             }
@@ -38,7 +39,7 @@ namespace RENDALOR.MolGraph.Normalization
 
         private bool DefineCharges(IEditableConnectedAtom atom)
         {
-            if (atom.Charge == AtomQualifiers.Charges.Positive)
+            if (atom.Charge == Declarations.AtomQualifiers.Charges.Positive)
             {
                 var bond = atom.Links.FirstOrDefault(x => x.ToAtom.Charge.IsNegative());
                 if(bond !=null && (bond.ToAtom.Element == ChemicalElement.NITROGEN ||
@@ -54,8 +55,8 @@ namespace RENDALOR.MolGraph.Normalization
                         return false;
                     atom.SetBond(bond.ToAtom, newbond);
 
-                    bond.ToAtom.Charge = AtomQualifiers.Charges.Neutral;
-                    atom.Charge = AtomQualifiers.Charges.Neutral;
+                    bond.ToAtom.Charge = Declarations.AtomQualifiers.Charges.Neutral;
+                    atom.Charge = Declarations.AtomQualifiers.Charges.Neutral;
                     return true;
                 }
 
@@ -67,8 +68,8 @@ namespace RENDALOR.MolGraph.Normalization
                 {
                     var newbondType = bond.Bond.DecrementBond();
                     atom.SetBond(bond.ToAtom, newbondType);
-                    bond.ToAtom.Charge = AtomQualifiers.Charges.Negative;
-                    atom.Charge = AtomQualifiers.Charges.Positive;
+                    bond.ToAtom.Charge = Declarations.AtomQualifiers.Charges.Negative;
+                    atom.Charge = Declarations.AtomQualifiers.Charges.Positive;
                     return true;
                 }
             }

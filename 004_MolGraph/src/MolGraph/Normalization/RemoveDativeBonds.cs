@@ -1,4 +1,5 @@
 using RENDALOR.MolGraph.Declarations;
+using RENDALOR.MolGraph.Declarations.AtomQualifiers;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,44 +26,44 @@ namespace RENDALOR.MolGraph.Normalization
 
         static readonly Dictionary<IAtom, HashSet<IAtom>> _predefined = new Dictionary<IAtom, HashSet<IAtom>>(new AtomChargeComparer())
         {
-            {new Atom(ChemicalElement.NITROGEN){ Charge = AtomQualifiers.Charges.Positive},
+            {new Atom(ChemicalElement.NITROGEN){ Charge = Declarations.AtomQualifiers.Charges.Positive},
                 new HashSet<IAtom>(new AtomChargeComparer())
                       {
-                          new Atom(ChemicalElement.NITROGEN){ Charge = AtomQualifiers.Charges.Negative},
-                          new Atom(ChemicalElement.CARBON){ Charge = AtomQualifiers.Charges.Negative},
-                          new Atom(ChemicalElement.OXYGEN){ Charge = AtomQualifiers.Charges.Negative},
+                          new Atom(ChemicalElement.NITROGEN){ Charge = Declarations.AtomQualifiers.Charges.Negative},
+                          new Atom(ChemicalElement.CARBON){ Charge = Declarations.AtomQualifiers.Charges.Negative},
+                          new Atom(ChemicalElement.OXYGEN){ Charge = Declarations.AtomQualifiers.Charges.Negative},
                       }
             },
-            {new Atom(ChemicalElement.CARBON){ Charge = AtomQualifiers.Charges.Positive},
+            {new Atom(ChemicalElement.CARBON){ Charge = Declarations.AtomQualifiers.Charges.Positive},
                 new HashSet<IAtom>(new AtomChargeComparer())
                       {
-                          new Atom(ChemicalElement.OXYGEN){ Charge = AtomQualifiers.Charges.Negative},
+                          new Atom(ChemicalElement.OXYGEN){ Charge = Declarations.AtomQualifiers.Charges.Negative},
                       }
             },
-            {new Atom(ChemicalElement.SULFUR){ Charge = AtomQualifiers.Charges.Positive},
+            {new Atom(ChemicalElement.SULFUR){ Charge = Declarations.AtomQualifiers.Charges.Positive},
                 new HashSet<IAtom>(new AtomChargeComparer())
                       {
-                          new Atom(ChemicalElement.NITROGEN){ Charge = AtomQualifiers.Charges.Negative},
-                          new Atom(ChemicalElement.OXYGEN){ Charge = AtomQualifiers.Charges.Negative},
+                          new Atom(ChemicalElement.NITROGEN){ Charge = Declarations.AtomQualifiers.Charges.Negative},
+                          new Atom(ChemicalElement.OXYGEN){ Charge = Declarations.AtomQualifiers.Charges.Negative},
                       }
             },
-            {new Atom(ChemicalElement.SULFUR){ Charge = AtomQualifiers.Charges.Positive2},
+            {new Atom(ChemicalElement.SULFUR){ Charge = Declarations.AtomQualifiers.Charges.Positive2},
                 new HashSet<IAtom>(new AtomChargeComparer())
                       {
-                          new Atom(ChemicalElement.OXYGEN){ Charge = AtomQualifiers.Charges.Negative},
+                          new Atom(ChemicalElement.OXYGEN){ Charge = Declarations.AtomQualifiers.Charges.Negative},
                       }
             },
-            {new Atom(ChemicalElement.PHOSPHOR){ Charge = AtomQualifiers.Charges.Positive},
+            {new Atom(ChemicalElement.PHOSPHOR){ Charge = Declarations.AtomQualifiers.Charges.Positive},
                 new HashSet<IAtom>(new AtomChargeComparer())
                       {
-                          new Atom(ChemicalElement.OXYGEN){ Charge = AtomQualifiers.Charges.Negative},
-                          new Atom(ChemicalElement.CARBON){ Charge = AtomQualifiers.Charges.Negative},
+                          new Atom(ChemicalElement.OXYGEN){ Charge = Declarations.AtomQualifiers.Charges.Negative},
+                          new Atom(ChemicalElement.CARBON){ Charge = Declarations.AtomQualifiers.Charges.Negative},
                       }
             }
         };
 
 
-        private static int GetHashCode(ChemicalElement element, AtomQualifiers.Charges charge) => ((int)element * 10) + (int)charge;
+        private static int GetHashCode(ChemicalElement element, Declarations.AtomQualifiers.Charges charge) => ((int)element * 10) + (int)charge;
 
 
         private void DecrementChanrgeAndIncrementBond(IEditableConnectedAtom atom, IEditableAtomLink atomLink)
@@ -79,13 +80,13 @@ namespace RENDALOR.MolGraph.Normalization
         {
             if (doIgnore)
             {
-                if (atom.Charge == AtomQualifiers.Charges.Neutral || _ignoreList.Contains(atom.Element)) return;
+                if (atom.Charge == Declarations.AtomQualifiers.Charges.Neutral || _ignoreList.Contains(atom.Element)) return;
             }
-            else if (atom.Charge == AtomQualifiers.Charges.Neutral) return;
+            else if (atom.Charge == Declarations.AtomQualifiers.Charges.Neutral) return;
             if (!_predefined.TryGetValue(atom, out HashSet<IAtom> eq))
                 return;
             var toRemove = atom.Links.Where(x =>
-                                        x.ToAtom.Charge != AtomQualifiers.Charges.Neutral
+                                        x.ToAtom.Charge != Declarations.AtomQualifiers.Charges.Neutral
                                         && x.Bond.IsCovalent(true)
                                         && x.Bond != BondType.DoubleD && eq.Contains(x.ToAtom));
 

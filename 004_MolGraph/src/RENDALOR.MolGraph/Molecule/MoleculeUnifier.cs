@@ -105,7 +105,7 @@ namespace RENDALOR.MolGraph {
             var molecule = UnifyToMolecule(medium);
             if (molecule == null) return string.Empty;
 
-            molecule.ClearStereoInformation();
+            Stereo.ClearStereoInformation.ClearStereo(molecule);
             Unify(molecule);
 
             return molecule.DayligthSMILES;

@@ -1,4 +1,5 @@
 using RENDALOR.MolGraph.Declarations;
+using RENDALOR.MolGraph.Declarations.Collections;
 using RENDALOR.MolGraph.Declarations.Search;
 using RENDALOR.Threading.Control;
 using System;

@@ -34,7 +34,7 @@ namespace RENDALOR.MolGraph.Stereo
 
             foreach (var node in molecule)
             {
-                node.Parity = AtomQualifiers.Parity.Unspecified;
+                node.Parity = Declarations.AtomQualifiers.Parity.Unspecified;
             }
         }
     }

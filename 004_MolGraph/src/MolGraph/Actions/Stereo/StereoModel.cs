@@ -9,6 +9,7 @@ using System.Windows.Media.Media3D;
 using JetBrains.Annotations;
 using RENDALOR.Math.Vectors;
 using RENDALOR.MolGraph.Declarations;
+using RENDALOR.MolGraph.Declarations.AtomQualifiers;
 using static System.Math;
 
 #endregion
@@ -37,12 +38,12 @@ namespace RENDALOR.MolGraph.Stereo
 
 
         [JetBrains.Annotations.NotNull]
-        public AtomQualifiers.Parity DefineStereo()
+        public Declarations.AtomQualifiers.Parity DefineStereo()
         {
             var chirable = InitStereoModel();
 
             // inconvenient neighbours
-            if (chirable == false) return AtomQualifiers.Parity.Unspecified;
+            if (chirable == false) return Declarations.AtomQualifiers.Parity.Unspecified;
 
             // Define if neighbourns nodes are clockwise or counter clockwise
             var nei1 = Links.First().ToAtom;
@@ -51,7 +52,7 @@ namespace RENDALOR.MolGraph.Stereo
             var cross = Vector3D.CrossProduct(nei1.Position - Position, nei2.Position - Position);
             var d = Vector3D.DotProduct(cross, Links[2].ToAtom.Position - Position);
 
-            var parity = d > 0 ? AtomQualifiers.Parity.Clockwiese : AtomQualifiers.Parity.Counter_Clockwises;
+            var parity = d > 0 ? Declarations.AtomQualifiers.Parity.Clockwiese : Declarations.AtomQualifiers.Parity.Counter_Clockwises;
 
             if (Links.Count == 3)
             {

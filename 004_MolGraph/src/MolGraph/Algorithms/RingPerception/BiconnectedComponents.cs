@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using RENDALOR.MolGraph.Algorithms.Data;
 using RENDALOR.MolGraph.Declarations;
+using RENDALOR.MolGraph.Declarations.Collections;
 
 namespace RENDALOR.MolGraph.Algorithms.RingPerception
 {

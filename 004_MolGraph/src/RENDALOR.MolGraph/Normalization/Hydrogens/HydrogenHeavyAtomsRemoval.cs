@@ -24,7 +24,7 @@ namespace RENDALOR.MolGraph.Normalization.Hydrogens
                 {
                     var link = atom.Links[j];
 
-                    if (link.ToAtom.Element != ChemicalElement.H || link.ToAtom.Charge != AtomQualifiers.Charges.None) continue;
+                    if (link.ToAtom.Element != ChemicalElement.H || link.ToAtom.Charge != Declarations.AtomQualifiers.Charges.None) continue;
 
                     atom.RemoveLink(link);
 
@@ -33,7 +33,7 @@ namespace RENDALOR.MolGraph.Normalization.Hydrogens
                 }
             }
 
-            container.Remove(x => x.Element == ChemicalElement.H && x.Charge == AtomQualifiers.Charges.None &&
+            container.Remove(x => x.Element == ChemicalElement.H && x.Charge == Declarations.AtomQualifiers.Charges.None &&
                                   x.Links.Any(y => y.ToAtom.Element != ChemicalElement.H));
         }
 

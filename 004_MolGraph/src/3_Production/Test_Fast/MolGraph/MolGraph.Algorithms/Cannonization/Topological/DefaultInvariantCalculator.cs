@@ -4,8 +4,7 @@ using RENDALOR.Extensions.Linq;
 
 using RENDALOR.Extensions;
 using ChemicalElementsExtensions = RENDALOR.MolGraph.Declarations.ChemicalElementsExtensions;
-using ConnectedComponents = RENDALOR.MolGraph.Algorithms.RingPerception.ConnectedComponents;
-using GraphExtensions = RENDALOR.MolGraph.Algorithms.GraphExtensions;
+using ConnectedComponents = RENDALOR.MolGraph.Algorithms.ConnectedComponents;
 
 using RENDALOR.MolGraph.Algorithms.Data;
 using RENDALOR.MolGraph.Declarations;

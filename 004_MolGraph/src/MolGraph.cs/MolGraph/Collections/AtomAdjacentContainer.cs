@@ -2,8 +2,10 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using RENDALOR.MolGraph.Algorithms.Cannonization;
 using RENDALOR.MolGraph.Declarations.Parsable;
+using RENDALOR.MolGraph.Algorithms.Cannonization;
+using RENDALOR.MolGraph.Declarations.AtomQualifiers;
+using RENDALOR.MolGraph.Declarations.Extesions;
 using RENDALOR.MolGraph.Declarations.Parsable.ParseLibrary;
 using RENDALOR.MolGraph.SMILES;
 using RENDALOR.MolGraph.SMILES.AtomQualifiers;
@@ -13,7 +15,7 @@ using RENDALOR.MolGraph.SMILES.Parsable.Entry;
 namespace RENDALOR.MolGraph.Declarations.Collections
 {
     /// <summary>
-    ///     Molecule graph: its atoms in order, each atom holding its bonds. An atom's Number is its index.
+    ///     Molecule graph: its atoms in order, each atom holding its bonds. An atom's Number is its position from 1.
     /// </summary>
     public class AtomAdjacentContainer : IEditableAtomsGraph, IEnumerable<IEditableConnectedAtom>
     {
@@ -63,8 +65,8 @@ namespace RENDALOR.MolGraph.Declarations.Collections
         public void AddAtom(IEditableConnectedAtom node, bool clone = false)
         {
             var atom = clone ? node.CloneAtom() : node;
-            atom.Number = _atoms.Count;
             _atoms.Add(atom);
+            atom.Number = _atoms.Count;
         }
 
         /// <summary>
@@ -129,14 +131,15 @@ namespace RENDALOR.MolGraph.Declarations.Collections
             var atom = _atoms[index1];
             _atoms[index1] = _atoms[index2];
             _atoms[index2] = atom;
-            _atoms[index1].Number = index1;
-            _atoms[index2].Number = index2;
+            _atoms[index1].Number = index1 + 1;
+            _atoms[index2].Number = index2 + 1;
         }
 
+        /// <summary> Numbers the atoms by position from 1, shifted by add. </summary>
         public void RenumberNodes(int add = default)
         {
             for (int i = 0; i < _atoms.Count; i++)
-                _atoms[i].Number = i + add;
+                _atoms[i].Number = i + 1 + add;
         }
 
         #endregion
@@ -191,7 +194,7 @@ namespace RENDALOR.MolGraph.Declarations.Collections
 
         private IEditableConnectedAtom Member(IEditableConnectedAtom node)
         {
-            if (node.Number < _atoms.Count && node.Number >= 0 && _atoms[node.Number] == node)
+            if (node.Number <= _atoms.Count && node.Number >= 1 && _atoms[node.Number - 1] == node)
                 return node;
             if (_atoms.Contains(node))
                 return node;
