@@ -112,6 +112,7 @@ namespace RENDALOR.MolGraph.Declarations
             }
             var smiles = Element.Symbol(Aromatic) + Charge.ToOasisQualifier() + Parity.ToOasisQualifier();
             if (exportList.HasFlag(AtomQualifierList.Hydrogens)) smiles += ((Hydrogens)HydrogensImplicit).ToOasisQualifier();
+            else if (HydrogensExplicit > 0) smiles += ((Hydrogens)HydrogensExplicit).ToOasisQualifier();
             if (exportList.HasFlag(AtomQualifierList.Hybridization)) smiles += Hybridization.ToOasisQualifier();
             if (exportList.HasFlag(AtomQualifierList.Cyclic) && this is IConnectedAtom connected && connected.RingInfo != null)
                 smiles += connected.RingInfo.CountOfRings.ToOasis().ToOasisQualifier();

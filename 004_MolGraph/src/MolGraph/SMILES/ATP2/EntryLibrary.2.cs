@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using RENDALOR.MolGraph.Declarations;
 using RENDALOR.MolGraph.Declarations.Parsable;
 
 namespace RENDALOR.MolGraph.SMILES.Parsable.ParseLibrary
@@ -58,6 +59,17 @@ namespace RENDALOR.MolGraph.SMILES.Parsable.ParseLibrary
                 }
             }
             return false;
+        }
+
+        /// <summary>
+        /// The entry of a bond type; a bond with no single symbol of its own (the implicit bond) comes from BondFactory.
+        /// </summary>
+        public T GetUnambiguousEntry(BondType bond)
+        {
+            var entry = GetUnambiguousEntry((int)bond);
+            if (entry == null && BondFactory.GetBond(bond) is T bondEntry)
+                return bondEntry;
+            return entry;
         }
 
         private char FirstChar(string text, int position) => CaseSensitive ? text[position] : char.ToLowerInvariant(text[position]);

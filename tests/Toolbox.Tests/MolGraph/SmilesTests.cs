@@ -1,0 +1,113 @@
+using System.Collections.Generic;
+using System.Linq;
+using RENDALOR.MolGraph;
+using RENDALOR.MolGraph.Algorithms.RingPerception;
+using RENDALOR.MolGraph.Declarations;
+using RENDALOR.MolGraph.Declarations.AtomQualifiers;
+using RENDALOR.MolGraph.SMILES;
+using Xunit;
+
+namespace Toolbox.Tests
+{
+    public class SmilesTests
+    {
+        private static Molecule Parse(string smiles) => new SmilesParser().Parse(smiles);
+
+        /// <summary> Elements and bonds of a graph, independent of atom order. </summary>
+        private static IEnumerable<string> BondList(IEditableAtomsGraph mol) => mol
+            .SelectMany(a => a.Links.Select(l => a.Element.Symbol() + l.Bond.BondCode() + l.ToAtom.Element.Symbol()))
+            .OrderBy(x => x);
+
+        [Fact]
+        public void M1_ParsesSmiles()
+        {
+            var mol = Parse("CCO");
+
+            Assert.Equal(3, mol.Count);
+            Assert.Equal(1, mol.Single(x => x.Element == ChemicalElement.O).HydrogensImplicit);
+            Assert.Equal(3, mol[0].HydrogensImplicit);
+
+            var phenol = Parse("c1ccccc1O");
+            var ring = phenol.Where(x => x.Aromatic).ToList();
+            Assert.Equal(6, ring.Count);
+            Assert.All(ring, x => Assert.Equal(1, x.RingInfo.CountOfRings));
+            Assert.Equal(12, ring.Sum(x => x.Links.Count(l => l.Bond == BondType.Aromatic)));
+        }
+
+        [Theory]
+        [InlineData("C1CC")]
+        [InlineData("C)C")]
+        [InlineData("CC$")]
+        public void M1_RefusesBrokenSmiles(string smiles)
+        {
+            Assert.Throws<ParseException>(() => Parse(smiles));
+            Assert.False(new SmilesParser().IsSmiles(smiles));
+        }
+
+        [Fact]
+        public void M2_ParsesScreenWithoutValence()
+        {
+            var screen = new ScreenParser().ParseScreen("CC(=O)N");
+
+            Assert.Equal(4, screen.Count);
+            Assert.All(screen, x => Assert.Equal(0, x.HydrogensImplicit));
+            Assert.Equal(BondType.Double, screen[1].Links.Single(x => x.ToAtom.Element == ChemicalElement.O).Bond);
+        }
+
+        [Theory]
+        [InlineData("OC(=O)C")]
+        [InlineData("c1ccc2ccccc2c1")]
+        [InlineData("[NH4+].[Cl-]")]
+        [InlineData("c1cc[nH]c1")]
+        public void M3_WrittenDaylightSmilesParsesBack(string smiles)
+        {
+            var mol = Parse(smiles);
+            var written = mol.DayligthSMILES;
+            var back = Parse(written);
+
+            Assert.Equal(BondList(mol), BondList(back));
+            Assert.Equal(mol.Select(x => x.HydrogensImplicit).OrderBy(x => x), back.Select(x => x.HydrogensImplicit).OrderBy(x => x));
+            Assert.Equal(BondList(mol), BondList(Parse(mol.OasisSMILES)));
+        }
+
+        [Fact]
+        public void M6_RingsOfNaphthaleneAndCyclohexane()
+        {
+            var naphthalene = Parse("c1ccc2ccccc2c1");
+            var rings = new MinimumCycleBasis().Rings(naphthalene);
+
+            Assert.Equal(new[] { 6, 6 }, rings.Select(x => x.Count));
+            Assert.Equal(2, naphthalene.Count(x => x.RingInfo.CountOfRings == 2));
+            Assert.All(naphthalene, x => Assert.True(x.HasNMemberRing(6)));
+
+            var cyclohexane = Parse("C1CCCCC1");
+            Assert.Single(new MinimumCycleBasis().Rings(cyclohexane));
+            Assert.Empty(new MinimumCycleBasis().Rings(Parse("CCCCCC")));
+        }
+
+        [Theory]
+        [InlineData("CN", ChemicalElement.N, 2)]
+        [InlineData("[NH4+]", ChemicalElement.N, 4)]
+        [InlineData("c1cc[nH]c1", ChemicalElement.N, 1)]
+        [InlineData("c1ccncc1", ChemicalElement.N, 0)]
+        [InlineData("c1ccoc1", ChemicalElement.O, 0)]
+        [InlineData("OS(=O)(=O)O", ChemicalElement.S, 0)]
+        public void M8_ImplicitHydrogens(string smiles, ChemicalElement element, int hydrogens)
+        {
+            Assert.Equal(hydrogens, Parse(smiles).Single(x => x.Element == element).HydrogensImplicit);
+        }
+
+        [Fact]
+        public void M12_StereoSurvivesParseAndWrite()
+        {
+            var trans = Parse("F/C=C/F");
+            var cis = Parse("F/C=C\\F");
+            Assert.NotEqual(trans.Select(x => (int)x.Parity), cis.Select(x => (int)x.Parity));
+            Assert.All(trans.Where(x => x.Element == ChemicalElement.C), x => Assert.True(x.Parity.IsDoubleStereo()));
+
+            var alanine = Parse("N[C@@H](C)C(=O)O");
+            Assert.Equal("N[C@@H](C)C(=O)O", alanine.DayligthSMILES);
+            Assert.NotEqual(alanine[1].Parity, Parse("N[C@H](C)C(=O)O")[1].Parity);
+        }
+    }
+}
