@@ -97,13 +97,19 @@ namespace Toolbox.Tests
             Assert.Equal(hydrogens, Parse(smiles).Single(x => x.Element == element).HydrogensImplicit);
         }
 
+        /// <summary> Sign of the product of the double bond parities: -1 trans, 1 cis. </summary>
+        private static int Configuration(Molecule mol) => System.Math.Sign(mol.Where(x => x.Parity.IsDoubleStereo()).Aggregate(1, (p, x) => p * (int)x.Parity));
+
         [Fact]
         public void M12_StereoSurvivesParseAndWrite()
         {
             var trans = Parse("F/C=C/F");
             var cis = Parse("F/C=C\\F");
-            Assert.NotEqual(trans.Select(x => (int)x.Parity), cis.Select(x => (int)x.Parity));
             Assert.All(trans.Where(x => x.Element == ChemicalElement.C), x => Assert.True(x.Parity.IsDoubleStereo()));
+            Assert.Equal(-1, Configuration(trans));
+            Assert.Equal(1, Configuration(cis));
+            Assert.Equal(-1, Configuration(Parse(trans.DayligthSMILES)));
+            Assert.Equal(1, Configuration(Parse(cis.DayligthSMILES)));
 
             var alanine = Parse("N[C@@H](C)C(=O)O");
             Assert.Equal("N[C@@H](C)C(=O)O", alanine.DayligthSMILES);

@@ -5,7 +5,7 @@ namespace RENDALOR.MolGraph.RingModel
 {
     public static class  PreserveExplicitHydrogen
     {
-        public static bool AAtomWSBondsPreserveHydrogen(IConnectedAtom atom)
+        public static bool AAtomWSBondsPreserveHydrogen(this IConnectedAtom atom)
         {
             var inorganicAtoms = ChemicalElementsConsts.InOrganicSet;
             if (!inorganicAtoms.Contains(atom.Element))

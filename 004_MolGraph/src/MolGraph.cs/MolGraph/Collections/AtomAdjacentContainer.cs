@@ -11,6 +11,7 @@ using RENDALOR.MolGraph.SMILES;
 using RENDALOR.MolGraph.SMILES.AtomQualifiers;
 using RENDALOR.MolGraph.SMILES.Data;
 using RENDALOR.MolGraph.SMILES.Parsable.Entry;
+using RENDALOR.MolGraph.Stereo;
 
 namespace RENDALOR.MolGraph.Declarations.Collections
 {
@@ -266,23 +267,35 @@ namespace RENDALOR.MolGraph.Declarations.Collections
 
         /// <summary>
         ///     Writes each connected component from its first atom through the SMILES writer, then gives the ring closures
-        ///     their digits.
+        ///     their digits. Stereo is written on a copy: tetrahedral parities are put in the writing order and double bond
+        ///     configurations become / and \ bonds.
         /// </summary>
         protected string WriteSMILES(SMILESNotationType notation, ISMILESCodeProvider codeProvider)
         {
+            var graph = this;
+            if (_atoms.Any(x => x.Parity.IsThetraedral() || x.Parity.IsDoubleStereo()))
+            {
+                graph = new AtomAdjacentContainer();
+                graph.Add(this, true);
+            }
             var description = notation == SMILESNotationType.Oasis ? new AtomQualifiersDescription(AtomQualifierList.None) : new AtomQualifiersDescription(notation);
             var nodesInfo = new NodeHelperGenerateSMILES<IConnectedAtom, CycleInfo<int>>(description) { SMILESCodeProvider = codeProvider };
-            foreach (var atom in _atoms)
+            foreach (var atom in graph)
                 nodesInfo.Add(atom, new CycleInfo<int>());
 
             var roots = new List<IConnectedAtom>();
-            foreach (var atom in _atoms)
+            foreach (var atom in graph)
             {
                 if (nodesInfo.GetInfo(atom).VistedIndex != 0) continue;
                 roots.Add(atom);
                 atom.PreGetSmiles(null, nodesInfo);
             }
-            foreach (var atom in _atoms)
+            if (graph != this)
+            {
+                StereoHelper.SetUpTetraedralParity(graph, nodesInfo);
+                StereoHelper.SetUpDnBonds(graph, graph.ToDictionary(x => (IConnectedAtom)x, x => nodesInfo.GetInfo(x).VistedIndex));
+            }
+            foreach (var atom in graph)
                 nodesInfo.GetInfo(atom).Reset();
             nodesInfo.Reset();
 
@@ -300,7 +313,10 @@ namespace RENDALOR.MolGraph.Declarations.Collections
 
         #endregion
     }
+}
 
+namespace RENDALOR.MolGraph.Declarations
+{
     /// <summary>
     ///     Editing of graphs.
     /// </summary>
