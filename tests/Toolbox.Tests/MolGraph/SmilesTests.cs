@@ -4,6 +4,7 @@ using RENDALOR.MolGraph;
 using RENDALOR.MolGraph.Algorithms.RingPerception;
 using RENDALOR.MolGraph.Declarations;
 using RENDALOR.MolGraph.Declarations.AtomQualifiers;
+using RENDALOR.MolGraph.RingModel;
 using RENDALOR.MolGraph.SMILES;
 using Xunit;
 
@@ -114,6 +115,26 @@ namespace Toolbox.Tests
             var alanine = Parse("N[C@@H](C)C(=O)O");
             Assert.Equal("N[C@@H](C)C(=O)O", alanine.DayligthSMILES);
             Assert.NotEqual(alanine[1].Parity, Parse("N[C@H](C)C(=O)O")[1].Parity);
+        }
+
+        [Theory]
+        [InlineData("c1ccccc1O")]
+        [InlineData("c1ccncc1")]
+        [InlineData("c1cc[nH]c1")]
+        [InlineData("c1ccc2ccccc2c1")]
+        public void M7_KekulizeAndAromatizeBack(string smiles)
+        {
+            var mol = Parse(smiles);
+            var kekule = mol.Clone();
+            FactoryRingModel.DefaultRingModel().DeAromatize(kekule);
+
+            Assert.DoesNotContain(kekule, x => x.Aromatic);
+            Assert.DoesNotContain(kekule.SelectMany(x => x.Links), x => x.Bond == BondType.Aromatic);
+            Assert.All(kekule.Where(x => x.Element == ChemicalElement.C && x.RingInfo.CountOfRings > 0), x => Assert.Single(x.Links, l => l.Bond.IsDouble()));
+
+            FactoryRingModel.DefaultRingModel().Aromatize(kekule);
+            Assert.Equal(mol.DayligthSMILES, kekule.DayligthSMILES);
+            Assert.NotEmpty(FactoryRingModel.Kekulizator().GetAllKekuleForms(mol));
         }
     }
 }
