@@ -4,6 +4,7 @@ using RENDALOR.MolGraph;
 using RENDALOR.MolGraph.Algorithms.RingPerception;
 using RENDALOR.MolGraph.Declarations;
 using RENDALOR.MolGraph.Declarations.AtomQualifiers;
+using RENDALOR.MolGraph.Extensions;
 using RENDALOR.MolGraph.RingModel;
 using RENDALOR.MolGraph.SMILES;
 using Xunit;
@@ -135,6 +136,16 @@ namespace Toolbox.Tests
             FactoryRingModel.DefaultRingModel().Aromatize(kekule);
             Assert.Equal(mol.DayligthSMILES, kekule.DayligthSMILES);
             Assert.NotEmpty(FactoryRingModel.Kekulizator().GetAllKekuleForms(mol));
+        }
+
+        [Theory]
+        [InlineData("CCO", "C2H6O")]
+        [InlineData("OS(=O)(=O)O", "H2O4S")]
+        [InlineData("CC(=O)[O-].[Na+]", "C2H4O2.Na")]
+        [InlineData("C[NH3+].[Cl-]", "CH5N.HCl")]
+        public void M17_MolecularFormula(string smiles, string formula)
+        {
+            Assert.Equal(formula, Parse(smiles).MolecularFormula());
         }
     }
 }
