@@ -147,5 +147,12 @@ namespace Toolbox.Tests
         {
             Assert.Equal(formula, Parse(smiles).MolecularFormula());
         }
+
+        [Fact]
+        public void M18_MolecularMassOfWater()
+        {
+            Assert.Equal(18.0, Parse("O").GetMolecularMass(), 1);
+            Assert.Equal(46.07, Parse("CCO").GetMolecularMass(), 1);
+        }
     }
 }
