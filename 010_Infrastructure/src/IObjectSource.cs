@@ -72,7 +72,7 @@ namespace RENDALOR.Toolbox.Interfaces
 		/// <param name="parameter">Parameter name</param>
 		/// <param name="task">Task, working with the calculator</param>
 		/// <param name="options">Options</param>
-		IToolboxCalculator GetCalculatorForParameter(string parameter, IToolboxTask task, string options);
+		IToolboxCalculator GetCalculatorForParameter(string parameter, IToolboxTask task, string options = null);
 
 		/// <summary>
 		/// Sets default options for an object given by GUID.

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RENDALOR.Toolbox.Enums;
 using RENDALOR.Toolbox.Interfaces.ExtraActions;
 using RENDALOR.Toolbox.Interfaces.ToolboxObjects;
 using Toolbox.General.ExtraAction;

@@ -3,7 +3,6 @@ using RENDALOR.Toolbox.Interfaces.Startup;
 using RENDALOR.Toolbox.Interfaces.ToolboxObjects;
 using StructureMap;
 using Toolbox.Docking.Api.Objects;
-using Toolbox.Tools;
 using Toolbox.General.Plugin;
 
 

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
-using Toolbox.Declarations.DataContracts;
 using Toolbox.Docking.Api.Chemical;
 using Toolbox.Docking.Api.Data;
-using Toolbox.Tools;
 using RENDALOR.Tools.IDNumbers;
 
 namespace RENDALOR.Toolbox.Qsars.Serialization.Common

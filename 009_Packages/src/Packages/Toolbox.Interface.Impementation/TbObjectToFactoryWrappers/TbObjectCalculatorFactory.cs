@@ -1,6 +1,6 @@
 using Toolbox.Docking.Api.Objects.Calculator;
 using Toolbox.Docking.Api.Units;
-using Toolbox.Tools;
+using Toolbox.Docking.Api.Control;
 using RENDALOR.Toolbox.Interfaces.Extensions;
 using RENDALOR.Toolbox.Interfaces.ToolboxObjects.Calculators;
 
@@ -29,13 +29,13 @@ namespace RENDALOR.Toolbox.TbObjectToFactoryWrappers
 			{
 				CalculatorFlags flags = 0;
 				if (_calculatorWrapper.Origin.IsExperimental)
-					flags |= CalculatorFlags.Experimental;
+					flags |= CalculatorFlags.ExperimentalData;
 
 				if (_calculatorWrapper.Origin.Is3D)
 					flags |= CalculatorFlags.Is3D;
 
 				if (_calculatorWrapper.Origin is IToolboxCachebleCalculator)
-					flags |= CalculatorFlags.CachableCalculator;
+					flags |= CalculatorFlags.Cacheble;
 
 				return flags;
 			}

@@ -7,7 +7,6 @@ using RENDALOR.Toolbox.Interfaces.Startup;
 using RENDALOR.Toolbox.Interfaces.ToolboxObjects;
 using Toolbox.Declarations;
 using Toolbox.Docking.Api.Control;
-using Toolbox.Docking.Api.Logging;
 using Toolbox.Docking.Api.Objects;
 using Toolbox.General.Objects;
 using Toolbox.General.ExtraAction;

@@ -36,10 +36,10 @@ namespace RENDALOR.Toolbox.Interfaces.Extensions
 		public static TbQsarStatistics ToTbQsarStatistics(IToolboxModelStatistics statistics)
 		{
 			return new TbQsarStatistics(trainingSetCount: statistics?.TrainingSetCount,
-				propTrainingSetCount: null,
+				proprietaryTrainingSetCount: null,
 				trainingSetDataCount: statistics?.TrainingSetDataCount,
 				testSetCount: statistics?.TestSetCount,
-				propTestSetCount: null,
+				proprietaryTestSetCount: null,
 				testSetDataCount: statistics?.TestSetDataCount
 			);
 		}

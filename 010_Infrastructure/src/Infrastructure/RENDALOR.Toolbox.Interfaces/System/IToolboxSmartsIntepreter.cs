@@ -4,7 +4,7 @@ using RENDALOR.Toolbox.Interfaces.Control;
 
 namespace RENDALOR.Toolbox.Interfaces.System
 {
-    [ToolboxServerModule(needsThreadSafety: true, needsDocking: false, name: "Smarts interpretor")]
+    [ToolboxServerModule(true, false, "Smarts interpretor")]
     public interface IToolboxSmartsIntepreter
     {
         bool Match(string smiles, string smarts, ITbInitTask task);

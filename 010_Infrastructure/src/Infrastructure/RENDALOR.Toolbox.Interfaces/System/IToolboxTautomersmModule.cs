@@ -5,7 +5,7 @@ using Toolbox.General.System;
 
 namespace RENDALOR.Toolbox.Interfaces.System
 {
-    [ToolboxServerModule(needsThreadSafety: true, needsDocking: false, name: "Tautomerism")]
+    [ToolboxServerModule(true, false, "Tautomerism")]
     public interface IToolboxTautomersmModule : IToolboxModule, IToolboxModuleAbout
     {
         bool AreTautomers(string firstSmiles, string twoSmiles);

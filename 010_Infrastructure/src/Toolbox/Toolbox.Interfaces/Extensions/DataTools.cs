@@ -104,7 +104,7 @@ namespace RENDALOR.Toolbox.Interfaces.Extensions
       return unitFamily.GetDeclaration().ToScale(unitFamily.BaseUnitString);
     }
 
-    public static TbScale ToScale(this ScaleDeclaration tbScale, string baseUnit)
+    public static TbScale ToScale(this ScaleDeclaration tbScale, string baseUnit = null)
     {
       if (tbScale == null)
         return null;

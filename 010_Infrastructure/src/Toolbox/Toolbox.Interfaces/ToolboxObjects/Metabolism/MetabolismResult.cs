@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RENDALOR.DataQuery.Definition;
 using RENDALOR.Toolbox.Interfaces.Chemicals;
 using RENDALOR.Toolbox.Interfaces.Control;
 using Toolbox.Docking.Api.Objects.Metabolism;

@@ -1,4 +1,3 @@
-using RENDALOR.DataQuery.Definition;
 using RENDALOR.Toolbox.Interfaces.Chemicals;
 using RENDALOR.Toolbox.Interfaces.Control;
 

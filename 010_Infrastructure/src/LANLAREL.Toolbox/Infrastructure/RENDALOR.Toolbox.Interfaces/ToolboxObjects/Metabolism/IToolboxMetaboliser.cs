@@ -17,7 +17,7 @@ namespace RENDALOR.Toolbox.Interfaces.ToolboxObjects.Metabolism
         /// <param name="target">Molecule to metabolise</param>
         /// <param name="alternativeMetabolism">alternative metabolism, 0-alternatives-1</param>
         /// <returns>Metabolism result</returns>
-        MetabolismResult Metabolize(RENDALOR.Toolbox.Interfaces.Control.IWorkBasket target, int alternativeMetabolism);
+        MetabolismResult Metabolize(RENDALOR.Toolbox.Interfaces.Control.IWorkBasket target, int alternativeMetabolism = 0);
 
     }
 }
