@@ -38,5 +38,7 @@ namespace Toolbox.AddIn.SharedObjects.Monitoring
         string DefaultOptions(TbObjectId objectId, ExTbWorkTask task);
 
         string UnifySmiles(string nonCanonicSmiles);
+
+        string UnifyToKekuleSmiles(string nonCanonicSmiles);
     }
 }

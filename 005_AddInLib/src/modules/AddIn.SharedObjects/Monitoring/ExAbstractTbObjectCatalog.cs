@@ -135,6 +135,10 @@ namespace Toolbox.AddIn.SharedObjects.Monitoring {
         public string UnifySmiles(string nonCanonicSmiles) {
             return HostObject.UnifySmiles(nonCanonicSmiles);
         }
+
+        public string UnifyToKekuleSmiles(string nonCanonicSmiles) {
+            return HostObject.UnifyToKekuleSmiles(nonCanonicSmiles);
+        }
         /// <inheritdoc />
         /// <summary>
         /// Calling the inner about body call.

@@ -103,6 +103,7 @@ namespace Toolbox.AddIn.SharedObjects.Monitoring {
         /// <param name="hostTask"><seealso cref="ITbInitTask"/></param>
         public ExTbInitTask(ITbInitTask hostTask) {
             HostTask = hostTask;
+            _crossToken = new CrossDomainCancelationToken(hostTask.TbToken);
             ExObjectCatalog=new ExTbObjectCatalog(HostTask.ObjectCatalog);
         }
 

@@ -4,6 +4,7 @@ using Toolbox.Docking.Api.Chemical;
 using Toolbox.Docking.Api.Control;
 using Toolbox.Docking.Api.ExtraActions;
 using Toolbox.Docking.Api.Objects;
+using Toolbox.Docking.Api.Objects.Calculator;
 using Toolbox.Docking.Api.Objects.Metabolism;
 using Toolbox.Docking.Api.Objects.Profiler;
 using Toolbox.Docking.Api.Objects.Qsar;
@@ -44,7 +45,7 @@ namespace Toolbox.AddIn.SharedObjects.Monitoring.Plugin
 
         public IReadOnlyList<TbObjectId> Profilers => MarshaledCatalog.Profilers;
 
-        public TbServerMode ServerMode => MarshaledCatalog.ServerMode.ToTbServerMode();
+        public TbServerMode ServerMode => ScharedObjects.ApiTools.ToTbServerMode(MarshaledCatalog.ServerMode);
 
         public IEnumerable<TbExtraActionDefinition> GetExtraActions(TbObjectId objectId)
         {
@@ -98,7 +99,7 @@ namespace Toolbox.AddIn.SharedObjects.Monitoring.Plugin
         public string UnifyToKekuleSmiles(
             string nonCanonicalSmiles)
         {
-            return MarshaledCatalog.UnifySmiles(nonCanonicalSmiles);
+            return MarshaledCatalog.UnifyToKekuleSmiles(nonCanonicalSmiles);
         }
 
         public ISmilesUnifier SmilesUnifier => null;
@@ -109,6 +110,11 @@ namespace Toolbox.AddIn.SharedObjects.Monitoring.Plugin
             return MarshaledCatalog.GetAbout(id);
         }
 
+
+        public virtual TbCalculatorInfo GetCalculatorInfo(TbObjectId id, ITbInitTask initTask)
+        {
+            return MarshaledCatalog.GetCalculatorInfo(id, new ExTbInitTask(initTask));
+        }
 
         public TbMetabolismInfo GetMetabolismInfo(TbObjectId id)
         {

@@ -178,7 +178,7 @@ namespace Toolbox.AddIn.SharedObjects.Monitoring.Plugin {
         /// <param name="id">Calculator identifier.</param>
         /// <param name="initTask">Restricted <see cref="T:Toolbox.AddIn.SharedObjects.Monitoring.ExTbInitTask" />casted to the implicit <see cref="T:Toolbox.Docking.Api.Control.ITbInitTask" />.</param>
         /// <returns>New initialized object of the calculator service.</returns>
-        public TbCalculatorInfo GetCalculatorInfo(TbObjectId id, ITbInitTask initTask) {
+        public override TbCalculatorInfo GetCalculatorInfo(TbObjectId id, ITbInitTask initTask) {
             if (!(initTask is ExTbInitTask et)) return null;
             return MarshaledCatalog.GetCalculatorInfo(id, et);
         }
