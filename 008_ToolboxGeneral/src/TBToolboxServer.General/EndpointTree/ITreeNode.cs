@@ -60,7 +60,7 @@ namespace Toolbox.General.EndpointTree
         /// <summary>
         /// Guid of the related chemical, item or instance of a <see cref="IToolboxObjectInfo"/> object.
         /// </summary>
-        System.Guid TargetObject { get; }
+        global::System.Guid TargetObject { get; }
 
         /// <summary>
         /// Flag designed the without queue for executing action is queue is not enabled by the objects involved.
@@ -80,7 +80,7 @@ namespace Toolbox.General.EndpointTree
         /// <summary>
         /// Action Guid for internal identification's.
         /// </summary>
-        System.Guid ActionId { get; }
+        global::System.Guid ActionId { get; }
 
         /// <summary>
         /// A flag designed to show this action is part of system default offer of actions.

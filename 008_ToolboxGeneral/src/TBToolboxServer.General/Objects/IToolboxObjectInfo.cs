@@ -58,7 +58,7 @@ namespace Toolbox.General.Objects
         /// <summary>
         /// Extra actions which are allowed for existing instances of <see cref="IToolboxObjectInfo"/>.
         /// </summary>
-        System.Collections.Generic.IEnumerable<ExtraActionInfo> ExtraActions { get; }
+        global::System.Collections.Generic.IEnumerable<ExtraActionInfo> ExtraActions { get; }
 
 
         /// <summary>

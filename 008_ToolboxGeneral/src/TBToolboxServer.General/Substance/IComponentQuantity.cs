@@ -1,4 +1,3 @@
-using RENDALOR.UoM.Interfaces;
 using Toolbox.General.Data;
 
 namespace Toolbox.General.Substance

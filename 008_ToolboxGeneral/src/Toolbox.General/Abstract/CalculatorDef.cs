@@ -1,5 +1,4 @@
 using System;
-using RENDALOR.DataQuery.Definition;
 
 namespace Toolbox.General
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace Toolbox.General.ChemId
 {
-    public interface IChemicalNames : System.IEquatable<IChemicalNames>
+    public interface IChemicalNames : global::System.IEquatable<IChemicalNames>
     {
         /// <summary>
         /// Chemical name (i.e. 2-methylpropane)

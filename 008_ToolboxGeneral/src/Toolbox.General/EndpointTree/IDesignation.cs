@@ -2,7 +2,7 @@ using Toolbox.General.Metadata;
 
 namespace Toolbox.General.EndpointTree
 {
-    public interface IDesignation : System.IEquatable<IDesignation>
+    public interface IDesignation : global::System.IEquatable<IDesignation>
     {
         IRigidPath RigidPath { get; }
         IDescription Description { get; }

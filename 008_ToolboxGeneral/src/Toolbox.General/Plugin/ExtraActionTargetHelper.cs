@@ -8,7 +8,7 @@ namespace Toolbox.General.Plugin
         public static ToolboxPluginBindingTarget ToDomainBindingTarget(this TbExtraActionTarget actionTarget)
         {
             var bindingTarget = ToolboxPluginBindingTarget.NonSpecific;
-            if(actionTarget.HasFlag(TbExtraActionTarget.ChemEntry))
+            if(actionTarget.HasFlag(TbExtraActionTarget.Chemical))
                 bindingTarget |= ToolboxPluginBindingTarget.ChemEntry;
             if(actionTarget.HasFlag(TbExtraActionTarget.ToolboxObject))
                 bindingTarget |= ToolboxPluginBindingTarget.ToolboxObject;
@@ -21,7 +21,7 @@ namespace Toolbox.General.Plugin
         {
             var bindingTarget = (TbExtraActionTarget)0;
             if(actionTarget.HasFlag(ToolboxPluginBindingTarget.ChemEntry))
-                bindingTarget |= TbExtraActionTarget.ChemEntry;
+                bindingTarget |= TbExtraActionTarget.Chemical;
             if(actionTarget.HasFlag(ToolboxPluginBindingTarget.ToolboxObject))
                 bindingTarget |= TbExtraActionTarget.ToolboxObject;
             return bindingTarget;

@@ -56,7 +56,7 @@ namespace Toolbox.General.Helper
         /// </summary>
         /// <param name="str">The caption string</param>
         /// <returns>The formatted string</returns>
-        public static string UnifyCaption(string str)
+        public static string UnifyCaption(this string str)
         {
             return str;
         }

@@ -139,7 +139,7 @@ namespace Toolbox.General.Data
         /// <param name="a"></param>
         /// <param name="b"></param>
         /// <returns></returns>
-        public static bool EqualQualifiers(DataQualifier a, DataQualifier b)
+        public static bool EqualQualifiers(this DataQualifier a, DataQualifier b)
         {
             // Obidva sú rovnaké.
             if (a == b)

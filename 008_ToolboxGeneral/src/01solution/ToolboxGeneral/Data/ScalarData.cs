@@ -97,7 +97,7 @@ namespace Toolbox.General.Data
 
             return DataValueTools.ScalarToText(
                 this,
-                new ToolboxFormatOptions(null),
+                new ToolboxFormatOptions(),
                 "",
                 out res,
                 false,

@@ -130,7 +130,7 @@ namespace Toolbox.General.Data
             string parseResult;
             return DataValueTools.DataPointText(
                 this,
-                new ToolboxFormatOptions(null),
+                new ToolboxFormatOptions(),
                 "",
                 out parseResult,
                 true,

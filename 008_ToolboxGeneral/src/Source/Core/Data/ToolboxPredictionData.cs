@@ -1,8 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using RENDALOR.UoM.Interfaces;
-using Toolbox.Declarations.Markup;
-using Toolbox.Declarations.Predictions;
 
 namespace Toolbox.General.Data
 {

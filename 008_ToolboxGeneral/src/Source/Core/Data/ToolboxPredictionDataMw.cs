@@ -1,5 +1,4 @@
 using System;
-using Toolbox.Declarations.Predictions;
 
 namespace Toolbox.General.Data
 {

@@ -12,7 +12,7 @@ namespace Toolbox.General.Data
 {
     public static class ToolboxGeneralDataTools
     {
-        public static bool IsContinuousData(DataValueType dataType)
+        public static bool IsContinuousData(this DataValueType dataType)
         {
             return dataType == DataValueType.ContinousData || dataType == DataValueType.Unknown;
         }
@@ -20,7 +20,7 @@ namespace Toolbox.General.Data
         {
             return ToolboxGeneralDataTools.IsContinuousData(unit.ValueType);
         }
-        public static bool IsCategoricalData(IUnitInfo unit)
+        public static bool IsCategoricalData(this IUnitInfo unit)
         {
             return unit?.Family is IQualitativeFamily;
         }

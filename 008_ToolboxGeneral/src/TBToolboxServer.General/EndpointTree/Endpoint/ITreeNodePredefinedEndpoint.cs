@@ -1,4 +1,3 @@
-using RENDALOR.UoM.Interfaces;
 
 namespace Toolbox.General.EndpointTree.Endpoint
 {

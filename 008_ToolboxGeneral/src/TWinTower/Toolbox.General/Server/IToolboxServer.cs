@@ -121,7 +121,7 @@ namespace Toolbox.General.Server
         /// Gets a chemical from the toolbox ecosystem by given unique id
         /// </summary>
         /// <param name="chemId">Represents unique id of chemical</param>
-        IChem GetChemicalById(System.Guid chemId);
+        IChem GetChemicalById(global::System.Guid chemId);
 
         /// <summary>
         /// Get smiles of a chemical
@@ -162,7 +162,7 @@ namespace Toolbox.General.Server
         /// </summary>
         /// <param name="calculatorGuid">GUID of the plugin</param>
         /// <returns>An instance of <see cref="IToolboxCalculatorInfo"/> representing the calculator information.null if the instance is not found.</returns>
-        IToolboxCalculatorInfo GetCalculator(System.Guid calculatorGuid);
+        IToolboxCalculatorInfo GetCalculator(global::System.Guid calculatorGuid);
 
         /// <summary>
         /// Calculates the response the the value of the calculator conducted in <see cref="IUnitInfo"/> unit.    
@@ -194,7 +194,7 @@ namespace Toolbox.General.Server
         /// </summary>
         /// <param name="profilerGuid">GUID of the plugin</param>
         /// <returns>An instance of <see cref="IProfilerToolboxObjectInfo"/> representing the profiler information.Null if the instance is not found.</returns>
-        IProfilerToolboxObjectInfo GetProfiler(System.Guid profilerGuid);
+        IProfilerToolboxObjectInfo GetProfiler(global::System.Guid profilerGuid);
 
         /// <summary>
         /// Gets by default metabolic scheme
@@ -202,7 +202,7 @@ namespace Toolbox.General.Server
         /// <param name="profilerGuid">GUID of the profiler</param>
         /// <remarks>Whether metabolism is applied depends on the schema <see cref="ToolboxObstInfo.IsObserved"/> and in the domain design of the profiler <see cref="ToolboxObstInfo.HasDomain"/></remarks>
         /// <returns>An instance of <see cref="IMetabolismToolboxObjectInfo"/>representing deault metabolism of profiler. Null if not set.</returns>
-        IMetabolismToolboxObjectInfo GetMetabolism(System.Guid profilerGuid);
+        IMetabolismToolboxObjectInfo GetMetabolism(global::System.Guid profilerGuid);
 
         /// <summary>
         /// Gets all profiling categories where a chemical is identified
@@ -219,7 +219,7 @@ namespace Toolbox.General.Server
         /// <param name="profilerGuid">GUID of the profiler</param>
         /// <param name="category">Name of the category within the profiling categories associated with the profiler</param>
         /// <returns>The associated information as deposited by the profiler</returns>
-        string GetCategoryLiterature(System.Guid profilerGuid, string category);
+        string GetCategoryLiterature(global::System.Guid profilerGuid, string category);
 
         /// <summary>
         /// Gets registered metabolism simulator plugins
@@ -232,7 +232,7 @@ namespace Toolbox.General.Server
         /// </summary>
         /// <param name="simulatorGuid">GUID of the plugin</param>
         /// <returns>An instance of <see cref="IMetabolismToolboxObjectInfo"/> representing the metabolism information.Null if the instance is not found.</returns>
-        IMetabolismToolboxObjectInfo GetSimulator(System.Guid simulatorGuid);
+        IMetabolismToolboxObjectInfo GetSimulator(global::System.Guid simulatorGuid);
 
         /// <summary>
         /// Enumerates metabolites of the chemical
@@ -279,6 +279,6 @@ namespace Toolbox.General.Server
         /// </summary>
         /// <param name="objectGuid">The plugin id</param>
         /// <returns>An instance of <see cref="ITbObjectAbout"/></returns>
-        ITbObjectAbout GetAbout(System.Guid objectGuid);
+        ITbObjectAbout GetAbout(global::System.Guid objectGuid);
     }
 }

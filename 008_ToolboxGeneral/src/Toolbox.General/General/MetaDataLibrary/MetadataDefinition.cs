@@ -1,6 +1,6 @@
 namespace Toolbox.General.MetaDataLibrary
 {
-  using System.Collections.Generic;
+  using global::System.Collections.Generic;
     
   /// <summary>
   ///   Wrapper class for serialization of the file

@@ -23,7 +23,7 @@ namespace Toolbox.General.MetaDataLibrary
     {
       foreach (var metadatum in metadata)
       {
-        var library = new Dictionary<string, string>(System.StringComparer.InvariantCultureIgnoreCase);
+        var library = new Dictionary<string, string>(global::System.StringComparer.InvariantCultureIgnoreCase);
         _library.Add(metadatum.Label, library);
         foreach (var s in metadatum.Values)
           library.Add(s, s);

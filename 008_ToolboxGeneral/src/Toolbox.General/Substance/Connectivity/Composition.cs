@@ -5,7 +5,6 @@ using System.Text;
 using RENDALOR.UoM.Interfaces;
 using Toolbox.General.Chemical;
 using Toolbox.General.Data;
-using Toolbox.General.Matching;
 
 namespace Toolbox.General.Substance.Connectivity
 {

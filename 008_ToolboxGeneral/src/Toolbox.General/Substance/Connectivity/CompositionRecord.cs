@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using Toolbox.General.Data;
-using Toolbox.General.Matching;
 
 namespace Toolbox.General.Substance.Connectivity
 {
@@ -94,7 +93,7 @@ namespace Toolbox.General.Substance.Connectivity
 				sbuilder.Append("PRMi");
 				sbuilder.Append(ProportionRealMin);
 
-				if (ProportionRealMinQualifier != DataQualifier.EqualTo)
+				if (ProportionRealMinQualifier != DataQualifier.Equal)
 				{
 					sbuilder.Append("PRMiQ");
 					sbuilder.Append(ProportionRealMinQualifier.ToText());
@@ -105,7 +104,7 @@ namespace Toolbox.General.Substance.Connectivity
 				sbuilder.Append("PRMa");
 				sbuilder.Append(ProportionRealMax);
 
-				if (ProportionRealMaxQualifier != DataQualifier.EqualTo)
+				if (ProportionRealMaxQualifier != DataQualifier.Equal)
 				{
 					sbuilder.Append("PRMaQ");
 					sbuilder.Append(ProportionRealMaxQualifier.ToText());
@@ -116,7 +115,7 @@ namespace Toolbox.General.Substance.Connectivity
 				sbuilder.Append("PT");
 				sbuilder.Append(ProportionTypical);
 
-				if (ProportionTypicalQualifier != DataQualifier.EqualTo)
+				if (ProportionTypicalQualifier != DataQualifier.Equal)
 				{
 					sbuilder.Append("PTQ");
 					sbuilder.Append(ProportionTypicalQualifier.ToText());

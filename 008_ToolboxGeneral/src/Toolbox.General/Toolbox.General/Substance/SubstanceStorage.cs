@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
-using RENDALOR.UoM.StandardDefinition;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Toolbox.Common;
 using Toolbox.General.Data;
 using Toolbox.General.Substance.Connectivity;
 using Toolbox.General.Substance.Id;

@@ -258,5 +258,23 @@ namespace Toolbox.General.Objects.Profiling
             var cat = new List<string> { category.NodeCaption };
             return HierarchicalProfilerCategoriesTools.CategoryString(cat);
         }
+
+        /// <summary>
+        /// The category path from the root down to <paramref name="category"/>, each caption with its version, as "caption (v1) >> caption (v2)".
+        /// </summary>
+        public static string VersionedCategoryString(IProfilingCategoryNode category, List<string> path)
+        {
+            path.Insert(0, $"{category.NodeCaption} (v{category.Version})");
+            return category.ParentNode == null ? path.CategoryString() : VersionedCategoryString(category.ParentNode, path);
+        }
+
+        /// <summary>
+        /// The category path from the root down to <paramref name="category"/>, as "caption >> caption".
+        /// </summary>
+        public static string UnversionedCategoryString(IProfilingCategoryNode category, List<string> path)
+        {
+            path.Insert(0, category.NodeCaption);
+            return category.ParentNode == null ? path.CategoryString() : UnversionedCategoryString(category.ParentNode, path);
+        }
     }
 }

@@ -1,4 +1,3 @@
-using Toolbox.Declarations.Markup;
 
 namespace Toolbox.General.Data
 {

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Toolbox.Declarations;
-using Toolbox.Declarations.Markup;
 using Toolbox.General.Metadata;
 using RENDALOR.UoM.Interfaces;
 using RENDALOR.UoM.Interfaces.SmoothConvert;
-using RENDALOR.UoM.Options.Resources;
-using RENDALOR.UoM.Options.Settings;
 
 namespace Toolbox.General.Data
 {

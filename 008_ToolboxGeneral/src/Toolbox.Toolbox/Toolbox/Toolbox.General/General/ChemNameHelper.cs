@@ -25,7 +25,7 @@ namespace Toolbox.General.Helper
         {
             var stringsSplitted = (from Match m in Regex.Matches(aName, "\\\"(\\\"\\\"|[^\\\"])+\\\"|[^" + listSeparator + "]+", RegexOptions.ExplicitCapture) select m.Value).ToList();
             var stringsWithoutControlChars = stringsSplitted.FilterControlChars();
-            return stringsWithoutControlChars.Distinct(System.StringComparer.InvariantCultureIgnoreCase);
+            return stringsWithoutControlChars.Distinct(global::System.StringComparer.InvariantCultureIgnoreCase);
         }
 
         /// <summary>
@@ -34,7 +34,7 @@ namespace Toolbox.General.Helper
         /// </summary>
         public static IEnumerable<string> FilterControlChars(this IEnumerable<string> names)
         {
-            return names.Select(n => n.FilterControlChars()).Where(n => n.Length > 0).Distinct(System.StringComparer.InvariantCultureIgnoreCase);
+            return names.Select(n => n.FilterControlChars()).Where(n => n.Length > 0).Distinct(global::System.StringComparer.InvariantCultureIgnoreCase);
         }
         /// <summary>
         /// Returns an <see cref="IEnumerable{T}"/> with filtered names splitting the names by the specified separator
@@ -47,7 +47,7 @@ namespace Toolbox.General.Helper
             {
                 namesList.AddRange(name.FilterChemName(listSeparator));
             }
-            return namesList.Distinct(System.StringComparer.InvariantCultureIgnoreCase);
+            return namesList.Distinct(global::System.StringComparer.InvariantCultureIgnoreCase);
         }
     }
 }

@@ -67,7 +67,7 @@ namespace Toolbox.General.Helper
         /// </summary>
         public static int GetRankOrder(string rank)
         {
-            return rank.IndexOfItem(ToolboxConsts.ToolboxTaxonomyRanks, System.StringComparer.InvariantCultureIgnoreCase);
+            return rank.IndexOfItem(ToolboxConsts.ToolboxTaxonomyRanks, global::System.StringComparer.InvariantCultureIgnoreCase);
         }
 
         /// <summary>

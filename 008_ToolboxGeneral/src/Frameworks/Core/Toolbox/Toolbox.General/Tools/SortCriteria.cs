@@ -94,7 +94,7 @@ namespace Toolbox.General.Tools
 
         public override string ToString()
         {
-            var txt = new System.Text.StringBuilder();
+            var txt = new global::System.Text.StringBuilder();
 
             if (!string.IsNullOrEmpty(CustomCriteria))
             {

@@ -1,0 +1,9 @@
+namespace Toolbox.General
+{
+    /// <summary>
+    /// Identities of the EPI Suite calculators (<see cref="ToolboxConsts.EpiCalculatorConsts"/>).
+    /// </summary>
+    public class EpiCalculatorGuids
+    {
+    }
+}
