@@ -59,6 +59,17 @@ namespace RENDALOR.Tools.IDNumbers
             return int.TryParse(digits + match.Groups[3].Value, out value);
         }
 
+        /// <summary>
+        /// The number in its written form, 7732-18-5.
+        /// </summary>
+        public override string ToString()
+        {
+            var digits = _value.ToString();
+            if (digits.Length < 4)
+                return digits;
+            return digits.Substring(0, digits.Length - 3) + "-" + digits.Substring(digits.Length - 3, 2) + "-" + digits.Substring(digits.Length - 1);
+        }
+
         public int CompareTo(CasNumber other)
         {
             return _value.CompareTo(other._value);

@@ -12,11 +12,11 @@ namespace System.Windows.Media.Media3D
             Z = z;
         }
 
-        public double X { get; set; }
+        public double X { get; }
 
-        public double Y { get; set; }
+        public double Y { get; }
 
-        public double Z { get; set; }
+        public double Z { get; }
 
         public static Vector3D operator -(Vector3D a, Vector3D b)
         {
