@@ -23,6 +23,10 @@ namespace Toolbox.General.Objects
         /// <summary>
         /// The calculator or profiler independently established that the chemical is in their applicability domain.
         /// </summary>
-        InDomain
+        InDomain,
+        /// <summary>
+        /// The same as <see cref="NotAplicable"/>.
+        /// </summary>
+        NotApplicable = NotAplicable
     }
 }

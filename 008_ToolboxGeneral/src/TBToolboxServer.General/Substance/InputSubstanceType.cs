@@ -14,6 +14,11 @@ namespace Toolbox.General.Substance
         MultiConstituent = 2,
         Polymer = 3,
         Uvcb = 4,
-        Other = 255
+        Other = 255,
+
+        // The names the server declarations use, one for each type.
+        Molecule = MonoConstituent,
+        Mixture = MultiConstituent,
+        UVCBSubstance = Uvcb
     }
 }

@@ -7,6 +7,16 @@ namespace Toolbox.General
     {
         SingleUser = 0,
         MultiUser = 1,
+
+        /// <summary>
+        /// A single-user server, running with the client (<see cref="SingleUser"/>).
+        /// </summary>
+        Standalone = SingleUser,
+
+        /// <summary>
+        /// A server for many users (<see cref="MultiUser"/>).
+        /// </summary>
+        Server = MultiUser,
     }
 
     public enum ToolboxTopologicalCalculatorEnum
@@ -40,6 +50,11 @@ namespace Toolbox.General
 
         AsItIs = 3,
 
-        TautomericSet = 4
+        TautomericSet = 4,
+
+        /// <summary>
+        /// The structures as they are given (<see cref="AsItIs"/>).
+        /// </summary>
+        Original = AsItIs
     }
 }

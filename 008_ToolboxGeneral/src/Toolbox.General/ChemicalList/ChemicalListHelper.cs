@@ -762,6 +762,11 @@ namespace Toolbox.General.ChemicalList
         DataFilter,
         GapFillingEnter,
         GapFillingRecalculation,
-        LogicalCombination
+        LogicalCombination,
+
+        /// <summary>
+        /// No particular purpose (<see cref="General"/>).
+        /// </summary>
+        Undefined = General
     }
 }

@@ -42,6 +42,22 @@ namespace Toolbox.General.Data
 		/// </summary>
 		Circa = 8,
 		ClosedRange = 10,
+		/// <summary>
+		/// No qualification: the same as <see cref="None"/>.
+		/// </summary>
+		Undefined = None,
+		/// <summary>
+		/// The same as <see cref="LessOrEqual"/> (&lt;=).
+		/// </summary>
+		LessThanOrEqual = LessOrEqual,
+		/// <summary>
+		/// The same as <see cref="LessOrEqual"/> (&lt;=).
+		/// </summary>
+		LowerOrEqual = LessOrEqual,
+		/// <summary>
+		/// The same as <see cref="GreaterOrEqual"/> (&gt;=).
+		/// </summary>
+		MoreThanOrEqual = GreaterOrEqual,
 	}
 
 	/// <summary>
@@ -64,6 +80,10 @@ namespace Toolbox.General.Data
 		QsarMeasured						 = 8,
 		MeasuredBySmiles					 = 9,
 		Calculated							 = 10,
+		/// <summary>
+		/// The same as <see cref="Undefined"/>.
+		/// </summary>
+		NotDefined							 = Undefined,
 	}
 
 	/// <summary>

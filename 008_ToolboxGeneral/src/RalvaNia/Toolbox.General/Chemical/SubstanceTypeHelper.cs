@@ -16,6 +16,14 @@ namespace Toolbox.General.Chemical {
         MetaboliteSet = 100,
         TautomericSet = 101,
         Other = 255,
+
+        // The names the server declarations use, one for each type.
+        NotAssigned = Unknown,
+        Molecule = MonoConstituent,
+        Mixture = MultiConstituent,
+        UVCBSubstance = Uvcb,
+        Metabolite = MetaboliteSet,
+        MixTauto = TautomericSet,
     }
 
     public static class SubstanceTypeHelper {
