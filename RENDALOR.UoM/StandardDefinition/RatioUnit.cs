@@ -52,7 +52,7 @@ namespace RENDALOR.UoM.StandardDefinition
             if (Operations.HasFlag(UnitFormatOptions.Negative))
                 value = -value;
             if (Operations.HasFlag(UnitFormatOptions.Log))
-                value = Math.Pow(10, value);
+                value = System.Math.Pow(10, value);
             return _inner.ToBase(value);
         }
 
@@ -62,7 +62,7 @@ namespace RENDALOR.UoM.StandardDefinition
                 return (value - Offset) / Factor;
             double? inner = _inner.FromBase(value);
             if (Operations.HasFlag(UnitFormatOptions.Log))
-                inner = inner > 0 ? Math.Log10(inner.Value) : (double?)null;
+                inner = inner > 0 ? System.Math.Log10(inner.Value) : (double?)null;
             if (Operations.HasFlag(UnitFormatOptions.Negative))
                 inner = -inner;
             return inner;
