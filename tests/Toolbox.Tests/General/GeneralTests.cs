@@ -6,6 +6,7 @@ using System.Reflection;
 using Toolbox.General;
 using Toolbox.General.Chemical;
 using Toolbox.General.ChemicalList;
+using Toolbox.General.Metadata;
 using Toolbox.General.Helper;
 using Toolbox.General.Objects;
 using Toolbox.General.Objects.Profiling;
@@ -19,6 +20,25 @@ namespace Toolbox.Tests
     /// <summary>The jobs of Toolbox.General (008): QMRF, chemical names, taxonomy and similarity, chemical lists, profiling categories.</summary>
     public class GeneralTests
     {
+        [Fact]
+        public void G7_Ref17Designation_RoundTripsAndDescriptionCovers()
+        {
+            _ = UnitsContainer.Group; // the units registry in the container, as the program has it
+            const string ref17 = "Ecotoxicological Information#Aquatic Toxicity#LC50#[s]Effect:Mortality#[v]Duration:96 h";
+            var designation = DesignationHelper.FromREF17(ref17);
+            Assert.Equal(new[] { "Ecotoxicological Information", "Aquatic Toxicity", "LC50" }, designation.RigidPath);
+            Assert.Equal(new[] { "Effect", "Duration" }, designation.DescriptionOrdered.OrderedCaptions);
+            Assert.Equal(ref17, designation.ToREF17());
+            Assert.Null(DesignationHelper.FromREF17("Aquatic Toxicity#[v]Duration:ninety h"));
+
+            var mortality = new Description();
+            mortality.AddStringMetaData("Effect", "Mortality");
+            Assert.True(designation.Description.Covers(mortality));
+            Assert.True(mortality.Satisfied(designation.Description));
+            mortality.AddStringMetaData("Endpoint", "LC50");
+            Assert.False(designation.Description.Covers(mortality));
+        }
+
         [Fact]
         public void G11_QmrfModelAvailabilityInfo_JoinsLocationAndAvailability()
         {
