@@ -1,3 +1,4 @@
+using RENDALOR.UoM.Interfaces;
 using Toolbox.General.Data;
 
 namespace Toolbox.General.Substance

@@ -1,3 +1,4 @@
+using RENDALOR.UoM.Interfaces;
 
 namespace Toolbox.General.EndpointTree.Endpoint
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using RENDALOR.UoM.StandardDefinition;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Toolbox.General.Data;
