@@ -1,8 +1,17 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using Newtonsoft.Json;
 using RENDALOR.StructureMap;
 using RENDALOR.ToolboxServer.UOM;
 using RENDALOR.UoM.Interfaces;
+using RENDALOR.UoM.Options;
 using Toolbox.Docking.Api.Units;
+using Toolbox.General;
+using Toolbox.General.Data;
+using Toolbox.General.Metadata;
 using Toolbox.General.Helper;
 using Toolbox.General.Tools;
 using Xunit;
@@ -36,6 +45,154 @@ namespace Toolbox.Tests
     public class UnitsTests
     {
         private readonly IFamilyGroup Group = UnitsContainer.Group;
+
+        [Fact]
+        public void G1_MeasuredDataKeepsValueUnitAndQualifier()
+        {
+            var data = new MeasuredData("Water solubility", new ToolboxData(5, DataQualifier.Greater, Group.Unit("mg/L")));
+
+            Assert.Equal(5, data.Value);
+            Assert.Equal(DataQualifier.Greater, data.Qualifier);
+            Assert.Equal(Group.Unit("Mass concentration", "mg/L"), data.Unit);
+            Assert.Equal("Water solubility", data.Name);
+        }
+
+        [Fact]
+        public void G2_ConvertsWithinAFamilyAndRefusesAcrossFamilies()
+        {
+            Assert.Equal(1, Convert(1000, "mg/L", "g/L").Value.Value, 12);
+            Assert.Equal(298.15, Convert(25, "°C", "K").Value.Value, 12);
+            Assert.Equal(7200, Convert(2, "h", "s").Value.Value, 12);
+            Assert.Null(Convert(1000, "mg/L", "°C"));
+        }
+
+        private IData Convert(double value, string from, string to)
+        {
+            return new ToolboxData(value, DataQualifier.None, Group.Unit(from)).ConvertData(Group.Unit(to), "");
+        }
+
+        [Fact]
+        public void G3_FormatsARangeAsTheOptionsSay()
+        {
+            var options = new ToolboxFormatOptions(CultureInfo.InvariantCulture) { RangeSeparator = " to " };
+            var range = new ToolboxData(null, DataQualifier.None, Group.Unit("mg/L"), 1.5, DataQualifier.None, 25, DataQualifier.None);
+            Assert.Equal("1.5 to 25 mg/L", range.DataPointText(options, "", out string unit));
+            Assert.Equal("mg/L", unit);
+
+            var preferGramsPerLitre = new ConversionsOptions();
+            preferGramsPerLitre.Add(Group.Unit("mg/L").Family, Group.Unit("g/L"));
+            options.Conversion = preferGramsPerLitre;
+            Assert.Equal("0.0015 to 0.025 g/L", range.DataPointText(options, "", out unit));
+        }
+
+        [Fact]
+        public void G4_AggregatesMeanMedianModeAndConfidenceRange()
+        {
+            var data = new List<IScalarData>
+            {
+                new ScalarData(1, Group.Unit("mg/L")), new ScalarData(2, Group.Unit("mg/L")),
+                new ScalarData(0.002, Group.Unit("g/L")), new ScalarData(7, Group.Unit("mg/L"))
+            };
+            Assert.Equal(3, ToolboxGeneralDataTools.AggregateData(data, DataAggregationType.ArithmeticMean, "").Value.Value, 9);
+            Assert.Equal(2, ToolboxGeneralDataTools.AggregateData(data, DataAggregationType.Median, "").Value.Value, 9);
+            Assert.Equal(2, ToolboxGeneralDataTools.AggregateData(data, DataAggregationType.Mode, "").Value.Value, 9);
+            Assert.Equal(Group.Unit("mg/L"), ToolboxGeneralDataTools.AggregateData(data, DataAggregationType.Median, "").Unit);
+
+            // mean 2, s = 1, t(0.975; 2) = 4.302653: 2 ± 4.302653 * sqrt(1 + 1/3)
+            ToolboxGeneralDataTools.AggregateValues(out double? mean, out double? min, out double? max, 0.95,
+                new List<double?> { 1, 2, 3 }, DataAggregationType.ArithmeticMean);
+            Assert.Equal(2, mean.Value, 9);
+            Assert.Equal(2 - 4.968275, min.Value, 4);
+            Assert.Equal(2 + 4.968275, max.Value, 4);
+        }
+
+        [Fact]
+        public void G6_GroupingByFamilyPutsMassConcentrationsTogether()
+        {
+            var units = new[] { Group.Unit("mg/L"), Group.Unit("g/L"), Group.Unit("°C") };
+            var groups = units.GroupBy(u => new SortCriteria(u.Family, 1, 1).Family).ToList();
+
+            Assert.Equal(2, groups.Count);
+            Assert.Equal(new[] { "mg/L", "g/L" }, groups[0].Select(u => u.Unit));
+
+            var serializer = new DataContractSerializer(typeof(SortCriteria));
+            var stream = new MemoryStream();
+            serializer.WriteObject(stream, new SortCriteria(units[1].Family, 3, 4));
+            stream.Position = 0;
+            var read = (SortCriteria)serializer.ReadObject(stream);
+            Assert.Equal(units[0].Family, read.Family);
+            Assert.Equal("Mass concentration [Ch 3/data 4]", read.ToString());
+        }
+
+        [Fact]
+        public void MassToMoles_NeedsAMolecularWeight()
+        {
+            var preferMolar = new ConversionsOptions();
+            preferMolar.Add(Group.Unit("mg/L").Family, Group.Unit("mmol/L"));
+            var withWeight = new DataWithMolWeight(46.07, 4.607, Group.Unit("mg/L"));
+
+            var converted = withWeight.ConvertData(preferMolar, "CCO");
+            Assert.Equal(Group.Unit("mmol/L"), converted.Unit);
+            Assert.Equal(0.1, converted.MeanValue.Value, 12);
+
+            // without a weight (MolGraph's molecular mass is not there yet) it cannot convert
+            var scalar = new ScalarData(4.607, Group.Unit("mg/L"));
+            Assert.Null(scalar.ConvertScalar(Group.Unit("mmol/L"), "CCO").Value);
+        }
+
+        private class DataWithMolWeight : ToolboxData, IDataWithMolWeight
+        {
+            public DataWithMolWeight(double molWeight, double value, IUnitInfo unit) : base(value, DataQualifier.None, unit)
+            {
+                MolWeight = molWeight;
+            }
+
+            public double? MolWeight { get; }
+        }
+
+        [Fact]
+        public void UnitLookup_ByExpressionFactorsOffsetsAndLogarithms()
+        {
+            Assert.Equal("Molar concentration", Group.Unit("mol/l").FamilyName);
+            Assert.Equal("Mass fraction", Group.Unit("weight %").FamilyName);
+            Assert.Equal("Mole fraction", Group.Unit("mole %").FamilyName);
+            Assert.Equal("Distance", Group.Unit("m").FamilyName);
+            Assert.Equal("Molar concentration", Group.Unit("M").FamilyName);
+            Assert.Equal(Group.Unit("mg/L"), Group.Unit("MG / l"));
+            Assert.Null(Group.Unit("furlong"));
+            Assert.True(Group.Time.Unit("Days", out IUnitInfo days));
+            Assert.Equal(2, Group.Unit("h").ConvertTo(48, days).Value, 12);
+            Assert.Equal(86, Group.Unit("°C").ConvertTo(30, Group.Unit("°F")).Value, 9);
+
+            // -log(mol/L) reverses the order of values: min and max swap
+            var pM = Group.Unit("-log(mol/L)");
+            Assert.Equal(3, Group.Unit("mmol/L").ConvertTo(1, pM).Value, 12);
+            Assert.True(pM.Operations.HasFlag(UnitFormatOptions.Negative));
+            var range = new ToolboxConverData { MinValue = 3, MaxValue = 2, Unit = pM, MinQualifier = DataQualifier.GreaterOrEqual };
+            range.CheckOrderOfValues(Group.Unit("mmol/L"));
+            Assert.Equal(2, range.MinValue);
+            Assert.Equal(3, range.MaxValue);
+            Assert.Equal(DataQualifier.LessOrEqual, range.MaxQualifier);
+            Assert.Equal(DataQualifier.None, range.MinQualifier);
+        }
+
+        [Fact]
+        public void ConversionOptions_RoundTripThroughJsonWithTheFamilyGroupInContext()
+        {
+            var options = new ConversionsOptions();
+            options.Add(Group.Unit("mg/L").Family, Group.Unit("µg/L"));
+            var gene = (IQualitativeFamily)Group.FamilyByGuid(TbScale.GeneMutationI.Identity);
+            options.Add(Group.FamilyByGuid(TbScale.CarcinogenicityI_ISSCAN.Identity), gene);
+
+            var settings = new JsonSerializerSettings { Context = new StreamingContext(StreamingContextStates.All, Group) };
+            var read = JsonConvert.DeserializeObject<ConversionsOptions>(JsonConvert.SerializeObject(options), settings);
+
+            Assert.True(read.GetPreferredUnit(Group.Unit("g/L"), out IUnitInfo preferred));
+            Assert.Equal(Group.Unit("µg/L"), preferred);
+            Assert.False(read.GetPreferredFamily(Group.Unit("g/L"), out _));
+            Assert.True(read.Scallar(null, Group.Unit(TbScale.CarcinogenicityI_ISSCAN.Name, "Equivocal"), out _, out IUnitInfo label, ""));
+            Assert.Equal(gene.Units.ElementAt(1), label);
+        }
 
         [Fact]
         public void G5_ParsesValueAndUnit()
