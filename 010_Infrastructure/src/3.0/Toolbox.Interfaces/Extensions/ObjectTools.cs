@@ -96,7 +96,7 @@ namespace RENDALOR.Toolbox.Interfaces.Extensions
 		{
 			switch (serverMode)
 			{
-				case ServerMode.Client:
+				case ServerMode.SingleUser:
 					return TbServerMode.Client;
 				case ServerMode.Server:
 					return TbServerMode.Server;
