@@ -10,10 +10,10 @@ namespace System.Data.HashFunction
         private readonly int _hashSize;
 
         /// <summary>
-        /// A 32-bit hash, the default of the original.
+        /// A 128-bit hash: the callers turn the hash into a Guid.
         /// </summary>
         public CityHash()
-            : this(32)
+            : this(128)
         {
         }
 

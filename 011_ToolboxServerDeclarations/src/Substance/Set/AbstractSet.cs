@@ -64,7 +64,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Substance.Set
             {
                 if (this.UniqueIdentifier == Guid.Empty)
                 {
-                    var hasher = new System.Data.HashFunction.CityHash(128);
+                    var hasher = new System.Data.HashFunction.CityHash();
                     this.UniqueIdentifier = CityHashSubstanceExtensions.ComputeGuid(hasher, this);
                 }
                 return UniqueIdentifier;
