@@ -2,6 +2,8 @@ using System;
 using System.Linq;
 using RENDALOR.MolGraph.Declarations;
 using RENDALOR.MolGraph.Declarations.Extesions;
+using RENDALOR.MolGraph.Declarations.Search;
+using Moq;
 using Xunit;
 
 namespace Toolbox.Tests
@@ -89,6 +91,27 @@ namespace Toolbox.Tests
             Assert.False(BondType.AnyRingBond.CanMatch(false, BondType.Single));
             Assert.True(BondType.AnyRingBond.CanMatch(true, BondType.Single));
             Assert.True(BondType.Any.CanMatch(false, BondType.Triple));
+        }
+
+        [Fact]
+        public void Correspondence_KeepsPairsAndForgetsADisconnectedTarget()
+        {
+            var query = new[] { new Mock<IConnectedAtom>().Object, new Mock<IConnectedAtom>().Object };
+            var target = new[] { new Mock<IConnectedAtom>().Object, new Mock<IConnectedAtom>().Object };
+            var correspondence = new Correspondence();
+            correspondence.Add(target[0], query[0]);
+            correspondence.Add(target[1], query[0]);
+            correspondence.Add(target[1], query[1]);
+
+            var copy = new Correspondence(correspondence);
+            Assert.Equal(new[] { target[0], target[1] }, correspondence.GetMappedTargetAtoms(query[0]));
+            Assert.Equal(new[] { query[0], query[1] }, correspondence.GetQueryAtomsThatMatch(target[1]));
+
+            Assert.False(correspondence.Disconnected(target[1]));
+            Assert.Equal(new[] { target[0] }, correspondence.GetMappedTargetAtoms(query[0]));
+            Assert.False(correspondence.ContainsQueryAtom(query[1]));
+            Assert.True(correspondence.Disconnected(target[1]));
+            Assert.True(copy.ContainsTargetAtom(target[1]));
         }
     }
 }
