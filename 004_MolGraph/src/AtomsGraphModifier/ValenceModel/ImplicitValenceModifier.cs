@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace RENDALOR.MolGraph.ValenceModel
 {
-    public class ImplicitValenceModifier
+    public partial class ImplicitValenceModifier
     : ModifierBaseImplcs, IDefineAtomImplicitQualifiers, IAtomValentStates
     {
         private readonly Boolean _countChargeAsUsedValence;
@@ -126,7 +126,7 @@ namespace RENDALOR.MolGraph.ValenceModel
         {
             foreach (IEditableConnectedAtom atom in container)
             {
-                atom.ValentState = (AtomQualifiers.ValentStates)CalculateValence(atom);
+                atom.ValentState = (Declarations.AtomQualifiers.ValentStates)CalculateValence(atom);
             }
         }
         public override String Description()

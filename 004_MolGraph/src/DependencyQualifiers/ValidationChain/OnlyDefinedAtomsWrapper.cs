@@ -1,7 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using RENDALOR.MolGraph.Declarations;
 using RENDALOR.MolGraph.ValenceModel;
-using RENDALOR.MolGraph.SystemCore;
 
 namespace RENDALOR.MolGraph.AtomValidation {
     /// <inheritdoc cref="IDefineAtomImplicitQualifiers"/>

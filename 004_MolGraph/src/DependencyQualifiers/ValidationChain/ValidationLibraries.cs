@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using RENDALOR.MolGraph.Declarations;
 using RENDALOR.MolGraph.ValenceModel;
 using RENDALOR.MolGraph.RingModel.HuckelRules;
-using RENDALOR.MolGraph.SystemCore;
 
 namespace RENDALOR.MolGraph.AtomValidation{
     public static class FactoryAtomConfig {

@@ -1,6 +1,5 @@
 using RENDALOR.MolGraph.Declarations;
 using RENDALOR.MolGraph.Declarations.AtomQualifiers;
-using RENDALOR.MolGraph.Declarations.AtomQualifiers.Infos;
 
 using RENDALOR.MolGraph.Declarations.Extesions;
 

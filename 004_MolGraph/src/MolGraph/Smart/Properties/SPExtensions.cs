@@ -26,9 +26,9 @@ namespace RENDALOR.MolGraph.Smart
                 return text;
             }
 
-            public static int ToSmartPropertyCode (this AtomQualifiers.Parity parity)
+            public static int ToSmartPropertyCode (this Declarations.AtomQualifiers.Parity parity)
             {
-                if (parity == AtomQualifiers.Parity.None)
+                if (parity == Declarations.AtomQualifiers.Parity.None)
                 {
                     return SmartProperty.Undefined;
                 }

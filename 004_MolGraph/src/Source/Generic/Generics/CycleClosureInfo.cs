@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using RENDALOR.MolGraph.Algorithms.Interfaces;
 
 using RENDALOR.MolGraph.Declarations;
 using RENDALOR.MolGraph.Declarations.Exceptions;

@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Text;
 
 using RENDALOR.MolGraph.Algorithms.Data;
-using RENDALOR.MolGraph.Algorithms.Interfaces;
 using RENDALOR.MolGraph.Declarations;
 using RENDALOR.MolGraph.SMILES.AtomQualifiers;
 

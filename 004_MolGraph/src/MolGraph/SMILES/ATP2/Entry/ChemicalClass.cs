@@ -48,7 +48,7 @@ namespace RENDALOR.MolGraph.SMILES.Parsable.Entry
         public override bool Accept(IEditAtom value)
         {
 
-            if (!(value is  ChemicalElementsGraph.Atom atom)) return false;
+            if (!(value is  Atom atom)) return false;
             atom.ChemicalClass = (short)Class;
             return true;
         }

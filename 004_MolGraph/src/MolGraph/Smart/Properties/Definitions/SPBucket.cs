@@ -153,18 +153,18 @@ namespace RENDALOR.MolGraph.Smart
                 return Properties.Select(x=>x.ToString());
             }
            
-            public AtomQualifiers.Parity GetChiralityInfo()
+            public Declarations.AtomQualifiers.Parity GetChiralityInfo()
             {
                 var prop = FindPropertyByCategory(SmartPropertyCategory.Chirality) as SP_Chirality;
                 if (prop == null)
-                    return AtomQualifiers.Parity.None;
+                    return Declarations.AtomQualifiers.Parity.None;
                 return prop.GetParity();
             }
 
-            public void SetChiralityInfo(AtomQualifiers.Parity parity)
+            public void SetChiralityInfo(Declarations.AtomQualifiers.Parity parity)
             {
                 var prop = FindPropertyByCategory(SmartPropertyCategory.Chirality) as SP_Chirality;
-                if (parity != AtomQualifiers.Parity.None)
+                if (parity != Declarations.AtomQualifiers.Parity.None)
                 {
                     if (prop == null)
                     {
@@ -213,11 +213,11 @@ namespace RENDALOR.MolGraph.Smart
                 return prop.GetIntParity();
             }
 
-            public IEnumerable<AtomQualifiers.Parity> GetParityList()
+            public IEnumerable<Declarations.AtomQualifiers.Parity> GetParityList()
             {
                 var prop = RegiteredProperties.FirstOrDefault(x => x.Category == SmartPropertyCategory.Chirality) as SP_Chirality;
                 if (prop == null)
-                    return Enum.GetValues(typeof(AtomQualifiers.Parity)).Cast<AtomQualifiers.Parity>();
+                    return Enum.GetValues(typeof(Declarations.AtomQualifiers.Parity)).Cast<Declarations.AtomQualifiers.Parity>();
                 return prop.GetParityList();
             }
 

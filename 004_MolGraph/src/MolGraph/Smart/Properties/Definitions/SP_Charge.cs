@@ -86,7 +86,7 @@ namespace RENDALOR.MolGraph.Smart
 
                 public override ISmartProperty Determine(IConnectedAtom atom)
                 {
-                    if (atom.Charge != Charge.None)
+                    if (atom.Charge != Declarations.AtomQualifiers.Charges.None)
                         return new SP_Charge() { Value = (int)atom.Charge };
                     return new NoDefinedProperty();
                 }
