@@ -3,7 +3,7 @@ using RENDALOR.MolGraph.Declarations;
 namespace RENDALOR.MolGraph.ValenceModel
 {
     /// <summary>
-    /// Tells which aromatic atoms have only single bonds in a Kekule form (they give a lone pair or no electron to the ring).
+    /// Tells an aromatic atom that gives a lone pair to its ring, so that its ring bonds count as single bonds.
     /// </summary>
     public interface IAromaticAtomSingleBonds
     {

@@ -3,10 +3,17 @@ using RENDALOR.MolGraph.Declarations;
 namespace RENDALOR.MolGraph.SMILES
 {
     /// <summary>
-    /// Writes the SMILES code of a single atom (without bonds and ring closures).
+    /// Writes the SMILES of one atom for the SMILES writer.
     /// </summary>
     public interface ISMILESCodeProvider
     {
         string GetSMILESCode(IConnectedAtom atom);
+    }
+
+    /// <summary>
+    /// Notation of ring closure numbers.
+    /// </summary>
+    public interface ICycleIndicesNotation
+    {
     }
 }

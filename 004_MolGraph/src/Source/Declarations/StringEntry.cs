@@ -4,7 +4,7 @@ using RENDALOR.MolGraph.Declarations.Parsable;
 namespace RENDALOR.MolGraph.SMILES.Parsable.Entry
 {
     /// <summary>
-    /// SMILES entry known by its symbolic key (atom symbol, bond symbol, qualifier).
+    /// Library entry read from its key text.
     /// </summary>
     public abstract class StringEntry : IStringParsable
     {
@@ -12,7 +12,7 @@ namespace RENDALOR.MolGraph.SMILES.Parsable.Entry
 
         protected StringEntry(string key)
         {
-            Key = key ?? string.Empty;
+            Key = key;
         }
 
         public virtual IStringParsable Clone()
@@ -21,14 +21,11 @@ namespace RENDALOR.MolGraph.SMILES.Parsable.Entry
         }
 
         /// <summary>
-        /// Parses the entry when the text starts with its key.
+        /// Reads the key at the start of the text.
         /// </summary>
-        /// <param name="key">Text to parse, from the position of the entry on</param>
-        /// <param name="parsedLength">Length of parsed key</param>
-        /// <param name="entry">This entry when parsed</param>
         public virtual bool Parse(string key, out int parsedLength, out IStringParsable entry)
         {
-            if (Key.Length > 0 && key.AtPosition(Key))
+            if (!string.IsNullOrEmpty(Key) && key.AtPosition(Key))
             {
                 parsedLength = Key.Length;
                 entry = this;
@@ -39,9 +36,6 @@ namespace RENDALOR.MolGraph.SMILES.Parsable.Entry
             return false;
         }
 
-        public override string ToString()
-        {
-            return Key;
-        }
+        public override string ToString() => Key;
     }
 }

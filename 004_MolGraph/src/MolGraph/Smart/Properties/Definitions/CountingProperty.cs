@@ -63,7 +63,7 @@ namespace RENDALOR.MolGraph.Smart
 
                 protected override int? Count(IAtom atom)
                 {
-                    return atom.HydrogensExplicit + atom.HydrogensImplicit;
+                    return System.Math.Max(atom.HydrogensExplicit, atom.HydrogensImplicit);
                 }
 
                 /// <summary> Hydrogens are written in a bracket atom: one with explicit hydrogens, charge, stereo or class </summary>
