@@ -148,6 +148,11 @@ namespace RENDALOR.MolGraph.SMILES
                     throw new ParseException(Smiles, 0, "Unterminated cycle(s) with index:" + _openCyclesStack.GetUnclosedCycles(), null);
                 }
 
+                if (_branchStack.Count > 0)
+                {
+                    throw new ParseException(Smiles, start, "Unclosed branch(es): " + _branchStack.Count, null);
+                }
+
                 if (_bondOnTop.BondType != BondType.SingleOrAromatic)
                 {
                     throw new ParseException(Smiles, 0, "Unterminated cycle(s) with index:" + _openCyclesStack.GetUnclosedCycles(), null);
