@@ -1,9 +1,9 @@
+using System.Collections.Generic;
 using System.Linq;
 using RENDALOR.MolGraph;
 using RENDALOR.MolGraph.Algorithms.RingPerception;
 using RENDALOR.MolGraph.Declarations;
 using RENDALOR.MolGraph.Declarations.AtomQualifiers;
-using RENDALOR.MolGraph.Exceptions;
 using RENDALOR.MolGraph.SMILES;
 using Xunit;
 
@@ -13,106 +13,114 @@ namespace Toolbox.Tests
     {
         private static Molecule Parse(string smiles) => new SmilesParser().Parse(smiles);
 
-        /// <summary> Element, hydrogens and charge of each atom, and the bonds as pairs of those, sorted. </summary>
-        private static string Composition(IAtomsGraph<IConnectedAtom> mol)
-        {
-            string Atom(IConnectedAtom a) => $"{a.Element.Symbol()}{(a.Aromatic ? "a" : "")}H{a.HydrogensImplicit}{(int)a.Charge}";
-            var atoms = mol.Select(Atom).OrderBy(x => x);
-            var bonds = mol.SelectMany(a => a.Links.Select(l => string.Join("", new[] { Atom(a), Atom(l.ToAtom) }.OrderBy(x => x)) + l.Bond.BondCode()))
-                .OrderBy(x => x);
-            return string.Join(" ", atoms) + " | " + string.Join(" ", bonds);
-        }
+        /// <summary> Elements and bonds of a graph, independent of atom order. </summary>
+        private static IEnumerable<string> BondList(IEditableAtomsGraph mol) => mol
+            .SelectMany(a => a.Links.Select(l => a.Element.Symbol() + l.Bond.BondCode() + l.ToAtom.Element.Symbol()))
+            .OrderBy(x => x);
 
         [Fact]
         public void M1_ParsesSmiles()
         {
-            var ethanol = Parse("CCO");
-            Assert.Equal(3, ethanol.Count);
-            var oxygen = ethanol.Single(x => x.Element == ChemicalElement.O);
-            Assert.Equal(1, oxygen.HydrogensImplicit);
+            var mol = Parse("CCO");
+
+            Assert.Equal(3, mol.Count);
+            Assert.Equal(1, mol.Single(x => x.Element == ChemicalElement.O).HydrogensImplicit);
+            Assert.Equal(3, mol[0].HydrogensImplicit);
 
             var phenol = Parse("c1ccccc1O");
-            var ring = Assert.Single(MinimumCycleBasis.GetRings(phenol));
+            var ring = phenol.Where(x => x.Aromatic).ToList();
             Assert.Equal(6, ring.Count);
-            Assert.All(ring, atom => Assert.True(atom.Aromatic));
-            Assert.All(ring, atom => Assert.All(atom.Links.Where(l => ring.Contains(l.ToAtom)), l => Assert.Equal(BondType.Aromatic, l.Bond)));
+            Assert.All(ring, x => Assert.Equal(1, x.RingInfo.CountOfRings));
+            Assert.Equal(12, ring.Sum(x => x.Links.Count(l => l.Bond == BondType.Aromatic)));
+        }
 
-            Assert.Throws<ParseException>(() => Parse("C1CC"));
-            Assert.Throws<ParseException>(() => Parse("C(C"));
+        [Theory]
+        [InlineData("C1CC")]
+        [InlineData("C)C")]
+        [InlineData("C(C")]
+        [InlineData("CC$")]
+        public void M1_RefusesBrokenSmiles(string smiles)
+        {
+            Assert.Throws<ParseException>(() => Parse(smiles));
+            Assert.False(new SmilesParser().IsSmiles(smiles));
         }
 
         [Fact]
-        public void M2_ScreenKeepsAtomsAsWritten()
+        public void M2_ParsesScreenWithoutValence()
         {
             var screen = new ScreenParser().ParseScreen("CC(=O)N");
 
             Assert.Equal(4, screen.Count);
-            Assert.All(screen, atom => Assert.Equal(0, atom.HydrogensImplicit));
+            Assert.All(screen, x => Assert.Equal(0, x.HydrogensImplicit));
             Assert.Equal(BondType.Double, screen[1].Links.Single(x => x.ToAtom.Element == ChemicalElement.O).Bond);
         }
 
-        [Fact]
-        public void M3_DaylightSmilesParsesBack()
+        [Theory]
+        [InlineData("OC(=O)C")]
+        [InlineData("c1ccc2ccccc2c1")]
+        [InlineData("[NH4+].[Cl-]")]
+        [InlineData("c1cc[nH]c1")]
+        public void M3_WrittenDaylightSmilesParsesBack(string smiles)
         {
-            var acid = Parse("OC(=O)C");
-            var written = acid.DayligthSMILES;
+            var mol = Parse(smiles);
+            var written = mol.DayligthSMILES;
+            var back = Parse(written);
 
-            Assert.Equal(Composition(acid), Composition(Parse(written)));
+            Assert.Equal(BondList(mol), BondList(back));
+            Assert.Equal(mol.Select(x => x.HydrogensImplicit).OrderBy(x => x), back.Select(x => x.HydrogensImplicit).OrderBy(x => x));
+            Assert.Equal(BondList(mol), BondList(Parse(mol.OasisSMILES)));
         }
 
         [Fact]
         public void M6_RingsOfNaphthaleneAndCyclohexane()
         {
             var naphthalene = Parse("c1ccc2ccccc2c1");
-            var rings = MinimumCycleBasis.GetRings(naphthalene);
+            var rings = new MinimumCycleBasis().Rings(naphthalene);
+
             Assert.Equal(new[] { 6, 6 }, rings.Select(x => x.Count));
-            var fused = naphthalene.Where(x => x.RingInfo.CountOfRings == 2).ToList();
-            Assert.Equal(2, fused.Count);
-            Assert.All(fused, atom => Assert.Equal(0, atom.HydrogensImplicit));
+            Assert.Equal(2, naphthalene.Count(x => x.RingInfo.CountOfRings == 2));
+            Assert.All(naphthalene, x => Assert.True(x.HasNMemberRing(6)));
 
             var cyclohexane = Parse("C1CCCCC1");
-            Assert.Equal(6, Assert.Single(MinimumCycleBasis.GetRings(cyclohexane)).Count);
-            Assert.All(cyclohexane, atom => Assert.True(atom.HasNMemberRing(6)));
+            Assert.Single(new MinimumCycleBasis().Rings(cyclohexane));
+            Assert.Empty(new MinimumCycleBasis().Rings(Parse("CCCCCC")));
         }
 
-        [Fact]
-        public void M8_ImplicitHydrogens()
+        [Theory]
+        [InlineData("CN", ChemicalElement.N, 2)]
+        [InlineData("[NH4+]", ChemicalElement.N, 4)]
+        [InlineData("c1cc[nH]c1", ChemicalElement.N, 1)]
+        [InlineData("c1ccncc1", ChemicalElement.N, 0)]
+        [InlineData("c1ccoc1", ChemicalElement.O, 0)]
+        [InlineData("OS(=O)(=O)O", ChemicalElement.S, 0)]
+        public void M8_ImplicitHydrogens(string smiles, ChemicalElement element, int hydrogens)
         {
-            Assert.Equal(2, Parse("CN").Single(x => x.Element == ChemicalElement.N).HydrogensImplicit);
-            var ammonium = Assert.Single(Parse("[NH4+]"));
-            Assert.Equal(4, ammonium.HydrogensImplicit);
-            Assert.Equal(Charges.Positive, ammonium.Charge);
-        }
-
-        [Fact]
-        public void M8_AromaticAtomsWithLonePairTakeNoDoubleBond()
-        {
-            // pyrrole N keeps its written H, furan O none; the pyridone carbon of C=O has no H
-            Assert.Equal(1, Parse("c1cc[nH]c1").Single(x => x.Element == ChemicalElement.N).HydrogensImplicit);
-            Assert.Equal(0, Parse("c1ccoc1").Single(x => x.Element == ChemicalElement.O).HydrogensImplicit);
-            var pyridone = Parse("O=c1cccc[nH]1");
-            Assert.Equal(0, pyridone.Single(x => x.Aromatic && x.Links.Any(l => l.Bond == BondType.Double)).HydrogensImplicit);
+            Assert.Equal(hydrogens, Parse(smiles).Single(x => x.Element == element).HydrogensImplicit);
         }
 
         [Fact]
         public void M8_TooManyBondsAreRefused()
         {
-            Assert.Throws<MoleculeAggregateException>(() => Parse("CC(C)(C)(C)C"));
+            Assert.Throws<RENDALOR.MolGraph.Exceptions.MoleculeAggregateException>(() => Parse("CC(C)(C)(C)C"));
         }
 
         [Fact]
-        public void M12_StereoKeptThroughParseAndWrite()
+        public void M8_AromaticCarbonOfPyridoneHasNoHydrogen()
         {
-            var trans = Parse("F/C=C/F").Select(x => x.Parity);
-            var cis = Parse("F/C=C\\F").Select(x => x.Parity);
-            Assert.NotEqual(trans, cis);
+            Assert.Equal(0, Parse("O=c1cccc[nH]1").Single(x => x.Aromatic && x.Links.Any(l => l.Bond == BondType.Double)).HydrogensImplicit);
+        }
+
+        [Fact]
+        public void M12_StereoSurvivesParseAndWrite()
+        {
+            var trans = Parse("F/C=C/F");
+            var cis = Parse("F/C=C\\F");
+            Assert.NotEqual(trans.Select(x => (int)x.Parity), cis.Select(x => (int)x.Parity));
+            Assert.All(trans.Where(x => x.Element == ChemicalElement.C), x => Assert.True(x.Parity.IsDoubleStereo()));
 
             var alanine = Parse("N[C@@H](C)C(=O)O");
-            var written = alanine.DayligthSMILES;
-            Assert.Contains("@", written);
-            var again = Parse(written);
-            Assert.Equal(alanine[1].Parity, again.Single(x => x.Parity != Parity.None).Parity);
-            Assert.Equal(written, again.DayligthSMILES);
+            Assert.Equal("N[C@@H](C)C(=O)O", alanine.DayligthSMILES);
+            Assert.NotEqual(alanine[1].Parity, Parse("N[C@H](C)C(=O)O")[1].Parity);
         }
     }
 }

@@ -1,10 +1,10 @@
 namespace RENDALOR.MolGraph.SMILES
 {
     /// <summary>
-    /// Control token found by the SMILES parser before the next atom.
+    /// Control token met by the SMILES parser.
     /// </summary>
     public enum ParseState
     {
-        Undefined = 0
+        Undefined = 0,
     }
 }
