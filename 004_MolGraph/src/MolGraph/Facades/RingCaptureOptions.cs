@@ -3,7 +3,7 @@ using System;
 namespace RENDALOR.MolGraph.Facades
 {
     /// <summary>
-    /// Which rings a ring filter keeps; Any keeps all.
+    /// Which rings a ring query keeps; Any keeps every ring, the other flags must all hold.
     /// </summary>
     [Flags]
     public enum RingCaptureOptions
@@ -16,6 +16,6 @@ namespace RENDALOR.MolGraph.Facades
         SaturatedOrAromatic = 1 << 5,
         CarbonOnly = 1 << 6,
         NitrogenContaining = 1 << 7,
-        HeteroatomContaining = 1 << 8
+        HeteroatomContaining = 1 << 8,
     }
 }
