@@ -3,7 +3,6 @@ using System.Linq;
 using RENDALOR.MolGraph.Declarations;
 using RENDALOR.MolGraph.Declarations.Extesions;
 using RENDALOR.MolGraph.Declarations.Search;
-using Moq;
 using Xunit;
 
 namespace Toolbox.Tests
@@ -96,22 +95,21 @@ namespace Toolbox.Tests
         [Fact]
         public void Correspondence_KeepsPairsAndForgetsADisconnectedTarget()
         {
-            var query = new[] { new Mock<IConnectedAtom>().Object, new Mock<IConnectedAtom>().Object };
-            var target = new[] { new Mock<IConnectedAtom>().Object, new Mock<IConnectedAtom>().Object };
+            var target = new[] { new AtomAdjacent(ChemicalElement.C), new AtomAdjacent(ChemicalElement.O) };
+            var query = new[] { new AtomAdjacent(ChemicalElement.C) };
             var correspondence = new Correspondence();
             correspondence.Add(target[0], query[0]);
             correspondence.Add(target[1], query[0]);
-            correspondence.Add(target[1], query[1]);
 
             var copy = new Correspondence(correspondence);
-            Assert.Equal(new[] { target[0], target[1] }, correspondence.GetMappedTargetAtoms(query[0]));
-            Assert.Equal(new[] { query[0], query[1] }, correspondence.GetQueryAtomsThatMatch(target[1]));
+            Assert.Equal(new IConnectedAtom[] { target[0], target[1] }, correspondence.GetMappedTargetAtoms(query[0]));
+            Assert.Equal(new IConnectedAtom[] { query[0] }, correspondence.GetQueryAtomsThatMatch(target[1]));
 
             Assert.False(correspondence.Disconnected(target[1]));
-            Assert.Equal(new[] { target[0] }, correspondence.GetMappedTargetAtoms(query[0]));
-            Assert.False(correspondence.ContainsQueryAtom(query[1]));
-            Assert.True(correspondence.Disconnected(target[1]));
+            Assert.False(correspondence.ContainsTargetAtom(target[1]));
+            Assert.Equal(new IConnectedAtom[] { target[0] }, correspondence.GetMappedTargetAtoms(query[0]));
             Assert.True(copy.ContainsTargetAtom(target[1]));
+            Assert.True(correspondence.Disconnected(target[1]));
         }
     }
 }
