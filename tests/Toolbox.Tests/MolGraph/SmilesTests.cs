@@ -39,6 +39,7 @@ namespace Toolbox.Tests
         [Theory]
         [InlineData("C1CC")]
         [InlineData("C)C")]
+        [InlineData("C(C")]
         [InlineData("CC$")]
         public void M1_RefusesBrokenSmiles(string smiles)
         {
@@ -101,6 +102,18 @@ namespace Toolbox.Tests
 
         /// <summary> Sign of the product of the double bond parities: -1 trans, 1 cis. </summary>
         private static int Configuration(Molecule mol) => System.Math.Sign(mol.Where(x => x.Parity.IsDoubleStereo()).Aggregate(1, (p, x) => p * (int)x.Parity));
+
+        [Fact]
+        public void M8_TooManyBondsAreRefused()
+        {
+            Assert.Throws<RENDALOR.MolGraph.Exceptions.MoleculeAggregateException>(() => Parse("CC(C)(C)(C)C"));
+        }
+
+        [Fact]
+        public void M8_AromaticCarbonOfPyridoneHasNoHydrogen()
+        {
+            Assert.Equal(0, Parse("O=c1cccc[nH]1").Single(x => x.Aromatic && x.Links.Any(l => l.Bond == BondType.Double)).HydrogensImplicit);
+        }
 
         [Fact]
         public void M12_StereoSurvivesParseAndWrite()

@@ -24,7 +24,7 @@ namespace RENDALOR.MolGraph.ValenceModel
             }
 
             int explicitValence = atom.Aromatic && _aromaticAtomSingleB != null && _aromaticAtomSingleB.AromaticAtomWithSingleBonds(atom)
-                ? atom.Links.Count(x => x.Bond.IsCovalent()) + atom.HydrogensExplicit
+                ? atom.Links.Sum(x => x.Bond == BondType.Aromatic ? 1 : System.Math.Max(0, x.Bond.BondCode()) / 2) + atom.HydrogensExplicit
                 : CalculateExplicitValence(atom);
 
             int valence = calculator.Calculate(atom, explicitValence);

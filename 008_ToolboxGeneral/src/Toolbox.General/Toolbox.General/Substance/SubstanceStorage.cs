@@ -3,7 +3,6 @@ using System.Linq;
 using RENDALOR.UoM.StandardDefinition;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Toolbox.Common;
 using Toolbox.General.Data;
 using Toolbox.General.Substance.Connectivity;
 using Toolbox.General.Substance.Id;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using RENDALOR.MolGraph.Declarations;
@@ -10,78 +11,106 @@ namespace RENDALOR.MolGraph.Smart
         namespace Properties
         {
             /// <summary>
-            /// Chirality of a bracket atom (@, @@, @AL1, @SP2, @TB1, @OH2, ...).
+            /// Chirality primitive (@, @@, @TH1, @AL1, @SP1, @TB1, @OH1 ...) holding a <see cref="Parity"/>.
             /// </summary>
             public class SP_Chirality : SmartProperty
             {
-                private static readonly Parity[] Chiral =
+                private static readonly Parity[] DaylightParities =
                 {
-                    Parity.ThetraedralA, Parity.ThetraedralAA, Parity.AleneA, Parity.AleneAA, Parity.SqPlanarUShape,
-                    Parity.SqPlanar4Shape, Parity.SqPlanarZShape, Parity.BipiramydalA, Parity.BipiramydalAA,
-                    Parity.OctaedralA, Parity.OctaedralAA,
+                    Parity.ThetraedralA, Parity.ThetraedralAA, Parity.AleneA, Parity.AleneAA,
+                    Parity.SqPlanarUShape, Parity.SqPlanar4Shape, Parity.SqPlanarZShape,
+                    Parity.BipiramydalA, Parity.BipiramydalAA, Parity.OctaedralA, Parity.OctaedralAA
                 };
 
-                public SP_Chirality() : base("@", SmartPropertyFormat.Key)
+                /// <summary> The tetrahedral parity of an atom with a hydrogen as written (4 neighbours) </summary>
+                private static Parity Written(Parity parity)
+                {
+                    switch (parity)
+                    {
+                        case Parity.Thetraedral3A: return Parity.ThetraedralA;
+                        case Parity.Thetraedral3AA: return Parity.ThetraedralAA;
+                    }
+                    return parity;
+                }
+
+                public SP_Chirality() : base("@", SmartPropertyFormat.Pair)
                 {
                     Category = SmartPropertyCategory.Chirality;
-                    Alignment = SmartPropertyAlignment.AfterElementIdentity;
-                    CanBeNegated = false;
                     DefaultValue = (int)Parity.ThetraedralA;
                     Value = DefaultValue;
                 }
 
-                public Parity GetParity() => (Parity)Value;
+                public Parity GetParity()
+                {
+                    return (Parity)Value;
+                }
 
-                public int GetIntParity() => Value;
+                public int GetIntParity()
+                {
+                    return Value;
+                }
 
-                /// <summary> The chiral parities this property can take. </summary>
-                public IEnumerable<Parity> GetParityList() => Chiral;
+                public IEnumerable<Parity> GetParityList()
+                {
+                    return DaylightParities;
+                }
 
                 public void InitFromParity(Parity parity)
                 {
                     Value = (int)parity;
                 }
 
-                /// <summary> Reads the longest chirality token at the start of the text. </summary>
                 public override bool ParseOverride(string input, out int value, out int position)
                 {
-                    value = FallbackToDefault;
-                    position = 0;
-                    var text = "@" + input;
-                    foreach (var parity in Chiral.OrderByDescending(x => x.ToDayligth().Length))
+                    // the key '@' is taken already
+                    if (input.StartsWith("@"))
                     {
-                        var token = parity.ToDayligth();
-                        if (text.StartsWith(token))
+                        value = (int)Parity.ThetraedralAA;
+                        position = 1;
+                        return true;
+                    }
+                    foreach (var parity in DaylightParities.Where(x => x.ToDayligth().Length > 2))
+                    {
+                        string code = parity.ToDayligth().Substring(1);
+                        if (input.StartsWith(code))
                         {
                             value = (int)parity;
-                            position = token.Length - 1;
+                            position = code.Length;
                             return true;
                         }
                     }
-                    return false;
+                    if (input.StartsWith("TH1") || input.StartsWith("TH2"))
+                    {
+                        value = (int)(input[2] == '1' ? Parity.ThetraedralA : Parity.ThetraedralAA);
+                        position = 3;
+                        return true;
+                    }
+                    value = (int)Parity.ThetraedralA;
+                    position = 0;
+                    return true;
                 }
 
                 protected override bool CanMatchOverride(IAtom other)
                 {
-                    return other.Parity != Parity.None && other.Parity != Parity.Unspecified;
+                    return Written(other.Parity) == Written(GetParity());
                 }
 
-                public override string ToString() => GetParity().ToDayligth();
-
-                public override ISmartProperty Determine(IConnectedAtom atom)
+                public override string ToString()
                 {
-                    if (atom.Parity.ToDayligth() != string.Empty)
-                    {
-                        var property = new SP_Chirality();
-                        property.InitFromParity(atom.Parity);
-                        return property;
-                    }
-                    return new NoDefinedProperty();
+                    string text = CanBeNegated && IsNegated ? "!" : "";
+                    return text + Written(GetParity()).ToDayligth();
                 }
 
                 public override object Clone()
                 {
-                    return new SP_Chirality { Value = Value };
+                    return new SP_Chirality { Value = Value, IsNegated = IsNegated };
+                }
+
+                public override ISmartProperty Determine(IConnectedAtom atom)
+                {
+                    if (Written(atom.Parity).ToDayligth() != string.Empty)
+                        return new SP_Chirality { Value = (int)atom.Parity };
+                    return new NoDefinedProperty();
                 }
             }
         }
