@@ -15,6 +15,9 @@ namespace RENDALOR.MolGraph.Smart
         /// <summary> The query says which of its parts must match one target component. </summary>
         public bool ContainsComponentDefinition { get; set; }
 
+        /// <summary> Allowed numbers of uses of the query as an item of an items node. </summary>
+        public RepeatSet Set { get; set; } = new RepeatSet(false);
+
         public bool Search(IAtomsGraph<IConnectedAtom> molecule, ICancellationToken searchControl, SearchOptions options = null, IEnumerable<IConnectedAtom> excludeAtoms = default)
         {
             return FragmentSearch.Search(this, molecule, searchControl, options, excludeAtoms);

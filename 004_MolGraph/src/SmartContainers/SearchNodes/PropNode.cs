@@ -29,8 +29,24 @@ namespace RENDALOR.MolGraph.Smart.SearchNodes
         /// <summary> SMARTS of the atom alone: [prefix symbol suffix]. </summary>
         public virtual string DaylightSMILESWithoutBonds()
         {
-            string text = Properties.GetPrefix() + Element.Symbol(Aromatic) + Properties.GetSuffix();
-            return PutSelfBracket || Properties.Count > 0 ? "[" + text + "]" : text;
+            bool anyAtom = Element == ChemicalElement.X && Aromacity == SmartAtomAromacity.Any && Properties.Count > 0;
+            string text = Properties.GetPrefix() + (anyAtom ? "" : SmartSymbol()) + Properties.GetSuffix();
+            return PutSelfBracket || Properties.Count > 0 || text.StartsWith("#") ? "[" + text + "]" : text;
+        }
+
+        /// <summary> The element as SMARTS writes it: *, A, a for any atom, #n when aromaticity is open. </summary>
+        internal string SmartSymbol()
+        {
+            if (Element == ChemicalElement.X)
+                return Aromacity == SmartAtomAromacity.Aromatic ? "a" : Aromacity == SmartAtomAromacity.Aliphatic ? "A" : "*";
+            if (Aromacity == SmartAtomAromacity.Any)
+                return "#" + (int)Element;
+            return Element.Symbol(Aromatic);
+        }
+
+        public override string ToDaylightSMILES()
+        {
+            return DaylightSMILESWithoutBonds();
         }
 
         public override bool CanMatch(IAtom other)

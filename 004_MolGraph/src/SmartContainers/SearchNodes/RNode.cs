@@ -70,6 +70,21 @@ namespace RENDALOR.MolGraph.Smart.SearchNodes
             return Aromacity.Match(other.Aromatic);
         }
 
+        /// <summary> Whether the node matches an atom of the target graph (recursive SMARTS need the graph). </summary>
+        public virtual bool CanMatch(IAtom other, IAtomsGraph<IConnectedAtom> target)
+        {
+            return CanMatch(other);
+        }
+
+        /// <summary> Target graph of the running search, for the nodes that search in it. </summary>
+        protected IAtomsGraph<IConnectedAtom> SearchTarget { get; private set; }
+
+        public override IEnumerable<MatchState> GetMatchStates(IConnectedAtom targetAtom, MatchState matchState)
+        {
+            SearchTarget = matchState.Target;
+            return base.GetMatchStates(targetAtom, matchState);
+        }
+
         public override IEditableConnectedAtom CloneAtom()
         {
             return new RNode(this);

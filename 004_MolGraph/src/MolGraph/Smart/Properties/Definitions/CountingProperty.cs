@@ -144,6 +144,31 @@ namespace RENDALOR.MolGraph.Smart
                     return (atom as IConnectedAtom)?.CountCyclicBonds();
                 }
             }
+
+            /// <summary> X&lt;n&gt;: total connections (bonded atoms and hydrogens) </summary>
+            public class SP_Connectivity : CountingProperty
+            {
+                public SP_Connectivity() : base("X", SmartPropertyCategory.Connectivity, 1) { }
+
+                protected override int? Count(IAtom atom)
+                {
+                    var connected = atom as IConnectedAtom;
+                    if (connected == null)
+                        return null;
+                    return connected.Links.Count + System.Math.Max(atom.HydrogensExplicit, atom.HydrogensImplicit);
+                }
+            }
+
+            /// <summary> D&lt;n&gt;: bonded atoms (explicit connections) </summary>
+            public class SP_Degree : CountingProperty
+            {
+                public SP_Degree() : base("D", SmartPropertyCategory.Degree, 1) { }
+
+                protected override int? Count(IAtom atom)
+                {
+                    return (atom as IConnectedAtom)?.Links.Count;
+                }
+            }
         }
     }
 }

@@ -58,6 +58,8 @@ namespace RENDALOR.MolGraph.Smart
             RingMembership = 1 << 9,
             RingSize = 1 << 10,
             Valence = 1 << 11,
+            Connectivity = 1 << 12,
+            Degree = 1 << 13,
 
             /// <summary> No set asked for: the primitives of a Daylight SMILES bracket atom </summary>
             Unknown = AtomReplaceIndices | Charge | Chirality | TotalHCount
