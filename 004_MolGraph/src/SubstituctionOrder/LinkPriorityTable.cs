@@ -20,8 +20,9 @@ namespace RENDALOR.MolGraph.PriorityOrder
         /// <summary> Bonds highest priority first; ties keep their order. </summary>
         public List<IAtomLink> GetPriorityOrder()
         {
-            var environments = _atom.Links.ToDictionary(x => x, x => new CahnIngoldPrelogCollection(x, _atom));
-            return _atom.Links.OrderBy(x => x, Comparer<IAtomLink>.Create((a, b) => CahnIngoldPrelogCollection.Compare(environments[b], environments[a]))).ToList();
+            // a comparison walks both environments outwards, so each one starts from fresh environments
+            return _atom.Links.OrderBy(x => x, Comparer<IAtomLink>.Create((a, b) =>
+                CahnIngoldPrelogCollection.Compare(new CahnIngoldPrelogCollection(b, _atom), new CahnIngoldPrelogCollection(a, _atom)))).ToList();
         }
     }
 }

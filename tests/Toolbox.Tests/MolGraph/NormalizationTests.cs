@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+using System.Linq;
+using RENDALOR.MolGraph;
+using RENDALOR.MolGraph.Calculators;
+using RENDALOR.MolGraph.Declarations;
+using RENDALOR.MolGraph.Normalization;
+using RENDALOR.MolGraph.PriorityOrder;
+using RENDALOR.MolGraph.SMILES;
+using Xunit;
+
+namespace Toolbox.Tests
+{
+    public class NormalizationTests
+    {
+        private static string Canonic(string smiles)
+        {
+            var mol = new SmilesParser().Parse(smiles);
+            NormalizationFlowFactory.MoleculeCanonic().Modify(mol);
+            return mol.DayligthSMILES;
+        }
+
+        [Fact]
+        public void M4_CanonicalSmiles()
+        {
+            var ethanol = Canonic("OCC");
+            Assert.Equal(ethanol, Canonic("CCO"));
+            Assert.Equal(ethanol, Canonic("C(O)C"));
+            Assert.NotEqual(ethanol, Canonic("COC"));
+
+            Assert.Equal(Canonic("Cc1ccccc1"), Canonic("c1ccc(C)cc1"));
+            Assert.Equal(Canonic("NC(C)C(=O)O"), Canonic("OC(=O)C(N)C"));
+        }
+
+        [Fact]
+        public void M5_UnifyToSmiles()
+        {
+            var unifier = new MoleculeUnifier(new SmilesParser(), NormalizationFlowFactory.MoleculeCanonic());
+            var errors = new List<ErrorSummaryEventArgs>();
+            unifier.ErrorOccured += (s, e) => errors.Add(e);
+
+            Assert.Equal(unifier.UnifyToSmiles("OCC"), unifier.UnifyToSmiles("[H]OC([H])([H])C"));
+            Assert.Empty(errors);
+
+            Assert.Equal(string.Empty, unifier.UnifyToSmiles("C1CC"));
+            var error = Assert.Single(errors);
+            Assert.Equal("C1CC", error.InputMolecule);
+            Assert.False(string.IsNullOrEmpty(error.ErrorDescription));
+        }
+
+        [Fact]
+        public void M13_CipOrderOfAlanineAlphaCarbon()
+        {
+            var alanine = new SmilesParser().Parse("[H]C(N)(C)C(=O)O");
+            var alpha = alanine[1];
+
+            var order = FactoryPriorityOrderRule.CahnIngoldPrelogRule().GetPriorityOrder(alpha);
+
+            Assert.Equal(new[] { ChemicalElement.N, ChemicalElement.C, ChemicalElement.C, ChemicalElement.H }, order.Select(x => x.ToAtom.Element));
+            Assert.Equal(2, order[1].ToAtom.Links.Count(x => x.ToAtom.Element == ChemicalElement.O));
+            Assert.Single(order[2].ToAtom.Links);
+        }
+
+        [Fact]
+        public void M14_SymmetryClasses()
+        {
+            var propane = new SmilesParser().Parse("CCC").Symmetry();
+            Assert.Equal(propane[0], propane[2]);
+            Assert.NotEqual(propane[0], propane[1]);
+
+            var benzene = new SmilesParser().Parse("c1ccccc1").Symmetry();
+            Assert.Single(benzene.Distinct());
+        }
+    }
+}
