@@ -3,6 +3,7 @@ using System.Linq;
 using RENDALOR.MolGraph;
 using RENDALOR.MolGraph.Calculators;
 using RENDALOR.MolGraph.Declarations;
+using RENDALOR.MolGraph.Declarations.AtomQualifiers;
 using RENDALOR.MolGraph.Normalization;
 using RENDALOR.MolGraph.PriorityOrder;
 using RENDALOR.MolGraph.SMILES;
@@ -28,7 +29,10 @@ namespace Toolbox.Tests
             Assert.NotEqual(ethanol, Canonic("COC"));
 
             Assert.Equal(Canonic("Cc1ccccc1"), Canonic("c1ccc(C)cc1"));
-            Assert.Equal(Canonic("NC(C)C(=O)O"), Canonic("OC(=O)C(N)C"));
+            var lAlanine = Canonic("N[C@@H](C)C(=O)O");
+            Assert.Equal(lAlanine, Canonic("OC(=O)[C@@H](N)C"));
+            Assert.Equal(lAlanine, Canonic("C[C@H](N)C(=O)O"));
+            Assert.NotEqual(lAlanine, Canonic("N[C@H](C)C(=O)O"));
         }
 
         [Fact]
@@ -45,6 +49,23 @@ namespace Toolbox.Tests
             var error = Assert.Single(errors);
             Assert.Equal("C1CC", error.InputMolecule);
             Assert.False(string.IsNullOrEmpty(error.ErrorDescription));
+        }
+
+        [Fact]
+        public void MoleculeFlows_AssignRadicalsAndKekulize()
+        {
+            var methyl = new SmilesParser().Parse("[CH3]");
+            NormalizationFlowFactory.Molecule().Modify(methyl);
+            Assert.Equal(Radical.one, methyl[0].Radical);
+
+            var ethanol = new SmilesParser().Parse("CCO");
+            NormalizationFlowFactory.Molecule().Modify(ethanol);
+            Assert.All(ethanol, x => Assert.Equal(Radical.none, x.Radical));
+
+            var phenol = new SmilesParser().Parse("c1ccccc1O");
+            NormalizationFlowFactory.MoleculeKekuleCanonic().Modify(phenol);
+            Assert.DoesNotContain(phenol, x => x.Aromatic);
+            Assert.Equal(3, phenol.Sum(x => x.Links.Count(l => l.Bond == BondType.Double)) / 2);
         }
 
         [Fact]

@@ -230,11 +230,15 @@ namespace RENDALOR.MolGraph.Declarations.Collections
         public void Sort(Comparison<IConnectedAtom> comparison)
         {
             var sorted = _atoms.OrderBy(x => x, Comparer<IConnectedAtom>.Create(comparison)).ToList();
+            // old number -> new number: the stereo sort turns each parity from the old neighbour order to the new one
+            var indexes = new Dictionary<int, int>();
+            for (int i = 0; i < sorted.Count; i++)
+                indexes[sorted[i].Number] = i + 1;
+            foreach (var atom in sorted)
+                atom.SortAdjacent((x, y) => indexes[x.Number].CompareTo(indexes[y.Number]), indexes);
             _atoms.Clear();
             _atoms.AddRange(sorted);
             RenumberNodes();
-            foreach (var atom in _atoms)
-                atom.SortAdjacent(DefaultComparison, null);
         }
 
         #endregion
