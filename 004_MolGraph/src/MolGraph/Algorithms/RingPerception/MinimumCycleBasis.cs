@@ -68,7 +68,7 @@ namespace RENDALOR.MolGraph.Algorithms.RingPerception
         /// Should sort it by common atoms number.
         /// If number of commond atoms in ring list is same, then is on the same container. 0 = diferent bic. component 
         /// </summary>
-        public static Dictionary<int, HashSet<Ring>> GroupByCommonAtoms(IReadOnlyList<Ring> ringList, bool allowZeroCommonOnSameComponent)
+        public static Dictionary<int, HashSet<Ring>> GroupByCommonAtoms(this IReadOnlyList<Ring> ringList, bool allowZeroCommonOnSameComponent)
         {
             var conectedWith = new Dictionary<int, HashSet<int>>();
             for (var i = 0; i < ringList.Count; i++)
