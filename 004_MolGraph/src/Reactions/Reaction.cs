@@ -3,6 +3,11 @@ using RENDALOR.MolGraph.Declarations;
 using RENDALOR.MolGraph.Declarations.Search;
 using RENDALOR.MolGraph.Parsers;
 using System.Collections.Generic;
+using System.Linq;
+using RENDALOR.MolGraph.Algorithms;
+using RENDALOR.MolGraph.Algorithms.RingPerception;
+using RENDALOR.MolGraph.Smart.SubSearch;
+using RENDALOR.MolGraph.SMILES;
 
 namespace RENDALOR.MolGraph.Reactions
 {
@@ -83,6 +88,48 @@ namespace RENDALOR.MolGraph.Reactions
         private List<IEditableAtomsGraph> GetProduct(IAtomsGraph<IConnectedAtom> molecule, RENDALOR.MolGraph.Declarations.Search.Mapping mapping)
         {
             List<IEditableAtomsGraph> screenesP = new List<IEditableAtomsGraph>();
+            var match = Reactant.GetMatchStates(molecule, null, new MapOptions { UniqueMapping = false })
+                .FirstOrDefault(x => x.MappedAtomsCount == mapping.Count && x.MappedAtoms.All(mapping.Contains));
+            if (match == null) return screenesP;
+
+            // copies of the atoms the molecule keeps and of the product screen; a mapped atom at a free valence stands for its product atom
+            var newNodes = new Dictionary<IConnectedAtom, IEditableConnectedAtom>();
+            var product = new Molecule();
+            foreach (IEditableConnectedAtom atom in molecule.Where(x => !mapping.Contains(x)).Concat(Product))
+            {
+                var copy = MyClone(atom);
+                newNodes.Add(atom, copy);
+                product.AddAtom(copy);
+            }
+            for (int i = 0; i < ReactantFreeValence.Count && i < ProductFreeValence.Count; i++)
+            {
+                var productAtom = newNodes[ProductFreeValence[i]];
+                foreach (IEditableConnectedAtom target in match.GetMappedTargetAtoms(ReactantFreeValence[i]) ?? new List<IConnectedAtom>())
+                {
+                    newNodes[target] = productAtom;
+                    foreach (IEditableAtomLink link in target.Links)
+                        if (!mapping.Contains(link.ToAtom))
+                            productAtom.AddLink(link.ToAtom, link.Bond);
+                }
+            }
+            foreach (var atom in product)
+            {
+                foreach (var link in atom.Links.Where(x => !newNodes.ContainsKey(x.ToAtom)).ToList())
+                    atom.RemoveLink(link);
+                atom.MapNeighbors(newNodes);
+            }
+
+            ConnectedComponents.DefineConnectedComponents(product);
+            foreach (var component in product.GroupBy(x => x.ConnectedComponent))
+            {
+                var part = new Molecule();
+                part.Add(component, true);
+                SmilesInitializer.Default().DefineMolecule(part);
+                FactoryRingPerception.GetAtomRingInfoSetter().Modify(part);
+                FactoryRingPerception.GetBiconnectedComponentSetter().Modify(part);
+                ConnectedComponents.DefineConnectedComponents(part);
+                screenesP.Add(part);
+            }
             return screenesP;
         }
         public List<List<IEditableAtomsGraph>> GetProducts(IAtomsGraph<IConnectedAtom> molecule)

@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using System.Linq;
+using RENDALOR.MolGraph.Declarations;
+using RENDALOR.MolGraph.Declarations.Search;
+using RENDALOR.MolGraph.Reactions;
+using RENDALOR.MolGraph.SMILES;
+using Xunit;
+
+namespace Toolbox.Tests
+{
+    public class CycleAndReactionTests
+    {
+        /// <summary> Same heavy-atom graph (elements, bonds) and same number of hydrogens. </summary>
+        private static void AssertSameMolecule(string expectedSmiles, IEditableAtomsGraph actual)
+        {
+            var expected = new SmilesParser().Parse(expectedSmiles);
+            Assert.True(new SubSearchMatch(expected).Search(actual, null, new SearchOptions { ExactMatch = true, IgnoreStereo = true }), actual.DayligthSMILES);
+            Assert.Equal(expected.Sum(x => x.HydrogensImplicit), actual.Sum(x => x.HydrogensImplicit));
+        }
+
+        [Fact]
+        public void M20_ReactionScreenMakesMethylEsterOfAcid()
+        {
+            var reaction = new Reaction("C(=O)[OH]", "C(=O)O[CH3]", new ScreenParser());
+
+            var products = reaction.GetProducts(new SmilesParser().Parse("CC(=O)O"));
+
+            Assert.True(reaction.Valid);
+            var product = Assert.Single(Assert.Single(products));
+            AssertSameMolecule("CC(=O)OC", product);
+        }
+
+        [Fact]
+        public void M20_ScreensWithDifferentFreeValencesGiveNoProducts()
+        {
+            var reaction = new Reaction("C(=O)[OH]", "C(=O)OC", new ScreenParser());
+
+            Assert.False(reaction.Valid);
+            Assert.Null(reaction.GetProducts(new SmilesParser().Parse("CC(=O)O")));
+        }
+
+        [Fact]
+        public void Reaction_ProductFallingApartGivesOneGraphPerPart_OneListPerMatch()
+        {
+            var hydrolysis = new Reaction("C(=O)O[CH3]", "C(=O)[OH].[OH][CH3]", new ScreenParser());
+
+            var products = hydrolysis.GetProducts(new SmilesParser().Parse("COC(=O)C(=O)OC"));
+
+            Assert.Equal(2, products.Count);
+            var parts = products[0].OrderBy(x => x.Count).ToList();
+            Assert.Equal(2, parts.Count);
+            AssertSameMolecule("CO", parts[0]);
+            AssertSameMolecule("COC(=O)C(=O)O", parts[1]);
+        }
+    }
+}
