@@ -7,7 +7,9 @@ using RENDALOR.MolGraph.Declarations.Search;
 using RENDALOR.MolGraph.Facades;
 using RENDALOR.MolGraph.SMILES;
 using RENDALOR.MolGraph.Smart;
+using RENDALOR.MolGraph.Smart.SearchNodes;
 using RENDALOR.MolGraph.Smart.SubSearch;
+using RENDALOR.MolGraph.Tools;
 using Xunit;
 
 namespace Toolbox.Tests
@@ -44,6 +46,10 @@ namespace Toolbox.Tests
         [InlineData("[$(C=O)]O", "CCO", false)]
         [InlineData("c1ccccc1", "Cc1ccccc1", true)]
         [InlineData("C1CC1.O", "C1CC1", false)]
+        [InlineData("(C(=O)[OH]).(N)", "NCC(=O)O", false)]
+        [InlineData("(C(=O)[OH]).(N)", "CC(=O)O.NC", true)]
+        [InlineData("(C(=O)[OH].N)", "NCC(=O)O", true)]
+        [InlineData("(C(=O)[OH].N)", "CC(=O)O.NC", false)]
         public void SmartsPrimitivesAndOperators(string smarts, string smiles, bool found)
         {
             Assert.Equal(found, MoleculeAnalyser.Contains(smarts, smiles));
@@ -55,6 +61,8 @@ namespace Toolbox.Tests
         [InlineData("[C")]
         [InlineData("C=")]
         [InlineData("[C;]")]
+        [InlineData("(C)C")]
+        [InlineData("(C.O")]
         public void BadSmartsIsRejected(string smarts)
         {
             Assert.Throws<SmartParseException>(() => SmartSearchWrapper.Parse(smarts));
@@ -100,6 +108,36 @@ namespace Toolbox.Tests
             Assert.Equal(written, again);
             foreach (var smiles in new[] { "Oc1ccccc1", "OC(=O)C", "C1CCNC1=O", "c1ccccc1[N+](=O)[O-]" })
                 Assert.Equal(MoleculeAnalyser.Contains(smarts, smiles), MoleculeAnalyser.Contains(written, smiles));
+        }
+
+        [Fact]
+        public void M21_SmartsTools()
+        {
+            var search = new ComplexSearch();
+            search.Queries.Add(SmartSearchWrapper.Parse("[H]OC"));
+            search.Queries.Add(SmartSearchWrapper.Parse("CC"));
+            search.Masks.Add(SmartSearchWrapper.Parse("[$([H]N)]C"));
+            Assert.Equal(2, new SmartsWihtHCounter().Count(search));
+
+            var exhaust = SmartSearchWrapper.Parse("C");
+            exhaust.AddAtom(new ExhaustNode(new[] { SmartSearchWrapper.Parse("O"), SmartSearchWrapper.Parse("N") }));
+            search.Queries.Add(exhaust);
+            Assert.Equal("query(s): 3", new ExhaustWithoutRestrictionsCheck().GetReport(search));
+
+            ((ExhaustNode)exhaust[1]).UsedTotalCount = new RepeatSet("1..2");
+            Assert.Equal("", new ExhaustWithoutRestrictionsCheck().GetReport(search));
+        }
+
+        [Fact]
+        public void ComplexSearchNeedsAllQueriesAndNoMask()
+        {
+            var acid = new ComplexSearch();
+            acid.Queries.Add(SmartSearchWrapper.Parse("C(=O)[OH]"));
+            acid.Masks.Add(SmartSearchWrapper.Parse("[N]"));
+
+            Assert.True(acid.Search(Parse("CC(=O)O"), null));
+            Assert.False(acid.Search(Parse("NCC(=O)O"), null));
+            Assert.False(acid.Search(Parse("CC(=O)OC"), null));
         }
     }
 }

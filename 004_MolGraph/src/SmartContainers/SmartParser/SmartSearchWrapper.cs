@@ -34,7 +34,8 @@ namespace RENDALOR.MolGraph.Smart
         }
 
         /// <summary>
-        /// Parses a SMARTS string: atoms, bracket atom expressions, bonds, branches, ring closures and "." between components.
+        /// Parses a SMARTS string: atoms, bracket atom expressions, bonds, branches, ring closures, "." between parts and
+        /// component groups: the parts of one "( )" group match in one target component, two groups in two components.
         /// </summary>
         public static RSmart Parse(string smarts)
         {
@@ -46,15 +47,34 @@ namespace RENDALOR.MolGraph.Smart
             var rings = new Dictionary<int, (RNode atom, BondConcept bond)>();
             RNode previous = null;
             BondConcept bond = null;
-            int position = 0;
+            int position = 0, group = 0;
+            bool inGroup = false, groupClosed = false;
             while (position < smarts.Length)
             {
                 char symbol = smarts[position];
-                if (symbol == '(')
+                if (groupClosed && symbol != '.')
+                    throw new SmartParseException(smarts, "Expect . after component group", position);
+                if (symbol == '(' && previous == null && !inGroup && bond == null)
+                {
+                    inGroup = true;
+                    group++;
+                    query.ContainsComponentDefinition = true;
+                    position++;
+                }
+                else if (symbol == '(')
                 {
                     if (previous == null)
                         throw new SmartParseException(smarts, "Branch without atom", position);
                     branches.Push(previous);
+                    position++;
+                }
+                else if (symbol == ')' && branches.Count == 0 && inGroup)
+                {
+                    if (previous == null || bond != null)
+                        throw new SmartParseException(smarts, "Empty component group", position);
+                    inGroup = false;
+                    groupClosed = true;
+                    previous = null;
                     position++;
                 }
                 else if (symbol == ')')
@@ -68,6 +88,7 @@ namespace RENDALOR.MolGraph.Smart
                 {
                     previous = null;
                     bond = null;
+                    groupClosed = false;
                     position++;
                 }
                 else if (char.IsDigit(symbol) || symbol == '%')
@@ -91,6 +112,8 @@ namespace RENDALOR.MolGraph.Smart
                 else
                 {
                     var atom = ParseAtom(smarts, ref position);
+                    if (inGroup)
+                        atom.ConnectedComponent = group;
                     query.AddAtom(atom);
                     if (previous != null)
                         Connect(previous, atom, bond);
@@ -100,7 +123,7 @@ namespace RENDALOR.MolGraph.Smart
                     previous = atom;
                 }
             }
-            if (branches.Count > 0)
+            if (branches.Count > 0 || inGroup)
                 throw new SmartParseException(smarts, "Unclosed branch", smarts.Length);
             if (rings.Count > 0)
                 throw new SmartParseException(smarts, "Unclosed ring", smarts.Length);
