@@ -44,6 +44,8 @@ namespace Toolbox.Tests
         [InlineData("[NH2+]", "C[NH2+]C", true)]
         [InlineData("[$(C=O)]O", "CC(=O)O", true)]
         [InlineData("[$(C=O)]O", "CCO", false)]
+        [InlineData("[C;!$(C=O)]O", "CCO", true)]
+        [InlineData("[C;!$(C=O)]O", "CC(=O)O", false)]
         [InlineData("c1ccccc1", "Cc1ccccc1", true)]
         [InlineData("C1CC1.O", "C1CC1", false)]
         [InlineData("(C(=O)[OH]).(N)", "NCC(=O)O", false)]
