@@ -102,6 +102,7 @@ namespace Toolbox.Tests
         [InlineData("C(=O)[OH]")]
         [InlineData("[C,N;R]=,:[!#1]")]
         [InlineData("c1ccccc1[N+](=O)[O-]")]
+        [InlineData("[NX3;!$(NC~[!#1;!#6]):2]")]
         public void SmartsWrittenBackParsesToSameQuery(string smarts)
         {
             string written = SmartSearchWrapper.Parse(smarts).DayligthSMILES;
@@ -140,6 +141,27 @@ namespace Toolbox.Tests
             Assert.True(acid.Search(Parse("CC(=O)O"), null));
             Assert.False(acid.Search(Parse("NCC(=O)O"), null));
             Assert.False(acid.Search(Parse("CC(=O)OC"), null));
+        }
+
+        [Theory]
+        [InlineData("Aldehyde", "CC=O", "CC(=O)C")]
+        [InlineData("Amide", "CC(N)=O", "CC(=O)O")]
+        [InlineData("Amine", "CCN", "CC(N)=O")]
+        [InlineData("Anhydride", "CC(=O)OC(=O)C", "CC(=O)OC")]
+        [InlineData("Ester", "CC(=O)OCC", "CC(=O)O")]
+        [InlineData("Ether", "CCOCC", "CC(=O)OCC")]
+        [InlineData("Ketone", "CC(=O)C", "CC=O")]
+        [InlineData("Nitrile", "CC#N", "CCN")]
+        [InlineData("Peroxide", "COOC", "COC")]
+        [InlineData("Phenol", "Oc1ccccc1", "OC1CCCCC1")]
+        [InlineData("Sulfide", "CSC", "CS(=O)C")]
+        [InlineData("SulfonicAcid", "CS(=O)(=O)O", "CS(=O)C")]
+        public void OrganicFunctionalGroupsFindTheirGroup(string group, string with, string without)
+        {
+            var smarts = (string)typeof(OrganicFunctionalGroups).GetField(group).GetValue(null);
+
+            Assert.True(MoleculeAnalyser.Contains(smarts, with));
+            Assert.False(MoleculeAnalyser.Contains(smarts, without));
         }
     }
 }

@@ -85,7 +85,7 @@ namespace RENDALOR.MolGraph.Smart.SearchNodes
 
         public override string ToDaylightSMILES()
         {
-            return "[" + ExpressionText() + "]";
+            return "[" + ExpressionText() + (ChemicalClass > 0 ? ":" + ChemicalClass : "") + "]";
         }
 
         public override IEditableConnectedAtom CloneAtom()

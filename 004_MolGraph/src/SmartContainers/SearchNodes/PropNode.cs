@@ -30,7 +30,7 @@ namespace RENDALOR.MolGraph.Smart.SearchNodes
         public virtual string DaylightSMILESWithoutBonds()
         {
             bool anyAtom = Element == ChemicalElement.X && Aromacity == SmartAtomAromacity.Any && Properties.Count > 0;
-            string text = Properties.GetPrefix() + (anyAtom ? "" : SmartSymbol()) + Properties.GetSuffix();
+            string text = Properties.GetPrefix() + (anyAtom ? "" : SmartSymbol()) + Properties.GetSuffix() + (ChemicalClass > 0 ? ":" + ChemicalClass : "");
             return PutSelfBracket || Properties.Count > 0 || text.StartsWith("#") ? "[" + text + "]" : text;
         }
 

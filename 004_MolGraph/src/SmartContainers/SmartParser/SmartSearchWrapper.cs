@@ -199,12 +199,20 @@ namespace RENDALOR.MolGraph.Smart
                 return bare;
             }
             string text = expression.Substring(1, expression.Length - 2);
+            var atomClass = AtomClass.Match(text);
+            if (atomClass.Success)
+                text = text.Substring(0, atomClass.Index);
             int position = 0;
             var node = ParseAnd(text, ref position, ';', LogicalOperator.And, (string t, ref int p) => ParseAnd(t, ref p, ',', LogicalOperator.Or, ParseHighAnd));
             if (position != text.Length)
                 throw new SmartParseException(expression, "Unexpected character", position + 1);
+            if (atomClass.Success)
+                node.ChemicalClass = short.Parse(atomClass.Groups[1].Value);
             return node;
         }
+
+        /// <summary> Atom class (map number) at the end of a bracket atom: ":n". </summary>
+        private static readonly System.Text.RegularExpressions.Regex AtomClass = new System.Text.RegularExpressions.Regex(@":(\d+)$");
 
         private delegate RNode Operand(string text, ref int position);
 
