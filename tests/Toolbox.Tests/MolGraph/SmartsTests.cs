@@ -58,6 +58,20 @@ namespace Toolbox.Tests
         }
 
         [Theory]
+        [InlineData(@"C/C=C\C", "C/C=C/C", false)]
+        [InlineData(@"C/C=C/C", "C/C=C/C", true)]
+        [InlineData(@"C/C=C/C", "CC=CC", false)]
+        [InlineData("C=C", "C/C=C/C", true)]
+        [InlineData("[C@H](N)(C)C(=O)O", "N[C@@H](C)C(=O)O", true)]
+        [InlineData("[C@@H](N)(C)C(=O)O", "N[C@@H](C)C(=O)O", false)]
+        [InlineData("NC(C)C(=O)O", "N[C@@H](C)C(=O)O", true)]
+        [InlineData("N[C@@H](C)C(=O)O", "NC(C)C(=O)O", false)]
+        public void StereoOfQueryMustMatch(string smarts, string smiles, bool found)
+        {
+            Assert.Equal(found, MoleculeAnalyser.Contains(smarts, smiles));
+        }
+
+        [Theory]
         [InlineData("C(C")]
         [InlineData("C1CC")]
         [InlineData("[C")]
@@ -103,6 +117,7 @@ namespace Toolbox.Tests
         [InlineData("[C,N;R]=,:[!#1]")]
         [InlineData("c1ccccc1[N+](=O)[O-]")]
         [InlineData("[NX3;!$(NC~[!#1;!#6]):2]")]
+        [InlineData("N[C@@H](C)C(=O)O")]
         public void SmartsWrittenBackParsesToSameQuery(string smarts)
         {
             string written = SmartSearchWrapper.Parse(smarts).DayligthSMILES;

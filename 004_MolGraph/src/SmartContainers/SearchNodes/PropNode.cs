@@ -1,5 +1,6 @@
 using System.Linq;
 using RENDALOR.MolGraph.Declarations;
+using RENDALOR.MolGraph.Declarations.AtomQualifiers;
 using RENDALOR.MolGraph.Declarations.Search;
 using RENDALOR.MolGraph.Smart.SmartPropertyDefinitions;
 
@@ -30,8 +31,8 @@ namespace RENDALOR.MolGraph.Smart.SearchNodes
         public virtual string DaylightSMILESWithoutBonds()
         {
             bool anyAtom = Element == ChemicalElement.X && Aromacity == SmartAtomAromacity.Any && Properties.Count > 0;
-            string text = Properties.GetPrefix() + (anyAtom ? "" : SmartSymbol()) + Properties.GetSuffix() + (ChemicalClass > 0 ? ":" + ChemicalClass : "");
-            return PutSelfBracket || Properties.Count > 0 || text.StartsWith("#") ? "[" + text + "]" : text;
+            string text = Properties.GetPrefix() + (anyAtom ? "" : SmartSymbol()) + Parity.ToDayligth() + Properties.GetSuffix() + (ChemicalClass > 0 ? ":" + ChemicalClass : "");
+            return PutSelfBracket || Properties.Count > 0 || text != SmartSymbol() || text.StartsWith("#") ? "[" + text + "]" : text;
         }
 
         /// <summary> The element as SMARTS writes it: *, A, a for any atom, #n when aromaticity is open. </summary>

@@ -1,12 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
 using RENDALOR.MolGraph.Declarations;
+using RENDALOR.MolGraph.Declarations.AtomQualifiers;
 using RENDALOR.MolGraph.Declarations.Exceptions;
 using RENDALOR.MolGraph.Declarations.Search;
 using RENDALOR.MolGraph.Smart.Parse;
 using RENDALOR.MolGraph.Smart.SearchNodes;
 using RENDALOR.MolGraph.Smart.SmartPropertyDefinitions;
 using RENDALOR.MolGraph.Smart.SubSearch;
+using RENDALOR.MolGraph.Stereo;
 
 namespace RENDALOR.MolGraph.Smart
 {
@@ -81,6 +83,8 @@ namespace RENDALOR.MolGraph.Smart
                 {
                     if (branches.Count == 0)
                         throw new SmartParseException(smarts, "Unopened branch", position);
+                    if (bond != null)
+                        throw new SmartParseException(smarts, "Bond without atom", position);
                     previous = branches.Pop();
                     position++;
                 }
@@ -129,6 +133,9 @@ namespace RENDALOR.MolGraph.Smart
                 throw new SmartParseException(smarts, "Unclosed ring", smarts.Length);
             if (bond != null)
                 throw new SmartParseException(smarts, "Bond without atom", smarts.Length);
+            foreach (var atom in query.Where(x => x.Parity.IsThetraedral() && x.Links.Count < 3))
+                atom.Parity = Parity.None; // too few neighbours to place
+            StereoHelper.ToInternalRepresentation(query);
             return query;
         }
 
@@ -144,14 +151,16 @@ namespace RENDALOR.MolGraph.Smart
         }
 
         /// <summary>
-        /// Bonds two query atoms; no bond written means single or aromatic.
+        /// Bonds two query atoms; no bond written means single or aromatic. A plain bond primitive becomes a bond of
+        /// its type (so / and \ give the double bond its configuration), an expression a SMARTS link.
         /// </summary>
         private static void Connect(RNode atom1, RNode atom2, BondConcept bond)
         {
-            if (bond == null)
+            if (bond == null || (bond.GetType() == typeof(SimpleBond) && !((SimpleBond)bond).IsInverted))
             {
-                atom1.AddLink(atom2, BondType.SmartSingleOrAromatic);
-                atom2.AddLink(atom1, BondType.SmartSingleOrAromatic);
+                var type = bond?.Bond ?? BondType.SmartSingleOrAromatic;
+                atom1.AddLink(atom2, type);
+                atom2.AddLink(atom1, type.Reverse());
                 return;
             }
             atom1.AddLink(new SmartAtomLink(atom2, bond));
@@ -281,6 +290,7 @@ namespace RENDALOR.MolGraph.Smart
                 position += length;
                 node.Properties.Parse(text.Substring(position), out int parsed, SmartPropertyAlignment.AfterElementIdentity);
                 position += parsed;
+                TakeChirality(node);
             }
             else
             {
@@ -291,6 +301,19 @@ namespace RENDALOR.MolGraph.Smart
                 position += parsed;
             }
             return node;
+        }
+
+        /// <summary>
+        /// The chirality primitive becomes the parity of the node (as a SMILES atom has it), for the stereo match.
+        /// </summary>
+        private static void TakeChirality(PropNode node)
+        {
+            var parity = node.Properties.GetChiralityInfo();
+            if (parity == Parity.None)
+                return;
+            node.Properties.SetChiralityInfo(Parity.None);
+            int hydrogens = node.Properties.GetPropertyValue(SmartPropertyCategory.TotalHCount);
+            node.Parity = parity.Dayligth4NeigboursTo3Neighbours(hydrogens == 1 ? 1 : 0);
         }
 
         /// <summary>

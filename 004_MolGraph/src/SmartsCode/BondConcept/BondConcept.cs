@@ -61,6 +61,11 @@ namespace RENDALOR.MolGraph.Smart {
             _invert = invert;
         }
 
+        /// <summary>
+        /// Gets value if the primitive is negated
+        /// </summary>
+        public bool IsInverted => _invert;
+
         public override bool CanMatch(BondType bondType, bool cyclic) {
             return _bond.CanMatch(cyclic, bondType) != _invert;
         }
