@@ -55,7 +55,7 @@ namespace RENDALOR.MolGraph.Smart.SearchNodes
             var atom = other as IConnectedAtom;
             if (target == null || atom == null)
                 return false;
-            return Items.Any(item => item.Count > 0 && FragmentSearch.Search(item, target, null, new SearchOptions { IgnoreStereo = true }, null, atom));
+            return Items.Any(item => item.Count > 0 && FragmentSearch.Search(item, target, null, null, null, atom));
         }
 
         public override IEditableConnectedAtom CloneAtom()

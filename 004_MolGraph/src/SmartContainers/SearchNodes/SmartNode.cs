@@ -31,7 +31,7 @@ namespace RENDALOR.MolGraph.Smart.SearchNodes
             var atom = other as IConnectedAtom;
             if (target == null || atom == null || RSmart.Count == 0)
                 return false;
-            return FragmentSearch.Search(RSmart, target, null, new SearchOptions { IgnoreStereo = true }, null, atom);
+            return FragmentSearch.Search(RSmart, target, null, null, null, atom);
         }
 
         public override string ToDaylightSMILES()
