@@ -1,4 +1,6 @@
 using System;
+using RENDALOR.MolGraph.Exceptions;
+using RENDALOR.MolGraph.Facades;
 using RENDALOR.UoM.Interfaces;
 
 namespace RENDALOR.UoM.StandardDefinition
@@ -74,10 +76,19 @@ namespace RENDALOR.UoM.StandardDefinition
                 return null;
             if (Equals(to.Family, Family))
                 return toUnit.FromBase(ToBase(value.Value));
-            // Mass <-> amount of substance needs the molecular weight of the structure:
-            // MolGraph's molecular mass is not available yet, so this cannot convert without a given weight
-            // (see IConvertToGramScaleOverrideMolW).
-            return null;
+            // Mass <-> amount of substance needs the molecular weight of the structure, from its SMILES.
+            if (string.IsNullOrEmpty(structure) || _family.MolarCounterpart == null || !_family.MolarCounterpart.Equals(to.Family))
+                return null;
+            double molWeight;
+            try
+            {
+                molWeight = MoleculeAnalyser.GetMolecularMass(structure);
+            }
+            catch (MoleculeInitException)
+            {
+                return null;
+            }
+            return _family.ConvertToWithOverrideMolWeight(this, value, to, out double? result, molWeight) ? result : null;
         }
 
         public bool ConvertTo(double? value, IQualitativeFamily to, out IUnitInfo unit, string structure = null)

@@ -125,7 +125,7 @@ namespace Toolbox.Tests
         }
 
         [Fact]
-        public void MassToMoles_NeedsAMolecularWeight()
+        public void MassToMoles_TakesTheMolecularWeightGivenOrOfTheStructure()
         {
             var preferMolar = new ConversionsOptions();
             preferMolar.Add(Group.Unit("mg/L").Family, Group.Unit("mmol/L"));
@@ -135,9 +135,10 @@ namespace Toolbox.Tests
             Assert.Equal(Group.Unit("mmol/L"), converted.Unit);
             Assert.Equal(0.1, converted.MeanValue.Value, 12);
 
-            // without a weight (MolGraph's molecular mass is not there yet) it cannot convert
+            // without a weight, the molecular mass of the structure's SMILES
             var scalar = new ScalarData(4.607, Group.Unit("mg/L"));
-            Assert.Null(scalar.ConvertScalar(Group.Unit("mmol/L"), "CCO").Value);
+            Assert.Equal(0.1, scalar.ConvertScalar(Group.Unit("mmol/L"), "CCO").Value.Value, 3);
+            Assert.Null(scalar.ConvertScalar(Group.Unit("mmol/L"), null).Value);
         }
 
         private class DataWithMolWeight : ToolboxData, IDataWithMolWeight
