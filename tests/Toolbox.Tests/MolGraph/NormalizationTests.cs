@@ -1,0 +1,95 @@
+using System.Collections.Generic;
+using System.Linq;
+using RENDALOR.MolGraph;
+using RENDALOR.MolGraph.Calculators;
+using RENDALOR.MolGraph.Declarations;
+using RENDALOR.MolGraph.Declarations.AtomQualifiers;
+using RENDALOR.MolGraph.Normalization;
+using RENDALOR.MolGraph.PriorityOrder;
+using RENDALOR.MolGraph.SMILES;
+using Xunit;
+
+namespace Toolbox.Tests
+{
+    public class NormalizationTests
+    {
+        private static string Canonic(string smiles)
+        {
+            var mol = new SmilesParser().Parse(smiles);
+            NormalizationFlowFactory.MoleculeCanonic().Modify(mol);
+            return mol.DayligthSMILES;
+        }
+
+        [Fact]
+        public void M4_CanonicalSmiles()
+        {
+            var ethanol = Canonic("OCC");
+            Assert.Equal(ethanol, Canonic("CCO"));
+            Assert.Equal(ethanol, Canonic("C(O)C"));
+            Assert.NotEqual(ethanol, Canonic("COC"));
+
+            Assert.Equal(Canonic("Cc1ccccc1"), Canonic("c1ccc(C)cc1"));
+            var lAlanine = Canonic("N[C@@H](C)C(=O)O");
+            Assert.Equal(lAlanine, Canonic("OC(=O)[C@@H](N)C"));
+            Assert.Equal(lAlanine, Canonic("C[C@H](N)C(=O)O"));
+            Assert.NotEqual(lAlanine, Canonic("N[C@H](C)C(=O)O"));
+        }
+
+        [Fact]
+        public void M5_UnifyToSmiles()
+        {
+            var unifier = new MoleculeUnifier(new SmilesParser(), NormalizationFlowFactory.MoleculeCanonic());
+            var errors = new List<ErrorSummaryEventArgs>();
+            unifier.ErrorOccured += (s, e) => errors.Add(e);
+
+            Assert.Equal(unifier.UnifyToSmiles("OCC"), unifier.UnifyToSmiles("[H]OC([H])([H])C"));
+            Assert.Empty(errors);
+
+            Assert.Equal(string.Empty, unifier.UnifyToSmiles("C1CC"));
+            var error = Assert.Single(errors);
+            Assert.Equal("C1CC", error.InputMolecule);
+            Assert.False(string.IsNullOrEmpty(error.ErrorDescription));
+        }
+
+        [Fact]
+        public void MoleculeFlows_AssignRadicalsAndKekulize()
+        {
+            var methyl = new SmilesParser().Parse("[CH3]");
+            NormalizationFlowFactory.Molecule().Modify(methyl);
+            Assert.Equal(Radical.one, methyl[0].Radical);
+
+            var ethanol = new SmilesParser().Parse("CCO");
+            NormalizationFlowFactory.Molecule().Modify(ethanol);
+            Assert.All(ethanol, x => Assert.Equal(Radical.none, x.Radical));
+
+            var phenol = new SmilesParser().Parse("c1ccccc1O");
+            NormalizationFlowFactory.MoleculeKekuleCanonic().Modify(phenol);
+            Assert.DoesNotContain(phenol, x => x.Aromatic);
+            Assert.Equal(3, phenol.Sum(x => x.Links.Count(l => l.Bond == BondType.Double)) / 2);
+        }
+
+        [Fact]
+        public void M13_CipOrderOfAlanineAlphaCarbon()
+        {
+            var alanine = new SmilesParser().Parse("[H]C(N)(C)C(=O)O");
+            var alpha = alanine[1];
+
+            var order = FactoryPriorityOrderRule.CahnIngoldPrelogRule().GetPriorityOrder(alpha);
+
+            Assert.Equal(new[] { ChemicalElement.N, ChemicalElement.C, ChemicalElement.C, ChemicalElement.H }, order.Select(x => x.ToAtom.Element));
+            Assert.Equal(2, order[1].ToAtom.Links.Count(x => x.ToAtom.Element == ChemicalElement.O));
+            Assert.Single(order[2].ToAtom.Links);
+        }
+
+        [Fact]
+        public void M14_SymmetryClasses()
+        {
+            var propane = new SmilesParser().Parse("CCC").Symmetry();
+            Assert.Equal(propane[0], propane[2]);
+            Assert.NotEqual(propane[0], propane[1]);
+
+            var benzene = new SmilesParser().Parse("c1ccccc1").Symmetry();
+            Assert.Single(benzene.Distinct());
+        }
+    }
+}
