@@ -92,7 +92,8 @@ namespace RENDALOR.MolGraph.Reactions
                 .FirstOrDefault(x => x.MappedAtomsCount == mapping.Count && x.MappedAtoms.All(mapping.Contains));
             if (match == null) return screenesP;
 
-            // copies of the atoms the molecule keeps and of the product screen; a mapped atom at a free valence stands for its product atom
+            // copies of the atoms the molecule keeps and of the product screen;
+            // a mapped atom at a free valence stands for the product atom at the same free valence
             var newNodes = new Dictionary<IConnectedAtom, IEditableConnectedAtom>();
             var product = new Molecule();
             foreach (IEditableConnectedAtom atom in molecule.Where(x => !mapping.Contains(x)).Concat(Product))
