@@ -4,6 +4,7 @@ using RENDALOR.MolGraph.Declarations;
 using RENDALOR.MolGraph.Declarations.Search;
 using RENDALOR.MolGraph.Reactions;
 using RENDALOR.MolGraph.SMILES;
+using RENDALOR.MolGraph.Search.Topological;
 using Xunit;
 
 namespace Toolbox.Tests
@@ -16,6 +17,40 @@ namespace Toolbox.Tests
             var expected = new SmilesParser().Parse(expectedSmiles);
             Assert.True(new SubSearchMatch(expected).Search(actual, null, new SearchOptions { ExactMatch = true, IgnoreStereo = true }), actual.DayligthSMILES);
             Assert.Equal(expected.Sum(x => x.HydrogensImplicit), actual.Sum(x => x.HydrogensImplicit));
+        }
+
+        private static bool Found(CyclesSearch search, string smiles) => search.Search(new SmilesParser().Parse(smiles), null);
+
+        [Fact]
+        public void M11_PersistedCycleQueryFindsSixRingWithOneNitrogen()
+        {
+            var search = "{cycleSize:{in:{6}},atoms:{elt:{n,{in:{1}}},elt:{c,{in:{5}}}}}".ToCycleSearch();
+
+            Assert.True(Found(search, "c1ccncc1"));
+            Assert.False(Found(search, "c1ccccc1"));
+            Assert.False(Found(search, "c1ccnnc1"));
+            Assert.Equal(search.Text, search.Text.ToCycleSearch().Text);
+        }
+
+        [Fact]
+        public void M11_TwoRingsInOneSystemFindNaphthaleneNotBiphenyl()
+        {
+            var search = "{cyclesCount:{in:{2}},cyclicComponents:{in:{1}}}".ToCycleSearch();
+
+            Assert.True(Found(search, "c1ccc2ccccc2c1"));
+            Assert.False(Found(search, "c1ccc(cc1)-c1ccccc1"));
+            Assert.False(Found(search, "c1ccccc1"));
+        }
+
+        [Fact]
+        public void CycleQuery_RangeWithExcludedValue()
+        {
+            var search = "{cycleSize:{in:{[5..7]},!in:{6}}}".ToCycleSearch();
+
+            Assert.True(Found(search, "C1CCCC1"));
+            Assert.True(Found(search, "C1CCCCCC1"));
+            Assert.False(Found(search, "C1CCCCC1"));
+            Assert.False(Found(search, "C1CCCCCCC1"));
         }
 
         [Fact]
