@@ -1314,7 +1314,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.ChemList
                     throw new InvalidOperationException("Chemical list is transferred without checked helpers. Consider transporting list throw ActionChanges!");
                 foreach (var helpBit in HelpBits)
                 {
-                    var helpBitRef = new HelpBitRef(((ITbObjectId)helpBit.Producer).Guid, helpBit.Type, helpBit.Ignored, helpBit.Message,
+                    var helpBitRef = new HelpBitRef(((global::Toolbox.General.Objects.IToolboxObjectId)helpBit.Producer).Guid, helpBit.Type, helpBit.Ignored, helpBit.Message,
                         helpBit.Actions.ToList(), helpBit.MarkByWsCalculatorGuid, helpBit.HighlightSameSmilesAsTarget);
                     refList.HelpBits.Add(helpBitRef);
                 }

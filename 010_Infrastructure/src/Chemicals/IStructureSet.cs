@@ -6,7 +6,7 @@ namespace RENDALOR.Toolbox.Interfaces.Chemicals
 	/// A structure made of other structures (tautomeric set, mixture, metabolic set): it is one structure and
 	/// enumerates its members.
 	/// </summary>
-	public interface IStructureSet : IStructure, IReadOnlyCollection<IStructure>
+	public interface IStructureSet : IStructure, IEnumerable<IStructure>
 	{
 	}
 }

@@ -3,7 +3,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Substance
     using System;
     using System.Data.HashFunction;
     using System.Text;
-    using Interfaces.Chemicals;
+    using RENDALOR.Toolbox.Interfaces.Chemicals;
     using Quantitative;
     using global::Toolbox.General.Substance;
 

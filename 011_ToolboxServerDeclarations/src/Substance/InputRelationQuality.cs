@@ -4,24 +4,24 @@ namespace RENDALOR.Toolbox.Server.Declarations.Substance
 
     /// <summary>
     /// <para>The quality of the input relations (CAS-SMILES  CAS-Name, Name-Smiles).</para>
-    /// <para>If the quality is set as <code>SubstanceSourceQaFlag.Unknown</code>, the quality of the sources is used.</para>
+    /// <para>If the quality is set as <code>SubstanceSourceQaFlag.None</code>, the quality of the sources is used.</para>
     /// </summary>
     public class InputRelationQuality
     {
         /// <summary>
         /// Quality of the relations CAS-SMILES
         /// </summary>
-        private SubstanceSourceQaFlag _relCASSMILES = SubstanceSourceQaFlag.Unknown;
+        private SubstanceSourceQaFlag _relCASSMILES = SubstanceSourceQaFlag.None;
 
         /// <summary>
         /// Quality of the relations Name-SMILES
         /// </summary>
-        private SubstanceSourceQaFlag _relNameSMILES = SubstanceSourceQaFlag.Unknown;
+        private SubstanceSourceQaFlag _relNameSMILES = SubstanceSourceQaFlag.None;
 
         /// <summary>
         /// Quality of the relations CAS-NAME
         /// </summary>
-        private SubstanceSourceQaFlag _relCASNAME = SubstanceSourceQaFlag.Unknown;
+        private SubstanceSourceQaFlag _relCASNAME = SubstanceSourceQaFlag.None;
 
         /// <summary>
         /// The source of the substances
@@ -42,7 +42,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Substance
         /// </summary>
         public SubstanceSourceQaFlag RelationCASName
         {
-            get { return _relCASNAME == SubstanceSourceQaFlag.Unknown ? _source?.QAFlag ?? SubstanceSourceQaFlag.Unknown : _relCASNAME; }
+            get { return _relCASNAME == SubstanceSourceQaFlag.None ? _source?.QAFlag ?? SubstanceSourceQaFlag.None : _relCASNAME; }
             set { _relCASNAME = value; }
         }
 
@@ -51,7 +51,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Substance
         /// </summary>
         public SubstanceSourceQaFlag RelationCasSMILES
         {
-            get { return _relCASSMILES == SubstanceSourceQaFlag.Unknown ? _source?.QAFlag ?? SubstanceSourceQaFlag.Unknown : _relCASSMILES; }
+            get { return _relCASSMILES == SubstanceSourceQaFlag.None ? _source?.QAFlag ?? SubstanceSourceQaFlag.None : _relCASSMILES; }
             set { _relCASSMILES = value; }
         }
 
@@ -60,7 +60,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Substance
         /// </summary>
         public SubstanceSourceQaFlag RelationNameSMILES
         {
-            get { return _relNameSMILES == SubstanceSourceQaFlag.Unknown ? _source?.QAFlag ?? SubstanceSourceQaFlag.Unknown : _relNameSMILES; }
+            get { return _relNameSMILES == SubstanceSourceQaFlag.None ? _source?.QAFlag ?? SubstanceSourceQaFlag.None : _relNameSMILES; }
             set { _relNameSMILES = value; }
         }
 

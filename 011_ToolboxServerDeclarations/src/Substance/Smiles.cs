@@ -2,7 +2,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Substance
 {
     using System;
     using System.Data.HashFunction;
-    using Interfaces.Chemicals;
+    using RENDALOR.Toolbox.Interfaces.Chemicals;
     using global::Toolbox.General.Substance;
 
     /// <summary>
@@ -70,7 +70,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Substance
         }
         
         public global::Toolbox.General.Chemical.SubstanceType SubstanceType {
-            get { return global::Toolbox.General.Chemical.SubstanceType.Singular; }
+            get { return global::Toolbox.General.Chemical.SubstanceType.MonoConstituent; }
         }
         
         public bool Equals(Smiles other)

@@ -120,7 +120,11 @@ namespace Toolbox.General.Data
 		/// how two structures were drawn was different, it considers these structures as different and thus
 		/// allows to store all the drawings separately.
 		/// </summary>
-		BySmiles
+		BySmiles,
+		/// <summary>
+		/// Chemicals without a structure of their own (lists by name): the same as <see cref="BySubstance"/>.
+		/// </summary>
+		ByName = BySubstance
 	}
 
 }

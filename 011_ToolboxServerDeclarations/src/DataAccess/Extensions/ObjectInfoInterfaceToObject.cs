@@ -201,7 +201,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Extensions
             {
                 IsInventory = isInv,
                  HasOptions = false,
-                 CanBeDeleted =  db.Origin.QAFlag == SubstanceSourceQaFlag.Default && source.Name != "ADME Database",
+                 CanBeDeleted =  db.Origin.QAFlag == SubstanceSourceQaFlag.None && source.Name != "ADME Database",
             };
 
             if (source.RecordsStat == null)

@@ -32,7 +32,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Sources
         protected SourceBase()
         {
             Id = null;
-            QAFlag = SubstanceSourceQaFlag.Undefined;
+            QAFlag = SubstanceSourceQaFlag.None;
         }
 
      

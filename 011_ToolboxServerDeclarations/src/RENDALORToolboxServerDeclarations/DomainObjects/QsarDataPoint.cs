@@ -26,6 +26,6 @@ namespace RENDALOR.Toolbox.Server.Declarations.Data
             foreach (string Ma in description.ValueDescription.Keys)
                 _description.AddNumericalMetaData(description.ValueDescription[Ma]);
         }
-        public override DataType DataType => DataType.Temp;
+        public override DataType DataType => DataType.PredictionQsar;
     }
 }

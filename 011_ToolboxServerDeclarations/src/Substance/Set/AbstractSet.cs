@@ -4,7 +4,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Substance.Set
     using System.Collections.Generic;
     using System.Linq;
     using global::Toolbox.General.Substance;
-    using Interfaces.Chemicals;
+    using RENDALOR.Toolbox.Interfaces.Chemicals;
 
     /// <inheritdoc cref="IStructureSet"/>
     public abstract class AbstractSet<T> : IStructureSet where T : IStructure

@@ -137,7 +137,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Data.DataQueryHelpers
             this DataPointQuery query, IContainer container)
         {
             ICollection<DataSpace> spaceCollection = query.ToDataSpaceCollection(
-                new DataSpaceConversionOptions(DataFetchType.IDandDP, StereoMode.ThreeDim) { ExtractSubPaths = false, IncludeEndpointPathAsMetaData = false },
+                new DataSpaceConversionOptions(DataFetchType.IDandDP, StereoMode.AccountStereo) { ExtractSubPaths = false, IncludeEndpointPathAsMetaData = false },
                                                 container);
 
             return spaceCollection.SelectMany(x => x.Source);

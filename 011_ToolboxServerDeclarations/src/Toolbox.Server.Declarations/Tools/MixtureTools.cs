@@ -113,7 +113,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Tools
             {
                 for (int i = 0; i < components.Count; i++)
                 {
-                    var childListCreationOptions = new GeneralChemicalGroup(listCreationOptions, strucLitName[i], ChemListType.SpeciesOfReaction, PredefinedResultProviderType.All);
+                    var childListCreationOptions = new GeneralChemicalGroup(listCreationOptions, strucLitName[i], ChemListType.MixtureItem, PredefinedResultProviderType.All);
                     StructureList childList = new StructureList(childListCreationOptions, document, workList,
                         new List<IStructure>() { components[i] }, task);
                     childList.SetTargetChemical(components[i]);
@@ -185,7 +185,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Tools
                     List<IStructure> result = DecomposeMixture(structure, out quantities, out componentNames);
                     if (result == null) return null;
                     var list = InitialiseComponentsList(workDoc, parentList, structure, includeParentChemical, createChildSubLists, 
-                        result, componentNames, quantities, "Composition list", task, ChemListType.Composition, options);
+                        result, componentNames, quantities, "Composition list", task, ChemListType.MixtureList, options);
                     return list;
                 case MultiplicationType.ConvertedMdMetabolism:
                 case MultiplicationType.MdMetabolism:
@@ -208,7 +208,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Tools
                         quantities.Add(products[i], qty);
                     }
                     ChemListType clt = options.Type == MultiplicationType.ConvertedMdMetabolism
-                        ? ChemListType.ConvertedMetabolism : ChemListType.Metabolism;
+                        ? ChemListType.Metabolites : ChemListType.Metabolites;
                     StructureList metaboList = InitialiseComponentsList(workDoc, parentList, structure, includeParentChemical, createChildSubLists,
                         products, componentNames, quantities, metaboliser.Caption, task, clt, options);
                     return metaboList;

@@ -18,14 +18,14 @@ namespace RENDALOR.Toolbox.Server.Declarations.Helpers
         {
             switch (type)
             {
-                case SubstanceType.Compound:
-                    return InputSubstanceType.Compound;
+                case SubstanceType.MonoConstituent:
+                    return InputSubstanceType.MonoConstituent;
                 case SubstanceType.Mixture:
                     return InputSubstanceType.Mixture;
-                case SubstanceType.SpecialCase:
-                    return InputSubstanceType.SpecialCase;
-                case SubstanceType.Substance:
-                    return InputSubstanceType.Substance;
+                case SubstanceType.Other:
+                    return InputSubstanceType.Other;
+                case SubstanceType.Polymer:
+                    return InputSubstanceType.Polymer;
                 case SubstanceType.UVCBSubstance:
                     return InputSubstanceType.UVCBSubstance;
                 default:

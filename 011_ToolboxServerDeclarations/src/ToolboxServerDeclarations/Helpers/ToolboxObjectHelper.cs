@@ -16,7 +16,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Helpers
 {
     public static class ToolboxObjectHelper
     {
-        public static IReadOnlyList<string> GetTextOptions(ITbObjectId objectId, string theOptions, IToolboxTask task)
+        public static IReadOnlyList<string> GetTextOptions(IToolboxObjectId objectId, string theOptions, IToolboxTask task)
         {
             if (string.IsNullOrWhiteSpace(theOptions)) return null;
             var tbObject = task.ObjectSource.GetObject<IToolboxObject>(objectId.Guid, theOptions);

@@ -1,15 +1,10 @@
 using System.Collections.Generic;
-using RENDALOR.DataQuery.Definition;
 using RENDALOR.Toolbox.CS.Declarations.Substance;
 using Toolbox.Declarations;
 using Toolbox.General.Objects;
-using Toolbox.Interfaces;
 using RENDALOR.Toolbox.Server.Declarations.ChemList;
-using RENDALOR.Toolbox.Server.Declarations.Entries.Implementations;
-using RENDALOR.Toolbox.Server.Declarations.Formatters;
 using RENDALOR.Toolbox.Server.Declarations.Results.ResultObjects;
 using RENDALOR.Toolbox.Server.Declarations.Results;
-using RENDALOR.Interfaces.DataQruery;
 using RENDALOR.OptionsDefinitions;
 
 namespace RENDALOR.Toolbox.Server.Declarations.Repositories

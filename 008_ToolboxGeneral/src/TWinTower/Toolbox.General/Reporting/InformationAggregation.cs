@@ -21,5 +21,20 @@ namespace Toolbox.General.Reporting
         /// The last generated item of this type should be used.
         /// </summary>
         UseLastByType,
+
+        /// <summary>
+        /// The first item of this type is used, the later ones are discarded (<see cref="UseFirstByType"/>).
+        /// </summary>
+        Discard = UseFirstByType,
+
+        /// <summary>
+        /// The last item of this type is used (<see cref="UseLastByType"/>).
+        /// </summary>
+        TakeLast = UseLastByType,
+
+        /// <summary>
+        /// Of equal items only one is used (<see cref="UseUnique"/>).
+        /// </summary>
+        TakeHighestVersion = UseUnique,
     }
 }

@@ -1,4 +1,3 @@
-using RENDALOR.Toolbox.Server.Declarations.Data.TreeDataQuery.QueryNodes.MolGraph;
 using RENDALOR.Toolbox.Server.Declarations.Sources;
 using RENDALOR.Toolbox.Server.Declarations.Substance.Quantitative;
 using System;

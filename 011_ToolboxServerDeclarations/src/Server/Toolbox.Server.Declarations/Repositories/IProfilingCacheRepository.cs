@@ -24,7 +24,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Repositories
     }
     public interface IRepositoriRegistrator
     {
-        void RegisterRepositories(StructureMap.IContainer container,global::Toolbox.General.StereoMode mode);
-        void RegisterNamedRepositories(StructureMap.IContainer container);
+        void RegisterRepositories(global::StructureMap.IContainer container,global::Toolbox.General.StereoMode mode);
+        void RegisterNamedRepositories(global::StructureMap.IContainer container);
     }
 }

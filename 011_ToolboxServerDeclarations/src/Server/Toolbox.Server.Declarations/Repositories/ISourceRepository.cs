@@ -1,4 +1,3 @@
-using RENDALOR.Toolbox.Server.Declarations.Serialization.JSON;
 using RENDALOR.Toolbox.Server.Declarations.Sources;
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;

@@ -11,7 +11,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Sources
             ReadDataRecords = true;
         }
 
-        public SourceIncomplete(string name) : base(name, SubstanceSourceQaFlag.QANotChecked)
+        public SourceIncomplete(string name) : base(name, SubstanceSourceQaFlag.None)
         {
             ReadDataRecords = true;
         }

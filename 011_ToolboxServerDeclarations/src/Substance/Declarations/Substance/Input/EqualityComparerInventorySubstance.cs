@@ -1,5 +1,3 @@
-using Toolbox.General.Chemical.Units;
-using Toolbox.General.Structures;
 using RENDALOR.Toolbox.Server.Declarations.Data;
 using RENDALOR.Toolbox.Server.Declarations.Substance.Quantitative;
 using System;

@@ -4,7 +4,6 @@ using Toolbox.General.Chemical;
 using Toolbox.General.Substance;
 using Toolbox.General.Substance.Connectivity;
 using Toolbox.General.Substance.QA;
-using Toolbox.General.ToolboxException;
 using RENDALOR.Toolbox.Server.Declarations.Substance.Input;
 using System;
 using System.Collections;
@@ -121,7 +120,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Substance.Quantitative
 
 
         #region Variables
-        protected ICollection<InputChemicalName> ChemicalNames = new List<InputChemicalName>();
+        protected ICollection<ChemicalName> ChemicalNames = new List<ChemicalName>();
         protected Guid HashedNoStereo = Guid.Empty;
         protected Guid CompositionHashedNoStereo = Guid.Empty;
         #endregion
@@ -182,12 +181,12 @@ namespace RENDALOR.Toolbox.Server.Declarations.Substance.Quantitative
             AddIDs(subtance.SubstanceIDs);
 
             if (!string.IsNullOrEmpty(subtance.ChemicalName))
-                ChemicalNames.Add(new InputChemicalName(subtance.ChemicalName, NameType.Regular));
+                ChemicalNames.Add(new ChemicalName(subtance.ChemicalName, NameType.Regular));
             if (!string.IsNullOrEmpty(subtance.IupacName))
-                ChemicalNames.Add(new InputChemicalName(subtance.IupacName, NameType.Iupack));
+                ChemicalNames.Add(new ChemicalName(subtance.IupacName, NameType.Iupack));
             foreach (var synonim in subtance.Synonims)
             {
-                ChemicalNames.Add(new InputChemicalName(synonim, NameType.Synonyms));
+                ChemicalNames.Add(new ChemicalName(synonim, NameType.Synonyms));
             }
 
 
@@ -333,7 +332,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Substance.Quantitative
             }
         }
 
-        public IEnumerable<InputChemicalName> Names
+        public IEnumerable<ChemicalName> Names
         {
             get
             {
@@ -341,7 +340,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Substance.Quantitative
             }
         }
 
-        public ICollection<InputChemicalName> InputChemicalNames
+        public ICollection<ChemicalName> InputChemicalNames
         {
             get { return ChemicalNames; }
             set { ChemicalNames = value; }

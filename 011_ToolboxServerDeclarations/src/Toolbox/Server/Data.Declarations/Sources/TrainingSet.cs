@@ -5,7 +5,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Sources
     public class TrainingSet : RegisteredSource
     {
         public TrainingSet(string name)
-            : base(name, SubstanceSourceQaFlag.NoUserQA)
+            : base(name, SubstanceSourceQaFlag.NotDistribute)
         {
 
         }

@@ -13,13 +13,12 @@ namespace RENDALOR.Toolbox.Server.Declarations.Substance.Quantitative
         {
             Smiles s =
                     new Smiles(
-                        mode == StereoMode.Stereo2D ? (Smiles) substance2.Smiles : substance2.TwoDSmiles);
-            Guid u = mode == StereoMode.Stereo2D ? substance2.Hash : substance2.HashNoStereo;
+                        mode == StereoMode.AccountStereo ? (Smiles) substance2.Smiles : substance2.TwoDSmiles);
+            Guid u = mode == StereoMode.AccountStereo ? substance2.Hash : substance2.HashNoStereo;
             RegisteredSubstance r ;
             switch (substance2.SubstanceTypeTB)
             {
                 case global::Toolbox.General.Chemical.SubstanceType.Mixture:
-                case global::Toolbox.General.Chemical.SubstanceType.MixturePlusAdds:
                     r = new MultiConstituentSubstance((int) substance2.Cas, s,substance2.SubstanceTypeTB) { Id = u };
                     break;
                 default:

@@ -4,7 +4,6 @@ using RENDALOR.UoM.Interfaces;
 using Toolbox.General.Chemical;
 using Toolbox.General.Substance;
 using RENDALOR.Toolbox.Server.Declarations.Substance.Quantitative;
-using Toolbox.General.Substance.Statuses;
 
 
 namespace RENDALOR.Toolbox.Server.Declarations.Substance.Quantitative
@@ -35,7 +34,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Substance.Quantitative
 
         public override SubstanceType SubstanceTypeTB => SubstanceType;
 
-        protected ToolboxSubstance(int? cas, T smiles, SubstanceType subtype = SubstanceType.Pure) : base(cas, smiles)
+        protected ToolboxSubstance(int? cas, T smiles, SubstanceType subtype = SubstanceType.MonoConstituent) : base(cas, smiles)
         {
             SubstanceType = subtype;
         }
