@@ -9,7 +9,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Serialization.DataContract
         ItemName = nameof(ToolboxObjectId),
         Namespace = "http://schemas.datacontract.org/2004/07/" + nameof(RENDALOR) +"." + nameof(RENDALOR.Toolbox) +
                     "." + nameof(RENDALOR.Toolbox.CS)+ "." + nameof(RENDALOR.Toolbox.CS.Declarations)+ "." +
-                    nameof(ToolboxObjectsMetadata))]
+                    nameof(RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata))]
     [SuppressMessage("ReSharper", "NotResolvedInText")]
     public class ToolboxObjectIdListDataContract : List<ToolboxObjectId>
     {
