@@ -1,13 +1,23 @@
+using System.Collections.Generic;
+
 namespace RENDALOR.Queries.Definitions.DataQuery
 {
-    // The maker's data-point query library. Only the names that the built callers use are here (010's data provider and
-    // domain builder pass these through their signatures); the members come with the callers that read them.
+    // The maker's data-point query library, written from its callers (008 DataPointQueryExtensions, 010's data provider
+    // and domain builder, 011's data spaces and result conversion); only the members they use are here.
 
     /// <summary>
-    /// A query for experimental data points.
+    /// A query for experimental data points: the endpoint tree it searches (paths, endpoints, databases), the textual
+    /// and numerical metadata the data must have and the value of the data point itself.
     /// </summary>
     public class DataPointQuery
     {
+        public List<PathTreeNode> DataPath { get; set; } = new List<PathTreeNode>();
+
+        public List<TextQuery> TextMetadata { get; } = new List<TextQuery>();
+
+        public List<ParameterQuery> Descriptors { get; } = new List<ParameterQuery>();
+
+        public ExperimentalDataQuery Data { get; set; } = new ExperimentalDataQuery();
     }
 
     /// <summary>
@@ -15,6 +25,20 @@ namespace RENDALOR.Queries.Definitions.DataQuery
     /// </summary>
     public class DataPointResult
     {
+        public DataPointResult(int id)
+        {
+            Id = id;
+        }
+
+        public int Id { get; }
+
+        public List<string> EndpointPath { get; set; } = new List<string>();
+
+        public List<TextData> TextMetadata { get; set; } = new List<TextData>();
+
+        public List<ParameterData> Descriptors { get; set; } = new List<ParameterData>();
+
+        public ExperimentalValue Data { get; set; }
     }
 
     /// <summary>

@@ -1,0 +1,56 @@
+using System;
+using Toolbox.General.EndpointTree;
+
+namespace Toolbox.General.Data
+{
+    /// <summary>
+    /// A stored data point together with its position (designation) in the endpoint tree.
+    /// </summary>
+    public interface IPositionalData : IDataWithId, IDesignation
+    {
+    }
+
+    /// <summary>
+    /// Positional data that do not come from the database (e.g. QSAR predictions), so cannot be loaded again by id.
+    /// </summary>
+    public interface INonDbPositionalData : IPositionalData
+    {
+    }
+
+    /// <summary>
+    /// The value and id of a data point without its designation, kept with the way its substance was gathered.
+    /// </summary>
+    [Serializable]
+    public class SimpleDataWithId : ToolboxData, IDataWithId
+    {
+        public SimpleDataWithId(IDataWithId data, SubstanceMode mode)
+            : base(data)
+        {
+            Id = data.Id;
+            Mode = mode;
+        }
+
+        public int Id { get; }
+
+        public SubstanceMode Mode { get; }
+    }
+
+    public static class SimpleDataHelper
+    {
+        /// <summary>
+        /// Strips the designation off the data, keeping value, qualifiers, unit and id.
+        /// </summary>
+        public static IDataWithId ToSimpleDataWithId(this IPositionalData data, SubstanceMode dataGatherMode)
+        {
+            return new SimpleDataWithId(data, dataGatherMode);
+        }
+
+        /// <summary>
+        /// The way the substance of stripped data was gathered; data kept whole were gathered by structure.
+        /// </summary>
+        public static SubstanceMode DataCollectMode(IDataWithId data)
+        {
+            return data is SimpleDataWithId simple ? simple.Mode : SubstanceMode.BySmiles;
+        }
+    }
+}
