@@ -18,7 +18,8 @@ namespace Toolbox.General.Data
     }
 
     /// <summary>
-    /// The value and id of a data point without its designation, kept with the way its substance was gathered.
+    /// The value and id of a data point without its designation, kept with the way its substance was gathered
+    /// (<see cref="Mode"/>, read back when the data are loaded again by id).
     /// </summary>
     [Serializable]
     public class SimpleDataWithId : ToolboxData, IDataWithId
@@ -35,7 +36,7 @@ namespace Toolbox.General.Data
         public SubstanceMode Mode { get; }
     }
 
-    public static class SimpleDataHelper
+    public static class PositionalDataExtensions
     {
         /// <summary>
         /// Strips the designation off the data, keeping value, qualifiers, unit and id.
@@ -43,14 +44,6 @@ namespace Toolbox.General.Data
         public static IDataWithId ToSimpleDataWithId(this IPositionalData data, SubstanceMode dataGatherMode)
         {
             return new SimpleDataWithId(data, dataGatherMode);
-        }
-
-        /// <summary>
-        /// The way the substance of stripped data was gathered; data kept whole were gathered by structure.
-        /// </summary>
-        public static SubstanceMode DataCollectMode(IDataWithId data)
-        {
-            return data is SimpleDataWithId simple ? simple.Mode : SubstanceMode.BySmiles;
         }
     }
 }

@@ -1,9 +1,7 @@
 using RENDALOR.Toolbox.Server.Declarations.ChemList;
 using RENDALOR.Toolbox.Server.Declarations.DomainObjects;
 using RENDALOR.Toolbox.Server.Declarations.Results.Changes;
-using RENDALOR.Toolbox.Server.Declarations.Settings;
 using RENDALOR.Toolbox.Interfaces.Chemicals;
-using RENDALOR.Toolbox.Interfaces.RESTFul;
 using System.Collections.Generic;
 using Toolbox.General.Data;
 using Toolbox.General.Metadata;
