@@ -1,7 +1,6 @@
 using RENDALOR.Toolbox.Server.Declarations.Substance;
 using RENDALOR.Toolbox.Server.Declarations.Substance.Input;
 using System.Collections.Generic;
-using RENDALOR.Toolbox.Interfaces.Substance.Chemical;
 
 namespace RENDALOR.Toolbox.Server.Declarations
 {

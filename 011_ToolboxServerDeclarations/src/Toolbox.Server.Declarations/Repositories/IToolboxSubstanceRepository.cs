@@ -1,4 +1,3 @@
-using RENDALOR.Toolbox.CS.Declarations.Repositories;
 using RENDALOR.Toolbox.Server.Declarations.Substance;
 using RENDALOR.Toolbox.Server.Declarations.Substance.Quantitative;
 using System;
