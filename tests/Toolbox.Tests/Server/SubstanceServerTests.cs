@@ -1,0 +1,191 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using RENDALOR.MolGraph;
+using RENDALOR.MolGraph.Normalization;
+using RENDALOR.MolGraph.SMILES;
+using RENDALOR.Threading.Control;
+using RENDALOR.Toolbox.Server.Declarations;
+using RENDALOR.Toolbox.Server.Declarations.BioLibrary;
+using RENDALOR.Toolbox.Server.Declarations.Data;
+using RENDALOR.Toolbox.Server.Declarations.Data.DataQueryHelpers.DataUnification;
+using RENDALOR.Toolbox.Server.Declarations.Repositories;
+using RENDALOR.Toolbox.Server.Declarations.Sources;
+using RENDALOR.Toolbox.Server.Declarations.Substance;
+using RENDALOR.Toolbox.Server.Declarations.Substance.Input;
+using RENDALOR.Toolbox.Server.Declarations.Substance.Quantitative;
+using RENDALOR.Toolbox.Server.Declarations.Tools;
+using Toolbox.General;
+using Toolbox.General.Chemical;
+using Toolbox.General.Data;
+using Toolbox.General.Metadata;
+using Toolbox.General.Substance;
+using Toolbox.General.Substance.QA;
+using Toolbox.Server.SubstanceImport;
+using Xunit;
+
+namespace Toolbox.Tests
+{
+    /// <summary>The structure unifier the server is handed, here over MolGraph's canonical SMILES.</summary>
+    internal sealed class MolGraphStructureUnifier : IStructureUnifier
+    {
+        private readonly MoleculeUnifier _unifier = new MoleculeUnifier(new SmilesParser(), NormalizationFlowFactory.MoleculeCanonic());
+
+        public bool IsStereoSmiles(string smiles) => smiles.IndexOfAny(new[] { '@', '/', '\\' }) >= 0;
+        public bool IsMixture(string smiles) => smiles.Contains('.');
+        public bool IsPolymer(string smiles) => smiles.Contains('*');
+        public string Unify(string smiles) => string.IsNullOrEmpty(smiles) ? string.Empty : _unifier.UnifyToSmiles(smiles);
+        public string ToKekuleForm(string smiles) => smiles;
+        public string UnifyIn2D(string smiles) => _unifier.UnifyTo2DSmiles(smiles);
+        public InputSmiles StringToStructure(string inputsmiles) => new InputSmiles(inputsmiles, this);
+        public InputSmiles StringToStructure(string inputSmiles, string unifiedSmiles) => new InputSmiles(inputSmiles, unifiedSmiles, this);
+
+        public IReadOnlyList<Smiles> SplitMixture(Smiles mixture) =>
+            string.IsNullOrEmpty(mixture.Value) ? new List<Smiles>()
+                : new MixtureAnylizer().SplitToSmiles(new SmilesParser().Parse(mixture.Value)).Select(x => new Smiles(Unify(x))).ToList();
+
+        public IReadOnlyList<Smiles> SplitDisconnectedComponents(Smiles smiles) => SplitMixture(smiles);
+    }
+
+    /// <summary>The destination database the importer is handed, kept in memory.</summary>
+    internal sealed class InMemoryImportUnitOfWork : IImportUnitOfWork
+    {
+        public readonly List<InventorySubstance2> Substances = new List<InventorySubstance2>();
+        public readonly List<int> DataPointsAtAdd = new List<int>();
+        public ISourceRepository Source => null;
+        public IEndpointPathRepository EndpointPath => null;
+        public IDataRepository Data => null;
+        public ISubstanceRepository Substance => null;
+        public void Add(Source source) { }
+        public void Add(InventorySubstance2 substance)
+        {
+            Substances.Add(substance);
+            DataPointsAtAdd.Add(substance.DataPoints.Count);
+        }
+        public void AddDataPoint(DataPoint dataPoint) { }
+        public void Start() { }
+        public void Save() { }
+        public void Dispose() { }
+    }
+
+    /// <summary>Jobs S1, S2, S3, S6, S17, S18 of the server declarations (011, 012).</summary>
+    public class SubstanceServerTests
+    {
+        private readonly MolGraphStructureUnifier _unifier = new MolGraphStructureUnifier();
+
+        private InventorySubstance2 Build(int cas, string name, string smiles) =>
+            new InventorySubstance2(new InputSubstance(cas, name, smiles), new DummyNameAnalyzer(), _unifier, UnitsContainer.Group);
+
+        [Fact]
+        public void S1_ImporterQueuesFlushesAndKeepsUndefinedApart()
+        {
+            var unitOfWork = new InMemoryImportUnitOfWork();
+            var inventory = new Inventory("Test inventory", SubstanceSourceQaFlag.Distribute);
+            var importer = new SubstanceImporter(() => inventory, unitOfWork);
+            var ethanol = Build(64175, "ethanol", "OCC");
+            ethanol.DataPoints.Add(new DataPoint("Physical Chemical Properties#Water Solubility"));
+
+            importer.AddSubstance(ethanol, false);
+            importer.AddSubstance(Build(0, "unknown reaction mass", ""), false);
+            Assert.Empty(unitOfWork.Substances);
+
+            importer.AddSubstance(Build(71432, "benzene", "c1ccccc1"), true);
+            Assert.Equal(new[] { 64175, 71432 }, unitOfWork.Substances.Select(x => (int)x.Cas));
+            Assert.All(unitOfWork.Substances, x => Assert.Same(inventory, x.Source));
+            Assert.Equal(new[] { 1, 0 }, unitOfWork.DataPointsAtAdd);
+            Assert.Empty(ethanol.DataPoints);
+            Assert.Equal("unknown reaction mass", Assert.Single(importer.UndefinedSubstances).ChemicalName);
+        }
+
+        [Fact]
+        public void S2_InventorySubstanceFromCasNameAndSmiles()
+        {
+            var ethanol = Build(64175, "ethanol", "OCC");
+            Assert.Equal(_unifier.Unify("CCO"), ethanol.Smiles.Value);
+            Assert.Equal("OCC", ethanol.OriginSmiles);
+            Assert.Equal("ethanol", ethanol.ChemicalName);
+            Assert.Equal(SubstanceType.MonoConstituent, ethanol.SubstanceTypeTB);
+            Assert.False(ethanol.UndefinedSubstance);
+
+            var mixture = Build(0, "ethanol water", "OCC.O");
+            Assert.Equal(SubstanceType.MultiConstituent, mixture.SubstanceTypeTB);
+            Assert.Equal(new[] { _unifier.Unify("CCO"), _unifier.Unify("O") }.OrderBy(x => x),
+                mixture.Composition.Constituents.Select(x => ((InventorySubstance2)x.Component).Smiles.Value).OrderBy(x => x));
+
+            var lAlanine = Build(56417, "L-alanine", "C[C@@H](C(=O)O)N");
+            var dAlanine = Build(338695, "D-alanine", "C[C@H](C(=O)O)N");
+            Assert.NotEqual(lAlanine.Smiles.Value, dAlanine.Smiles.Value);
+            Assert.Equal(lAlanine.TwoDSmiles.Value, dAlanine.TwoDSmiles.Value);
+            Assert.NotEqual(lAlanine.Hash, dAlanine.Hash);
+        }
+
+        [Fact]
+        public void S3_RegisteredSubstancesAndStructureIds()
+        {
+            var ethanol = Build(64175, "ethanol", "OCC").ToRegisteredSubstance(StereoMode.AccountStereo);
+            Assert.IsType<MonoConstituentSubstance>(ethanol);
+            Assert.Equal(64175, (int)ethanol.Cas);
+
+            var mixture = Build(0, "ethanol water", "OCC.O").ToRegisteredSubstance(StereoMode.AccountStereo);
+            Assert.IsType<MultiConstituentSubstance>(mixture);
+
+            var lAlanine = Build(56417, "L-alanine", "C[C@@H](C(=O)O)N");
+            Assert.Equal(lAlanine.HashNoStereo, lAlanine.ToRegisteredSubstance(StereoMode.IgnoreStereo).Id);
+            Assert.Equal(lAlanine.Hash, lAlanine.ToRegisteredSubstance(StereoMode.AccountStereo).Id);
+
+            Assert.Equal(new Smiles("CCO").UniqueId, new Smiles("CCO").UniqueId);
+            Assert.NotEqual(new Smiles("CCO").UniqueId, new Smiles("CCN").UniqueId);
+        }
+
+        [Fact]
+        public void S6_DataPointUnifiedToBaseUnits()
+        {
+            var point = new DataPoint(new EndpointPath("Physical Chemical Properties#Water Solubility"),
+                new MeasuredData("Water solubility", new ToolboxData(0.005, DataQualifier.Equal, UnitsContainer.Group.Unit("g/L"))), 7);
+
+            var unified = point.ConvertToUnifiedData("CCO");
+
+            var data = Assert.Single(unified.Datalist);
+            Assert.Equal("Water solubility", data.Name);
+            var value = Assert.Single(data.DataList);
+            Assert.Equal(5, value.MeanValue.Value, 9);
+            Assert.Equal(UnitsContainer.Group.Unit("g/m3"), value.Unit);
+        }
+
+        [Fact]
+        public void S17_BioLibraryItemReadsTheSpeciesRank()
+        {
+            var hierarchy = new TaxonomyHierarchy
+            {
+                ["Genus"] = new TaxonomyRecord(5, 180, "Daphnia", null, null),
+                [BioLibraryItem.RankNameForSpecies] = new TaxonomyRecord(5, BioLibraryItem.RankIdForSpecies, "Daphnia magna",
+                    new[] { "water flea" }, new[] { "Daphnia magna Straus" })
+            };
+
+            var item = new BioLibraryItem(hierarchy);
+
+            Assert.Equal("Daphnia magna", item.SpeciesName);
+            Assert.Equal(new[] { "water flea" }, item.CommonNames);
+            Assert.Null(new BioLibraryItem(new TaxonomyHierarchy()).SpeciesName);
+        }
+
+        [Fact]
+        public void S18_CancellationMapsBothWays()
+        {
+            using (var source = new CancellationTokenSource())
+            {
+                var domain = new ToolboxCancellationToken(source.Token);
+                ICancellationToken fromApi = new ToolboxCancelationMapping(domain);
+                var toApi = new ToolboxApiCancelationMapping(fromApi);
+                Assert.False(toApi.IsCancellationRequested);
+
+                source.Cancel();
+
+                Assert.True(fromApi.IsCancellationRequested);
+                Assert.True(toApi.IsCancellationRequested);
+                Assert.Throws<OperationCanceledException>(() => toApi.ThrowIfCancellationRequested());
+            }
+        }
+    }
+}
