@@ -1,9 +1,9 @@
 namespace RENDALOR.Toolbox.Server.Declarations
 {
     using ChemList;
-    using Interfaces.Chemicals;
-    using Interfaces.Control;
-    using Interfaces.ExtraActions;
+    using RENDALOR.Toolbox.Interfaces.Chemicals;
+    using RENDALOR.Toolbox.Interfaces.Control;
+    using RENDALOR.Toolbox.Interfaces.ExtraActions;
     using ResultProviders;
     using global::Toolbox.Docking.Api.Control;
     using global::Toolbox.General.ExtraAction;

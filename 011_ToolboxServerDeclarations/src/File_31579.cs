@@ -444,7 +444,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.ChemList
 
         // WARNING: The target chemical exists in _structures otherwise null. The non target chemicals can have results, but target not!
         // WARNING: The target can overridden for non chemical context for example QSAR model evaluation etc...
-        public void SetTargetChemical(IStructure newTargetChemical, ActionChanges changes)
+        public void SetTargetChemical(IStructure newTargetChemical, ActionChanges changes = null)
         {
             if (_targetStructure == newTargetChemical) return; // no change
 

@@ -5,7 +5,6 @@ using System.Linq;
 using RENDALOR.Toolbox.CS.Declarations.Declarations;
 using RENDALOR.Toolbox.CS.Declarations.Results;
 using RENDALOR.Toolbox.Interfaces.Chemicals;
-using RENDALOR.Toolbox.Interfaces.Documents.Configurations;
 using RENDALOR.Toolbox.Interfaces.Predictions;
 using RENDALOR.Toolbox.Server.Declarations.Results.ResultObjects;
 using RENDALOR.UoM.Interfaces;

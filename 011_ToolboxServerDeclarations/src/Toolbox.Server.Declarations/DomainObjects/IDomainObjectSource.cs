@@ -11,7 +11,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.DomainObjects
     using RENDALOR.Toolbox.Server.Declarations.Interfaces;
     using RENDALOR.Toolbox.Server.Declarations.Ontology;
 
-    using StructureMap;
+    using global::StructureMap;
 
     ///<summary>
     /// This interface distinguishes Domain specific IObjectSource. This interface

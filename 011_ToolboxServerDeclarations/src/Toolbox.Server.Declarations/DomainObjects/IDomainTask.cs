@@ -15,7 +15,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.DomainObjects
     using System.Threading.Tasks;
     using RENDALOR.Toolbox.CS.Declarations.Results;
 
-    using StructureMap;
+    using global::StructureMap;
     using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters;
 
     /// <summary>

@@ -1,4 +1,3 @@
-using RENDALOR.MolGraph.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,7 +12,6 @@ using RENDALOR.Toolbox.Server.Declarations.Results.ResultObjects;
 using RENDALOR.Toolbox.Server.Declarations.Substance;
 using RENDALOR.Toolbox.Interfaces.Control;
 using RENDALOR.Toolbox.Interfaces.ToolboxObjects.Calculators;
-using RENDALOR.Toolbox.Server.Declarations.Values;
 using RENDALOR.UoM.Interfaces;
 using Toolbox.General;
 using Toolbox.General.ChemicalList;
@@ -174,7 +172,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Tools
             return resultList;
         }
 
-        public static StructureList DecomposeChemical(Document workDoc, StructureList parentList, IStructure structure, 
+        public static StructureList DecomposeChemical(this Document workDoc, StructureList parentList, IStructure structure, 
             ListMultiplicationOptions options, bool includeParentChemical, bool createChildSubLists, IDomainTask task)
         {
             Dictionary<IStructure, IScalarData> quantities;

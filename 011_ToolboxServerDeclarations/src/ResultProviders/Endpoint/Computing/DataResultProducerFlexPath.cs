@@ -2,10 +2,6 @@ using RENDALOR.Toolbox.Server.Declarations.ResultProviders.Endpoint;
 using Toolbox.General.Data;
 using Toolbox.General.EndpointTree.Endpoint;
 using Toolbox.General.Metadata;
-using Toolbox.Interfaces.Configuration;
-using Toolbox.Interfaces.ResultObjects;
-using Toolbox.Interfaces.StateWithExceptions;
-using Toolbox.Results.ResultObjects;
 
 namespace RENDALOR.Toolbox.Server.Declarations.ResultProviders.Endpoint
 {

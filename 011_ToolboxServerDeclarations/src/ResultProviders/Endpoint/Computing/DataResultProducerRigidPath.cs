@@ -1,6 +1,5 @@
 using RENDALOR.Toolbox.CS.Declarations.EndpointTree;
 using RENDALOR.Toolbox.CS.Declarations.Results;
-using RENDALOR.Toolbox.Server.Declarations.Charges;
 using RENDALOR.Toolbox.Server.Declarations.ChemList;
 using RENDALOR.Toolbox.Server.Declarations.ResultProviders.Endpoint;
 using RENDALOR.Toolbox.Server.Declarations.Results.ResultObjects;
@@ -10,10 +9,6 @@ using Toolbox.General.Data;
 using Toolbox.General.EndpointTree;
 using Toolbox.General.EndpointTree.Endpoint;
 using Toolbox.General.Metadata;
-using Toolbox.General.StructureMapType;
-using Toolbox.Interfaces.Configuration;
-using Toolbox.Interfaces.ResultObjects;
-using Toolbox.Interfaces.StateWithExceptions;
 
 namespace RENDALOR.Toolbox.Server.Declarations.ResultProviders.Endpoint
 {

@@ -1,6 +1,5 @@
 using RENDALOR.Toolbox.CS.Declarations.Results;
 using RENDALOR.UoM.Interfaces;
-using Toolbox.Results.ResultObjects;
 
 namespace RENDALOR.Toolbox.Server.Declarations.ResultProviders.Endpoint
 {

@@ -167,7 +167,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.ResultProviders.Profiling
                 if (!(pr is ProfilingCategoryResult prCat))
                 {
                     List<string> cats = pr.Profiles.ToList<string>();
-                    ProfilingHelper.SortCategories(Profiler, cats);
+                    global::Toolbox.General.Helper.ProfilingHelper.SortCategories(Profiler, cats);
                     return new ToolboxProfilingResult(cats);
                 }
                 else

@@ -101,7 +101,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.ResultProviders.Parameters {
 		}
 
 		public override void GetResults( IDomainTask task, StructureList chemList, bool aggregated, IDictionary<Interfaces.Chemicals.IStructure, List<ToolboxResult>> results ) {
-			foreach( Interfaces.Chemicals.IStructure chem in results.Keys ) {
+			foreach( RENDALOR.Toolbox.Interfaces.Chemicals.IStructure chem in results.Keys ) {
 				List<ToolboxResult> list;
 				if( chemList.GetResults( this, chem, out list ) ) {
 					results[chem].AddRange( list );
@@ -110,12 +110,12 @@ namespace RENDALOR.Toolbox.Server.Declarations.ResultProviders.Parameters {
 				}
 			}
 		}
-		public override bool CanWorkDirectly( Interfaces.Chemicals.IStructure structure, IDomainTask myTask ) {
+		public override bool CanWorkDirectly( RENDALOR.Toolbox.Interfaces.Chemicals.IStructure structure, IDomainTask myTask ) {
 			IDomainToolboxCalculator calcDo =
 				myTask.DomainObjectSource.GetObject<IDomainToolboxCalculator>( CalculatorInfo.Guid );
 			return calcDo.CanWorkDirectly( structure );
 		}
-		public override void GetExplainableResults( List<ServerExplainableResult> expResult, Interfaces.Chemicals.IStructure chemical, StructureList chemHolderList,
+		public override void GetExplainableResults( List<ServerExplainableResult> expResult, RENDALOR.Toolbox.Interfaces.Chemicals.IStructure chemical, StructureList chemHolderList,
 													StructureList dataHolderList, StructureList orphanListRoot, bool aggregated, IDomainTask objectSource ) {
 
 			List<ToolboxResult> resultList;

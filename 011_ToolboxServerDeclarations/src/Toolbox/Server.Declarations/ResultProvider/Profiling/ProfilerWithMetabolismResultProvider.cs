@@ -7,8 +7,6 @@ using RENDALOR.Toolbox.Interfaces.Chemicals;
 using RENDALOR.Toolbox.Server.Declarations.ChemList;
 using RENDALOR.Toolbox.Server.Declarations.DomainObjects;
 using RENDALOR.Toolbox.Server.Declarations.Helpers;
-using RENDALOR.Toolbox.Server.Declarations.Represented;
-using RENDALOR.Toolbox.Server.Declarations.Results.Metabolism;
 using RENDALOR.Toolbox.Server.Declarations.Results.Profiling;
 using RENDALOR.Toolbox.Server.Declarations.Substance;
 using Toolbox.General.EndpointTree;
@@ -113,7 +111,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.ResultProviders.Profiling
         {
             var metaboResults = GetCategoryDictionary(svrResult);
             var keys = metaboResults.Keys.ToList(); ;
-            ProfilingHelper.SortCategories(Profiler, keys);
+            global::Toolbox.General.Helper.ProfilingHelper.SortCategories(Profiler, keys);
             var reslen = keys.Select(x => (ushort)metaboResults[x].Count).ToArray();
             var result = new ToolboxMetabolismProfilingResult(reslen, keys);
 

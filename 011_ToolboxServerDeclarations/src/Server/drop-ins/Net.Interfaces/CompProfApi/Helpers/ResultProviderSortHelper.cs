@@ -9,7 +9,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Helpers
     using RENDALOR.UoM.Interfaces;
     using Declarations = CS.Declarations.Declarations;
 
-    using Chemicals = Interfaces.Chemicals;
+    using Chemicals = RENDALOR.Toolbox.Interfaces.Chemicals;
     using Results = CS.Declarations.Results;
     using ResultObjects = Server.Declarations.Results.ResultObjects;
     using ResultProviders = Server.Declarations.ResultProviders;

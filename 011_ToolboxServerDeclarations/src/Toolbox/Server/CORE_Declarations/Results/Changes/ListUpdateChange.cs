@@ -1,5 +1,4 @@
 using System;
-using RENDALOR.MolGraph.ChemInfo;
 using RENDALOR.Toolbox.Interfaces.Chemicals;
 using RENDALOR.Toolbox.Server.Declarations.ChemList;
 using RENDALOR.Toolbox.Server.Declarations.DomainObjects;

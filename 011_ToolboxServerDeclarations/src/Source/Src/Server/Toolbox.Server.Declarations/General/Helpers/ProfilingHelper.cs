@@ -20,14 +20,14 @@ namespace RENDALOR.Toolbox.Server.Declarations.Helpers
         {
             switch (category)
             {
-                case GedCategType.PathWay: return TbCategType.PathWay;
-                case GedCategType.Toxicity: return TbCategType.Toxicity;
-                case GedCategType.Models: return TbCategType.Models;
-                case GedCategType.BioClass: return TbCategType.BioClass;
-                case GedCategType.ARF: return TbCategType.ARF;
-                case GedCategType.ListProperty: return TbCategType.ListProperty;
-                case GedCategType.BioAssay: return TbCategType.BioAssay;
-                case GedCategType.Undefined: return TbCategType.Undefined;
+                case GedCategType.CtPredefined: return TbCategType.Predefined;
+                case GedCategType.CtMechanistic: return TbCategType.Mechanistic;
+                case GedCategType.CtEmpiric: return TbCategType.Empiric;
+                case GedCategType.CtCustom: return TbCategType.Custom;
+                case GedCategType.CtToxicological: return TbCategType.Toxicological;
+                case GedCategType.CtEndpointSpecific: return TbCategType.CtEndpointSpecific;
+                case GedCategType.CtExperimentalData: return TbCategType.ExperimentalData;
+                case GedCategType.CtUnknown: return TbCategType.Unknown;
                 default: throw new ArgumentOutOfRangeException(nameof(category), category, null);
             }
         }
@@ -36,14 +36,14 @@ namespace RENDALOR.Toolbox.Server.Declarations.Helpers
         {
             switch (category)
             {
-                case TbCategType.PathWay: return GedCategType.PathWay;
-                case TbCategType.Toxicity: return GedCategType.Toxicity;
-                case TbCategType.Models: return GedCategType.Models;
-                case TbCategType.BioClass: return GedCategType.BioClass;
-                case TbCategType.ARF: return GedCategType.ARF;
-                case TbCategType.ListProperty: return GedCategType.ListProperty;
-                case TbCategType.BioAssay: return GedCategType.BioAssay;
-                case TbCategType.Undefined: return GedCategType.Undefined;
+                case TbCategType.Predefined: return GedCategType.CtPredefined;
+                case TbCategType.Mechanistic: return GedCategType.CtMechanistic;
+                case TbCategType.Empiric: return GedCategType.CtEmpiric;
+                case TbCategType.Custom: return GedCategType.CtCustom;
+                case TbCategType.Toxicological: return GedCategType.CtToxicological;
+                case TbCategType.CtEndpointSpecific: return GedCategType.CtEndpointSpecific;
+                case TbCategType.ExperimentalData: return GedCategType.CtExperimentalData;
+                case TbCategType.Unknown: return GedCategType.CtUnknown;
                 default: throw new ArgumentOutOfRangeException(nameof(category), category, null);
             }
         }
