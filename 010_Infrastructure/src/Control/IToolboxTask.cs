@@ -45,7 +45,7 @@ namespace RENDALOR.Toolbox.Interfaces.Control
 		/// <summary>
 		/// Creates a new sup-task
 		/// </summary>
-		new IToolboxTask CreateSubTask(string subTaskCaption, int subTaskMaxProgress, bool displayNumbers);
+		new IToolboxTask CreateSubTask(string subTaskCaption, int subTaskMaxProgress, bool displayNumbers = true);
 
 		/// <summary>
 		/// Logs a warning

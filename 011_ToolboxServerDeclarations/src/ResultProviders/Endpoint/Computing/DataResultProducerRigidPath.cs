@@ -4,7 +4,6 @@ using RENDALOR.Toolbox.Server.Declarations.ChemList;
 using RENDALOR.Toolbox.Server.Declarations.ResultProviders.Endpoint;
 using RENDALOR.Toolbox.Server.Declarations.Results.ResultObjects;
 using RENDALOR.UoM.Interfaces;
-using MolGraph.Declarations.Interfaces;
 using Toolbox.General.Data;
 using Toolbox.General.EndpointTree;
 using Toolbox.General.EndpointTree.Endpoint;

@@ -75,7 +75,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.ResultProviders
         public List<IStructure> ExistingSubStrucs => _existingSubStrucs;
 
 
-        public ServerExplainableResult(ResultProvider producer, IStructure struc, StructureList strucOwnerList, string caption, string toExplain, string explainer, IToolboxObjectId producerObject)
+        public ServerExplainableResult(ResultProvider producer, IStructure struc, StructureList strucOwnerList, string caption, string toExplain, string explainer, IToolboxObjectId producerObject = null)
         {
             Caption = caption;
             Explainer = explainer;
