@@ -444,7 +444,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.ChemList
 
         // WARNING: The target chemical exists in _structures otherwise null. The non target chemicals can have results, but target not!
         // WARNING: The target can overridden for non chemical context for example QSAR model evaluation etc...
-        public void SetTargetChemical(IStructure newTargetChemical, ActionChanges changes)
+        public void SetTargetChemical(IStructure newTargetChemical, ActionChanges changes = null)
         {
             if (_targetStructure == newTargetChemical) return; // no change
 
@@ -1314,7 +1314,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.ChemList
                     throw new InvalidOperationException("Chemical list is transferred without checked helpers. Consider transporting list throw ActionChanges!");
                 foreach (var helpBit in HelpBits)
                 {
-                    var helpBitRef = new HelpBitRef(((ITbObjectId)helpBit.Producer).Guid, helpBit.Type, helpBit.Ignored, helpBit.Message,
+                    var helpBitRef = new HelpBitRef(((global::Toolbox.General.Objects.IToolboxObjectId)helpBit.Producer).Guid, helpBit.Type, helpBit.Ignored, helpBit.Message,
                         helpBit.Actions.ToList(), helpBit.MarkByWsCalculatorGuid, helpBit.HighlightSameSmilesAsTarget);
                     refList.HelpBits.Add(helpBitRef);
                 }

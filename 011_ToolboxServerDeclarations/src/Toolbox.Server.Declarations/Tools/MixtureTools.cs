@@ -1,4 +1,3 @@
-using RENDALOR.MolGraph.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,7 +12,6 @@ using RENDALOR.Toolbox.Server.Declarations.Results.ResultObjects;
 using RENDALOR.Toolbox.Server.Declarations.Substance;
 using RENDALOR.Toolbox.Interfaces.Control;
 using RENDALOR.Toolbox.Interfaces.ToolboxObjects.Calculators;
-using RENDALOR.Toolbox.Server.Declarations.Values;
 using RENDALOR.UoM.Interfaces;
 using Toolbox.General;
 using Toolbox.General.ChemicalList;
@@ -113,7 +111,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Tools
             {
                 for (int i = 0; i < components.Count; i++)
                 {
-                    var childListCreationOptions = new GeneralChemicalGroup(listCreationOptions, strucLitName[i], ChemListType.SpeciesOfReaction, PredefinedResultProviderType.All);
+                    var childListCreationOptions = new GeneralChemicalGroup(listCreationOptions, strucLitName[i], ChemListType.MixtureItem, PredefinedResultProviderType.All);
                     StructureList childList = new StructureList(childListCreationOptions, document, workList,
                         new List<IStructure>() { components[i] }, task);
                     childList.SetTargetChemical(components[i]);
@@ -174,7 +172,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Tools
             return resultList;
         }
 
-        public static StructureList DecomposeChemical(Document workDoc, StructureList parentList, IStructure structure, 
+        public static StructureList DecomposeChemical(this Document workDoc, StructureList parentList, IStructure structure, 
             ListMultiplicationOptions options, bool includeParentChemical, bool createChildSubLists, IDomainTask task)
         {
             Dictionary<IStructure, IScalarData> quantities;
@@ -185,7 +183,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Tools
                     List<IStructure> result = DecomposeMixture(structure, out quantities, out componentNames);
                     if (result == null) return null;
                     var list = InitialiseComponentsList(workDoc, parentList, structure, includeParentChemical, createChildSubLists, 
-                        result, componentNames, quantities, "Composition list", task, ChemListType.Composition, options);
+                        result, componentNames, quantities, "Composition list", task, ChemListType.MixtureList, options);
                     return list;
                 case MultiplicationType.ConvertedMdMetabolism:
                 case MultiplicationType.MdMetabolism:
@@ -208,7 +206,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Tools
                         quantities.Add(products[i], qty);
                     }
                     ChemListType clt = options.Type == MultiplicationType.ConvertedMdMetabolism
-                        ? ChemListType.ConvertedMetabolism : ChemListType.Metabolism;
+                        ? ChemListType.Metabolites : ChemListType.Metabolites;
                     StructureList metaboList = InitialiseComponentsList(workDoc, parentList, structure, includeParentChemical, createChildSubLists,
                         products, componentNames, quantities, metaboliser.Caption, task, clt, options);
                     return metaboList;

@@ -1,19 +1,13 @@
 using RENDALOR.Toolbox.CS.Declarations.EndpointTree;
 using RENDALOR.Toolbox.CS.Declarations.Results;
-using RENDALOR.Toolbox.Server.Declarations.Charges;
 using RENDALOR.Toolbox.Server.Declarations.ChemList;
 using RENDALOR.Toolbox.Server.Declarations.ResultProviders.Endpoint;
 using RENDALOR.Toolbox.Server.Declarations.Results.ResultObjects;
 using RENDALOR.UoM.Interfaces;
-using MolGraph.Declarations.Interfaces;
 using Toolbox.General.Data;
 using Toolbox.General.EndpointTree;
 using Toolbox.General.EndpointTree.Endpoint;
 using Toolbox.General.Metadata;
-using Toolbox.General.StructureMapType;
-using Toolbox.Interfaces.Configuration;
-using Toolbox.Interfaces.ResultObjects;
-using Toolbox.Interfaces.StateWithExceptions;
 
 namespace RENDALOR.Toolbox.Server.Declarations.ResultProviders.Endpoint
 {
