@@ -125,7 +125,7 @@ namespace Toolbox3x.DAL
                                                                                 " from datalink dl" +
                                                                                 " where dl.chemid=@0",substance.ID);
             
-            using (Database metadataDB = new Database(_database.ConnectionString, _database.DatabaseType))
+            using (Database metadataDB = new Database(_database.ConnectionString, (DatabaseType)_database.DatabaseType, FirebirdSql.Data.FirebirdClient.FirebirdClientFactory.Instance))
             {
 
                 foreach (Tb3RawDataPoint rawdataPoint in datapoints)
