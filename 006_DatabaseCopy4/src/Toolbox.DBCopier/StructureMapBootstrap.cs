@@ -25,7 +25,7 @@ namespace Toolbox.DatabaseCopy4
             #region pass in the proper connection string
 
             var connectionStringName = ConfigurationManager.AppSettings["destinationDBConnStringName"];
-            container.Configure(x => x.For<Database>().Use(() => new Database(connectionStringName)));
+            container.Configure(x => x.For<Database>().Use(() => new Database(ConfigurationManager.ConnectionStrings[connectionStringName].ConnectionString, DatabaseType.PostgreSQL, Npgsql.NpgsqlFactory.Instance)));
 
             #endregion
 
