@@ -7,8 +7,9 @@ namespace Toolbox.Tests
 {
     /// <summary>
     /// A small Toolbox 3.x database (Firebird, opened by the embedded engine of the Debian packages that .ci/run installs):
-    /// the 19 tables the TB3 reader queries, with one database source of two substances, phenol with a fish LC50 (96 h, 12 degC,
-    /// rainbow trout) and an ordinal skin irritation category, benzene with an LC50 range, and sources the reader must skip.
+    /// the 19 tables the TB3 reader queries, with one database source of three substances, phenol with a fish LC50 (96 h, 12 degC,
+    /// rainbow trout) and an ordinal skin irritation category, benzene with an LC50 range, toluene with a category of a scale
+    /// whose declaration is cut short, and sources the reader must skip.
     /// </summary>
     internal sealed class Tb3Database : IDisposable
     {
@@ -38,15 +39,17 @@ namespace Toolbox.Tests
             "create table DATADESC (DATAID integer, DATADESCID integer, MEANVALUE double precision, DOWNVALUE double precision, UPVALUE double precision, DIMID integer)",
 
             "insert into SOURCE values (1, 'Toolbox', 'system source', 0, 0, 0, 0)",
-            "insert into SOURCE values (2, 'Aquatic ECOTOX', 'http://www.epa.gov/ecotox/', 2, 3, 0, 0)",
+            "insert into SOURCE values (2, 'Aquatic ECOTOX', 'http://www.epa.gov/ecotox/', 3, 4, 0, 0)",
             "insert into SOURCE values (3, 'EINECS', 'European inventory', 1, 0, 1, 0)",
             "insert into SOURCE values (4, 'Training set', 'QSAR training set', 5, 5, 0, 1)",
             "insert into CHEMICAL values (1, 2, 108952)",
             "insert into CHEMICAL values (2, 2, 71432)",
             "insert into CHEMICAL values (3, 3, 64175)",
+            "insert into CHEMICAL values (4, 2, 108883)",
             "insert into IMPORTSMILES values (1, 'Oc1ccccc1')",
             "insert into IMPORTSMILES values (2, 'c1ccccc1')",
             "insert into IMPORTSMILES values (3, 'CCO')",
+            "insert into IMPORTSMILES values (4, 'Cc1ccccc1')",
             "insert into HNAME values (1, 'Phenol')",
             "insert into HNAME values (2, 'Carbolic acid')",
             "insert into HNAME values (3, 'Benzene')",
@@ -79,6 +82,7 @@ namespace Toolbox.Tests
             "insert into DATALINK values (1, 1, 1, 1, 1, null, null, 1, 12.5, null, null)",
             "insert into DATALINK values (2, 1, 2, null, 2, 1, 0, null, null, null, null)",
             "insert into DATALINK values (3, 2, 1, 1, 1, null, null, 1, null, 5, 20)",
+            "insert into DATALINK values (4, 4, 2, null, 2, 3, 0, null, null, null, null)",
             "insert into MDTNAME values (1, 'Species')",
             "insert into MDTDATA values (1, 'Oncorhynchus mykiss')",
             "insert into MDT values (1, 1, 1)",

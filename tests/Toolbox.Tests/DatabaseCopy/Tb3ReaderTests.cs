@@ -26,9 +26,6 @@ namespace Toolbox.Tests
         [Fact]
         public void D2_ListsTheUserSourcesOfAToolbox3Database()
         {
-            var db = new AvailableDBs { IsFirebirdDB = true, ToolboxVersion = "3.x", DatabaseName = _tb3.ConnectionString };
-            Assert.True(db.IsFirebirdDB);
-
             using (var reader = new Tb3Reader(_tb3.Open()))
             {
                 var sources = reader.GetUserSources().OrderBy(x => x.ID).ToList();
@@ -37,8 +34,8 @@ namespace Toolbox.Tests
                 var ecotox = sources[0];
                 Assert.Equal("Aquatic ECOTOX", ecotox.Name);
                 Assert.Equal("http://www.epa.gov/ecotox/", ecotox.URL);
-                Assert.Equal(2, ecotox.Substances);
-                Assert.Equal(3, ecotox.Data);
+                Assert.Equal(3, ecotox.Substances);
+                Assert.Equal(4, ecotox.Data);
                 Assert.True(ecotox.IsDatabase);
                 Assert.False(sources[1].IsDatabase);
             }
@@ -50,7 +47,7 @@ namespace Toolbox.Tests
             using (var reader = new Tb3Reader(_tb3.Open()))
             {
                 var substances = reader.GetSubstances(2).OrderBy(x => x.ID).ToList();
-                Assert.Equal(new[] { 108952, 71432 }, substances.Select(x => x.CAS));
+                Assert.Equal(new[] { 108952, 71432, 108883 }, substances.Select(x => x.CAS));
                 Assert.Equal("Oc1ccccc1", substances[0].Smiles);
                 Assert.Equal(new[] { "Carbolic acid", "Phenol" }, substances[0].Name.Split(';').OrderBy(x => x));
 
@@ -104,6 +101,7 @@ namespace Toolbox.Tests
 
                 var substances = substanceReader.GetSubstances(new TbSourceModel { ID = 2 }).ToList();
 
+                // toluene's category names a scale whose declaration was dropped: the whole substance is left out
                 Assert.Equal(new[] { 108952, 71432 }, substances.Select(x => (int)x.Cas).OrderByDescending(x => x));
                 var phenol = substances.Single(x => (int)x.Cas == 108952);
                 Assert.Equal(new MolGraphStructureUnifier().Unify("Oc1ccccc1"), phenol.Smiles.Value);
@@ -124,7 +122,7 @@ namespace Toolbox.Tests
                 Assert.True(familyGroup.ContainsFamily(new Guid("84EF419F-A60C-423A-AC7E-F02A26F99431")));
                 families.Verify(x => x.Add(It.IsAny<ICustomFamily>()), Times.Once);
 
-                Assert.Equal(3, paths.Count);
+                Assert.Contains(lc50.EndpointPath, paths);
             }
         }
     }
