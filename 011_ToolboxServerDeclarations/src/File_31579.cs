@@ -12,7 +12,6 @@ using RENDALOR.Toolbox.CS.Declarations.Session;
 using RENDALOR.Toolbox.CS.Declarations.Substance;
 using RENDALOR.Toolbox.Interfaces.Chemicals;
 using RENDALOR.Toolbox.Interfaces.Predictions;
-using RENDALOR.Toolbox.Server.Declarations.ChemList.ChemListActions;
 using RENDALOR.Toolbox.Server.Declarations.Data;
 using RENDALOR.Toolbox.Server.Declarations.DomainObjects;
 using RENDALOR.Toolbox.Server.Declarations.DynamicTree;

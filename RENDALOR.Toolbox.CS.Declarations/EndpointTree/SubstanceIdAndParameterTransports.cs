@@ -145,4 +145,15 @@ namespace RENDALOR.Toolbox.CS.Declarations.EndpointTree
         {
         }
     }
+
+    /// <summary>
+    /// The root of the profiling nodes.
+    /// </summary>
+    [DataContract]
+    public class TreeNodeProfilingRootTransport : TreeNodeTransportAbstract
+    {
+        public TreeNodeProfilingRootTransport(ITreeNode node, NodeStatistic statistic) : base(node, statistic)
+        {
+        }
+    }
 }

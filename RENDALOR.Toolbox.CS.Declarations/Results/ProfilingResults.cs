@@ -21,12 +21,12 @@ namespace RENDALOR.Toolbox.CS.Declarations.Results
     }
 
     /// <summary>
-    /// A text result, with an optional warning.
+    /// A text result, or a warning.
     /// </summary>
     [DataContract]
     public class SimpleStringResult : ToolboxResult
     {
-        public SimpleStringResult(string text, string warning = null)
+        public SimpleStringResult(string text, bool warning = false)
         {
             Text = text;
             Warning = warning;
@@ -35,8 +35,11 @@ namespace RENDALOR.Toolbox.CS.Declarations.Results
         [DataMember]
         public string Text { get; private set; }
 
+        /// <summary>
+        /// The text is a warning.
+        /// </summary>
         [DataMember]
-        public string Warning { get; private set; }
+        public bool Warning { get; private set; }
     }
 
     /// <summary>
@@ -53,6 +56,14 @@ namespace RENDALOR.Toolbox.CS.Declarations.Results
 
         [DataMember]
         public ushort[] MetabolitesCount { get; private set; }
+
+        /// <summary>
+        /// The caption of a category with the number of metabolites in it.
+        /// </summary>
+        public static string FormatResult(int metabolitesCount, string caption)
+        {
+            return $"{caption} ({metabolitesCount})";
+        }
 
         [DataMember]
         public List<string> Categories { get; private set; }

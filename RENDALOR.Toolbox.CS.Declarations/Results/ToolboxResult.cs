@@ -1,4 +1,6 @@
 using System.Runtime.Serialization;
+using RENDALOR.Toolbox.Interfaces.Chemicals;
+using Toolbox.General.EndpointTree;
 
 namespace RENDALOR.Toolbox.CS.Declarations.Results
 {
@@ -8,5 +10,12 @@ namespace RENDALOR.Toolbox.CS.Declarations.Results
     [DataContract]
     public abstract class ToolboxResult
     {
+        /// <summary>
+        /// The text of the result of <paramref name="structure"/> at <paramref name="node"/>, made by <paramref name="formatter"/>.
+        /// </summary>
+        public string GetText(IStructure structure, ITreeNode node, IResultFormatter formatter)
+        {
+            return formatter.FormatResult(this, structure, node);
+        }
     }
 }

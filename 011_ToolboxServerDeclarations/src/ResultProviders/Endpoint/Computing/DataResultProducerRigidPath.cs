@@ -4,10 +4,10 @@ using RENDALOR.Toolbox.Server.Declarations.ChemList;
 using RENDALOR.Toolbox.Server.Declarations.ResultProviders.Endpoint;
 using RENDALOR.Toolbox.Server.Declarations.Results.ResultObjects;
 using RENDALOR.UoM.Interfaces;
-using MolGraph.Declarations.Interfaces;
 using Toolbox.General.Data;
 using Toolbox.General.EndpointTree;
 using Toolbox.General.EndpointTree.Endpoint;
+using Toolbox.General.EndpointTree.Roots;
 using Toolbox.General.Metadata;
 
 namespace RENDALOR.Toolbox.Server.Declarations.ResultProviders.Endpoint

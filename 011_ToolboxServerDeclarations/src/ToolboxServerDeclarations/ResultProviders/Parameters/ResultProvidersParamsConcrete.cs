@@ -100,7 +100,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.ResultProviders.Parameters {
 			}
 		}
 
-		public override void GetResults( IDomainTask task, StructureList chemList, bool aggregated, IDictionary<Interfaces.Chemicals.IStructure, List<ToolboxResult>> results ) {
+		public override void GetResults( IDomainTask task, StructureList chemList, bool aggregated, IDictionary<RENDALOR.Toolbox.Interfaces.Chemicals.IStructure, List<ToolboxResult>> results ) {
 			foreach( RENDALOR.Toolbox.Interfaces.Chemicals.IStructure chem in results.Keys ) {
 				List<ToolboxResult> list;
 				if( chemList.GetResults( this, chem, out list ) ) {

@@ -78,7 +78,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.ResultProviders.SubstanceID
         /// </summary>
         public override void GetExplainableResults(List<ServerExplainableResult> expResult, IStructure chemical, StructureList chemHolderList, StructureList dataHolderList, StructureList orphanListRoot, bool aggregated, IDomainTask objectSource)
             {
-            ServerExplainableResult explResult = new ServerExplainableResult(this, chemical, chemHolderList, "", "", "EXPLAIN-SUBSTANCEINFO-C384AC14-C073-45F1-AD45-171CF652B263");
+            ServerExplainableResult explResult = new ServerExplainableResult(this, chemical, chemHolderList, "", "", "EXPLAIN-SUBSTANCEINFO-C384AC14-C073-45F1-AD45-171CF652B263", null);
 
             expResult.Add(explResult);
 

@@ -15,6 +15,11 @@ namespace RENDALOR.Toolbox.Server.Declarations.Results.Changes.TreeNodes
 
         }
 
+        public TreeNodeUpdateChange(ResultProvider updatedProvider)
+            : this(new[] { updatedProvider })
+        {
+        }
+
         protected override string GetDisplayInfo() => $"ID={Id}, TreeNodeUpdate(count={Providers.Count}; {string.Join(";", Providers.Select(p => p.Caption))}";
 
         public override void Revert(AbstractListContainer list, IDomainTask task, ActionChanges revertChanges)

@@ -17,6 +17,11 @@ namespace RENDALOR.Toolbox.Server.Declarations.Results.Changes.TreeNodes
         {
         }
 
+        public TreeNodesAddChange(ResultProvider addedProvider)
+            : this(new[] { addedProvider })
+        {
+        }
+
         protected override string GetDisplayInfo() => $"ID={Id}, TreeNodeAdd(count={Providers.Count}; {string.Join(";", Providers.Select(p => p.Caption))}";
 
         public override void Revert(

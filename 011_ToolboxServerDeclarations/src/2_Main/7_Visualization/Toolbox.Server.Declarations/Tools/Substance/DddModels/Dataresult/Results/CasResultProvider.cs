@@ -9,7 +9,6 @@ using RENDALOR.Toolbox.Server.Declarations.ChemList;
 using RENDALOR.Toolbox.Server.Declarations.DomainObjects;
 using RENDALOR.Toolbox.Server.Declarations.Helpers;
 using RENDALOR.Toolbox.Server.Declarations.Results.ResultObjects;
-using RENDALOR.Toolbox.Server.Declarations.Results.ResultObjects.CasAdditionalInfo;
 using Toolbox.General;
 using Toolbox.General.ChemId;
 using Toolbox.General.EndpointTree.SubstanceId;
@@ -21,10 +20,10 @@ namespace RENDALOR.Toolbox.Server.Declarations.ResultProviders.SubstanceID
   ///</summary>
   public class CasResultProvider : ResultProvider, ITreeNodeCasNumber
   {
-    public static Tools.IDNumbers.CasNumber GetCas(IStructure structure)
+    public static RENDALOR.Tools.IDNumbers.CasNumber GetCas(IStructure structure)
     {
       var reg = structure as ICasRegistred;
-      return (reg != null) ? reg.Cas : Tools.IDNumbers.CasNumber.NoCas;
+      return (reg != null) ? reg.Cas : RENDALOR.Tools.IDNumbers.CasNumber.NoCas;
     }
 
     #region ResultProvider implementation
@@ -40,7 +39,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.ResultProviders.SubstanceID
       if (list == null)
         return null;
 
-      int numData = list.Count(c=> (int) GetCas(c) != (int) Tools.IDNumbers.CasNumber.NoCas);
+      int numData = list.Count(c=> (int) GetCas(c) != (int) RENDALOR.Tools.IDNumbers.CasNumber.NoCas);
       return new ChemicalCountStatistics(numData);
     }
 

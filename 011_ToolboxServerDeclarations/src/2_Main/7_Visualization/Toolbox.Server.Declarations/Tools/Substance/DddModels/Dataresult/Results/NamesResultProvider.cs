@@ -8,7 +8,6 @@ using RENDALOR.Toolbox.Server.Declarations.DomainObjects;
 using RENDALOR.Toolbox.Server.Declarations.Helpers;
 using RENDALOR.Toolbox.Server.Declarations.Repositories;
 using RENDALOR.Toolbox.Server.Declarations.Results.ResultObjects;
-using RENDALOR.Toolbox.Server.Declarations.Substance.QA;
 using RENDALOR.Toolbox.Server.Declarations.Substance.Quantitative;
 using Toolbox.General;
 using Toolbox.General.EndpointTree.SubstanceId;
