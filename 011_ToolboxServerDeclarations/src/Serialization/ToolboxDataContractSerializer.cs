@@ -12,7 +12,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Serialization
 
         public ToolboxDataContractSerializer(Type type, IEnumerable<Type> knownTypes)
         {
-            _serializer = new DataContractSerializer(type, knownTypes, int.MaxValue, false, true, null);
+            _serializer = new DataContractSerializer(type, new DataContractSerializerSettings { KnownTypes = knownTypes, MaxItemsInObjectGraph = int.MaxValue, IgnoreExtensionDataObject = false, PreserveObjectReferences = true });
         }
 
         public object ReadObject(Stream stream)
