@@ -7,6 +7,7 @@ using RENDALOR.UoM.Interfaces;
 using Toolbox.General.Data;
 using Toolbox.General.EndpointTree;
 using Toolbox.General.EndpointTree.Endpoint;
+using Toolbox.General.EndpointTree.Roots;
 using Toolbox.General.Metadata;
 
 namespace RENDALOR.Toolbox.Server.Declarations.ResultProviders.Endpoint
