@@ -101,6 +101,7 @@ namespace Toolbox.Tests
             {
                 Database = _file,
                 ServerType = FbServerType.Embedded,
+                // libfbclient2 puts it in the multiarch library folder (/usr/lib/<triplet>/), where the loader finds it by name
                 ClientLibrary = "libfbclient.so.2",
                 UserID = "SYSDBA",
                 Charset = "UTF8",
