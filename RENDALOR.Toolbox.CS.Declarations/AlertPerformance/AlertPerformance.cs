@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Runtime.Serialization;
 
 namespace RENDALOR.Toolbox.CS.Declarations.AlertPerformance
@@ -9,17 +8,13 @@ namespace RENDALOR.Toolbox.CS.Declarations.AlertPerformance
     [DataContract]
     public class GroupingOptionsItem
     {
-        [DataMember]
-        public string Caption { get; set; }
     }
 
     /// <summary>
-    /// The performance of an alert: for each category, the chemicals in it and how many of them have a positive result.
+    /// The performance of an alert over the chemicals of its categories.
     /// </summary>
     [DataContract]
     public class AlertPerformanceResult
     {
-        [DataMember]
-        public List<GroupingOptionsItem> Groupings { get; set; } = new List<GroupingOptionsItem>();
     }
 }

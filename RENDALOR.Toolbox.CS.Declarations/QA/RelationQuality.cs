@@ -1,4 +1,3 @@
-using System;
 using System.Runtime.Serialization;
 
 namespace RENDALOR.Toolbox.CS.Declarations.QA
@@ -20,44 +19,18 @@ namespace RENDALOR.Toolbox.CS.Declarations.QA
     }
 
     /// <summary>
-    /// The CAS-SMILES relation of a substance with the sources that assigned it.
+    /// The CAS-SMILES relation of a substance, with the sources behind it.
     /// </summary>
     [DataContract]
     public class CasSmilesRelationInfo
     {
-        public CasSmilesRelationInfo(Guid substanceId, RelationQuality quality, System.Collections.Generic.IReadOnlyList<SourceAssignedInfo> sources)
-        {
-            SubstanceId = substanceId;
-            Quality = quality;
-            Sources = sources;
-        }
-
-        [DataMember]
-        public Guid SubstanceId { get; private set; }
-
-        [DataMember]
-        public RelationQuality Quality { get; private set; }
-
-        [DataMember]
-        public System.Collections.Generic.IReadOnlyList<SourceAssignedInfo> Sources { get; private set; }
     }
 
     /// <summary>
-    /// A source and the CAS-SMILES relation quality it assigns.
+    /// A source and the CAS-SMILES relation it assigns.
     /// </summary>
     [DataContract]
     public class SourceAssignedInfo
     {
-        public SourceAssignedInfo(string source, RelationQuality quality)
-        {
-            Source = source;
-            Quality = quality;
-        }
-
-        [DataMember]
-        public string Source { get; private set; }
-
-        [DataMember]
-        public RelationQuality Quality { get; private set; }
     }
 }

@@ -32,8 +32,12 @@ namespace RENDALOR.Toolbox.CS.Declarations.Results
         Caption = 256,
         [EnumMember]
         All = 511,
+
+        /// <summary>
+        /// All but the help bits, which are sent only once the list helpers have checked the list.
+        /// </summary>
         [EnumMember]
-        ChangeAll = All
+        ChangeAll = All & ~HelpBits
     }
 
     /// <summary>

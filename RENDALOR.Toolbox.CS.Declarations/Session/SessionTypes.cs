@@ -47,10 +47,5 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session
     [DataContract]
     public class ToolboxTaskStatus
     {
-        [DataMember]
-        public string Caption { get; set; }
-
-        [DataMember]
-        public string Message { get; set; }
     }
 }

@@ -218,12 +218,6 @@ namespace RENDALOR.Toolbox.CS.Declarations.Reporting.InfoItems
     public enum InformationSources
     {
         [EnumMember]
-        None = 0,
-        [EnumMember]
-        Databases = 1,
-        [EnumMember]
-        Predictions = 2,
-        [EnumMember]
-        Calculations = 4
+        None = 0
     }
 }
