@@ -16,7 +16,8 @@ namespace RENDALOR.UoM.Interfaces
         IUnitInfo Unit(string expression);
 
         /// <summary>
-        /// Finds a unit of the family given by name or code; null if unknown.
+        /// Finds a unit of the family given by name or code (no family: <paramref name="unit"/> is read as an
+        /// expression, e.g. a query's full unit string); null if unknown.
         /// </summary>
         IUnitInfo Unit(string familyNameOrInvCode, string unit);
 

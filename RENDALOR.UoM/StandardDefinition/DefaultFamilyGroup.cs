@@ -113,6 +113,8 @@ namespace RENDALOR.UoM.StandardDefinition
 
         public IUnitInfo Unit(string familyNameOrInvCode, string unit)
         {
+            if (string.IsNullOrEmpty(familyNameOrInvCode))
+                return Unit(unit);
             if (familyNameOrInvCode == NoUnit.NoUnitInvCode)
                 return NoUnit.UnknownDataType;
             var family = FamilyByInvCode(familyNameOrInvCode) ??

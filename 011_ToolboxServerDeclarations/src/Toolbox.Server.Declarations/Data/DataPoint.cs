@@ -12,6 +12,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Data
 
     public class DataPoint :
         IMeasuredData,
+        IPositionalData,
         IEquatable<IDesignation>,
         IComparable
     {
