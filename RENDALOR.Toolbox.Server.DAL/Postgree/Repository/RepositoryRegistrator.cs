@@ -4,7 +4,8 @@ using StructureMap;
 namespace RENDALOR.Toolbox.Server.DAL.Postgree.Repository
 {
     /// <summary>
-    /// Registers the PostgreSQL repositories; each resolution gets a repository over the container's NPoco database.
+    /// Registers the PostgreSQL repositories over the container's NPoco database: a new one for each resolution, except the
+    /// endpoint path and custom family repositories, which the start-up decorates with caches that live as long as the container.
     /// </summary>
     public class RepositoryRegistrator : IRepositoriRegistrator
     {
@@ -14,8 +15,8 @@ namespace RENDALOR.Toolbox.Server.DAL.Postgree.Repository
             {
                 x.For<ISourceRepository>().Use<SourceRepository>();
                 x.For<ISubstanceRepository>().Use<SubstanceRepository>();
-                x.For<IEndpointPathRepository>().Use<EndpointPathRepository>();
-                x.For<ICustomFamilyRepository>().Use<CustomFamilyRepository>();
+                x.For<IEndpointPathRepository>().Use<EndpointPathRepository>().Singleton();
+                x.For<ICustomFamilyRepository>().Use<CustomFamilyRepository>().Singleton();
                 x.For<IImportUnitOfWork>().Use<ImportUnitOfWork>();
             });
         }
