@@ -10,6 +10,7 @@ using RENDALOR.Toolbox.Interfaces.Chemicals;
 using RENDALOR.Toolbox.Interfaces.ToolboxObjects.Source;
 using RENDALOR.Toolbox.Server.Declarations;
 using RENDALOR.Toolbox.Server.Declarations.ChemList;
+using RENDALOR.Toolbox.Server.Declarations.Data;
 using RENDALOR.Toolbox.Server.Declarations.DomainObjects;
 using RENDALOR.Toolbox.Server.Declarations.DynamicTree;
 using RENDALOR.Toolbox.Server.Declarations.Extensions;
@@ -29,6 +30,8 @@ using StructureMap;
 using Toolbox.General;
 using Toolbox.General.Chemical;
 using Toolbox.General.ChemicalList;
+using Toolbox.General.Data;
+using Toolbox.General.Metadata;
 using Toolbox.General.Objects;
 using Toolbox.General.Substance;
 using Toolbox.General.Substance.QA;
@@ -170,6 +173,36 @@ namespace Toolbox.Tests
 
             Assert.Equal(64175, Assert.IsType<CasResult>(results[ethanol][0]).CasNo);
             Assert.Equal(ethanol.RSmiles, Assert.IsType<SmilesResult>(results[ethanol][1]).Smiles);
+        }
+
+        [Fact]
+        public void S9_EndpointNodeAggregatesTheDataOfItsChildNodes()
+        {
+            var ethanol = Chemical(64175, "ethanol", "OCC");
+            var list = NewList(ethanol);
+            var physChem = (DataResultProducer)Node<DataResultProducerRigidPath>(list);
+            var solubility = new DataResultProducerRigidPath(physChem, "Water Solubility", false);
+            physChem.AddChildNode(solubility);
+            var point = new DataPoint(new EndpointPath("Physical Chemical Properties#Water Solubility"),
+                new MeasuredData("Water solubility", new ToolboxData(0.005, DataQualifier.Equal, UnitsContainer.Group.Unit("g/L"))), 7);
+            solubility.AddData(ethanol, point);
+
+            List<ToolboxResult> Results(bool aggregated)
+            {
+                var results = new Dictionary<IStructure, List<ToolboxResult>> { [ethanol] = new List<ToolboxResult>() };
+                physChem.GetResults(_task, list, aggregated, results);
+                return results[ethanol];
+            }
+
+            physChem.AggregateData(true, new HashSet<ResultProvider>());
+            Assert.Empty(Results(false));
+            Assert.Same(point, Assert.IsType<ToolboxDataPointResult>(Assert.Single(Results(true))).Data);
+            Assert.Equal(1, physChem.DataStatistic.ChemicalsWithValue);
+            Assert.Equal(0, physChem.DataStatistic.OwnValuesCount);
+
+            // data of a hidden node are not aggregated
+            physChem.AggregateData(true, new HashSet<ResultProvider> { solubility });
+            Assert.Null(physChem.DataStatistic);
         }
 
         [Fact]
