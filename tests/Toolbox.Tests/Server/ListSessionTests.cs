@@ -23,6 +23,8 @@ using RENDALOR.Toolbox.Server.Declarations.Results.Changes;
 using RENDALOR.Toolbox.Server.Declarations.Results.Changes.List;
 using RENDALOR.Toolbox.Server.Declarations.Results.Changes.TreeNodes;
 using RENDALOR.Toolbox.Server.Declarations.Results.ResultObjects;
+using RENDALOR.Toolbox.Server.Declarations.Results.ResultObjects.ResultBuckets;
+using RENDALOR.Toolbox.Server.Declarations.Tools;
 using RENDALOR.Toolbox.Server.Declarations.Sources;
 using RENDALOR.Toolbox.Server.Declarations.Substance;
 using RENDALOR.Toolbox.Server.Declarations.Substance.Quantitative;
@@ -99,12 +101,18 @@ namespace Toolbox.Tests
         {
             var container = new Container(c => c.For<IPredefinedEndpointsTree>().Use(() => new TestPredefinedTree()));
             var objectSource = InterfaceDouble.Create<IDomainObjectSource>(new Dictionary<string, object> { ["Container"] = container });
-            _task = InterfaceDouble.Create<IDomainTask>(new Dictionary<string, object>
+            var taskMembers = new Dictionary<string, object>
             {
                 ["Container"] = container,
                 ["DomainObjectSource"] = objectSource,
                 ["Options"] = new ClientOptions(),
-            });
+                ["ParallelOptions"] = new System.Threading.Tasks.ParallelOptions(),
+                ["Token"] = new ToolboxCancellationToken(System.Threading.CancellationToken.None),
+                ["TbToken"] = new ToolboxCancellationToken(System.Threading.CancellationToken.None),
+            };
+            _task = InterfaceDouble.Create<IDomainTask>(taskMembers);
+            // a sub-task works as its parent
+            taskMembers["CreateSubDomainTask"] = (Func<object[], object>)(args => _task);
             _document = new Document(new DocCreationOptions { DocCaption = "Alcohols", StereoMode = StereoMode.AccountStereo }, objectSource);
         }
 
@@ -159,6 +167,34 @@ namespace Toolbox.Tests
                 _document, list, list.Take(1), _task);
             Assert.NotSame(list.DataMasterRoot, subList.DataMasterRoot);
             Assert.Equal(endpoint.Id, Assert.Single(subList.DataMasterRoot.ChildNodes).Id);
+        }
+
+        private sealed class PredictAction : ActionChanges
+        {
+            public override string Caption => "Predict";
+            public TransportActionChanges Transport() => GetTransportChanges(null);
+        }
+
+        [Fact]
+        public void S8_PredictionsGrowTheEndpointTree()
+        {
+            var ethanol = Chemical(64175, "ethanol", "OCC");
+            var list = NewList(ethanol);
+            var physChem = Node<DataResultProducerRigidPath>(list);
+            var bucket = new MultiValueResultBucket<IPositionalData>(Guid.NewGuid());
+            var point = new DataPoint(new EndpointPath("Physical Chemical Properties#Water Solubility"),
+                new MeasuredData("Water solubility", new ToolboxData(0.005, DataQualifier.Equal, UnitsContainer.Group.Unit("g/L"))), 7);
+            bucket.AddResult(ethanol, point);
+            var changes = new PredictAction();
+
+            var producers = list.AddPredictionBucket(bucket, _task, changes, false);
+
+            var solubility = Assert.Single(physChem.ChildNodes);
+            Assert.Equal("Water Solubility", solubility.Caption);
+            Assert.Contains(solubility, producers);
+            Assert.Contains(solubility, list.AllTreeNodes);
+            var added = Assert.Single(Assert.Single(changes.Transport().Changes).Changes.OfType<TreeNodesAddTransportChange>());
+            Assert.Equal(solubility.Id, Assert.Single(added.NewNodes).Id);
         }
 
         [Fact]
