@@ -13,7 +13,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Service
         IEnumerable<string> AllRanks { get; }
         IReadOnlyDictionary<string, IReadOnlyList<(string Name, int Left, int Right)>> RankValues { get; }
         string FormatedRank(string rank, string value);
-        IPositionalData AugmentMetadataForSpecies(IPositionalData dataPoint, IReadOnlyList<string> ranks);
+        IPositionalData AugmentMetadataForSpecies(IPositionalData dataPoint, IReadOnlyList<string> ranks = null);
         bool AugmentMetadataForSpecies(IDescription description, IReadOnlyList<string> ranks, Description newDescription);
     }
 }
