@@ -15,6 +15,8 @@ using RENDALOR.Toolbox.Server.Declarations.Sources;
 using RENDALOR.Toolbox.Server.Declarations.Substance;
 using RENDALOR.Toolbox.Server.Declarations.Substance.Input;
 using RENDALOR.Toolbox.Server.Declarations.Substance.Quantitative;
+using RENDALOR.Toolbox.Server.Declarations.Substance.Set;
+using RENDALOR.Toolbox.Server.Declarations.Helpers;
 using RENDALOR.Toolbox.Server.Declarations.Tools;
 using Toolbox.General;
 using Toolbox.General.Chemical;
@@ -136,6 +138,13 @@ namespace Toolbox.Tests
 
             Assert.Equal(new Smiles("CCO").UniqueId, new Smiles("CCO").UniqueId);
             Assert.NotEqual(new Smiles("CCO").UniqueId, new Smiles("CCN").UniqueId);
+
+            var members = new[] { new Smiles("CC=O"), new Smiles("C=CO") };
+            var tautomers = new TautoSet("CC=O", members[0], members);
+            Assert.Equal(tautomers.UniqueId, new TautoSet("CC=O", members[0], members).UniqueId);
+            Assert.NotEqual(tautomers.UniqueId, new MetaboSet(members).UniqueId);
+            Assert.Equal(new[] { "CC=O", "C=CO" }, tautomers.GetAllComponents().Select(x => x.RSmiles));
+            Assert.Equal(2, mixture.GetAllComponents().Count);
         }
 
         [Fact]
