@@ -44,7 +44,7 @@ namespace RENDALOR.Toolbox.ServiceImplement
 
         public bool IsMixture(string smiles) => SmilesToMixture(smiles).Count > 1;
 
-        public bool IsPolymer(string smiles) => Parse(smiles) is Polymer;
+        public bool IsPolymer(string smiles) => !string.IsNullOrEmpty(smiles) && SmilesParser.IsPolymer(smiles);
 
         /// <summary>True for a structure without carbon.</summary>
         public bool IsInorganic(string smiles) => Parse(smiles)?.All(x => x.Element != ChemicalElement.C) ?? false;
