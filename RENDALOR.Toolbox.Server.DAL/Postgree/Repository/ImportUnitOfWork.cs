@@ -22,7 +22,7 @@ namespace RENDALOR.Toolbox.Server.DAL.Postgree.Repository
             Source = new SourceRepository(db);
             EndpointPath = new EndpointPathRepository(db);
             Data = new Domain.DataRepository.DataRepository(db, familyGroup, StereoMode.Original);
-            Substance = new SubstanceRepository(db);
+            Substance = new SubstanceRepository(db, familyGroup);
         }
 
         public ISourceRepository Source { get; }

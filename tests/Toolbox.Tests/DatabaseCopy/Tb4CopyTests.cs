@@ -6,6 +6,7 @@ using RENDALOR.Toolbox.Server.Declarations;
 using RENDALOR.Toolbox.Server.Declarations.Data;
 using RENDALOR.Toolbox.Server.Declarations.Repositories;
 using RENDALOR.Toolbox.Server.Declarations.Sources;
+using RENDALOR.Toolbox.Server.Declarations.Substance.Input;
 using RENDALOR.Toolbox.Server.Declarations.Substance.Quantitative;
 using RENDALOR.Toolbox.Server.Domain.DataRepository;
 using RENDALOR.Toolbox.Server.Domain.Persistance;
@@ -18,6 +19,7 @@ using Toolbox.DatabaseCopy4.Tools;
 using Toolbox.General.Data;
 using Toolbox.General.Metadata;
 using Toolbox.General.Substance;
+using Toolbox.General.Substance.Connectivity;
 using Toolbox.General.Substance.QA;
 using Toolbox.Server.SubstanceImport;
 using Toolbox3x.DAL;
@@ -109,6 +111,9 @@ namespace Toolbox.Tests
             skin.Unit("Equivocal", out var equivocal);
             ethanol.DataPoints.Add(new DataPoint(new EndpointPath("Human Health Hazards#Irritation / Corrosion#Skin"), new MeasuredData("Data", equivocal)));
             var mixture = new InventorySubstance2(new InputSubstance(0, "ethanol water", "OCC.O"), analyzer, unifier, familyGroup);
+            mixture.Composition.AddImpurity(new CompositionRecord<AbstractSubstance<InputSmiles, IUnitInfo>, IUnitInfo>(
+                new InventorySubstance2(new InputSubstance(67561, "methanol", "CO"), analyzer, unifier, familyGroup),
+                DataQualifier.Undefined, null, DataQualifier.LessOrEqual, 0.5f, DataQualifier.Undefined, null, null, familyGroup.Unit("%")));
             using (var unitOfWork = source.GetInstance<IImportUnitOfWork>())
             {
                 unitOfWork.Start();
@@ -149,6 +154,12 @@ namespace Toolbox.Tests
             var components = substances[1].Composition.Constituents.Select(x => (InventorySubstance2)x.Component).ToList();
             Assert.Equal(new[] { unifier.Unify("O"), unifier.Unify("OCC") }.OrderBy(x => x), components.Select(x => x.Smiles.Value).OrderBy(x => x));
             Assert.All(components, x => Assert.Null(x.Id));
+            var impurity = Assert.Single(substances[1].Composition.Impurities);
+            Assert.Null(((InventorySubstance2)impurity.Component).Id);
+            Assert.Equal(67561, (int)impurity.Component.Cas);
+            Assert.Equal(DataQualifier.LessOrEqual, impurity.ProportionRealMaxQualifier);
+            Assert.Equal(0.5f, impurity.ProportionRealMax);
+            Assert.Same(familyGroup.Unit("%"), impurity.UnitReal);
         }
 
         [Fact]
