@@ -1,14 +1,24 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
+using Moq;
 using RENDALOR.Queries.Definitions.DataQuery;
+using RENDALOR.Toolbox.Interfaces.Chemicals;
+using RENDALOR.Toolbox.Interfaces.Control;
 using RENDALOR.Toolbox.Server.Declarations.Data;
 using RENDALOR.Toolbox.Server.Declarations.Data.DataQueryHelpers;
+using RENDALOR.Toolbox.Server.Declarations.DomainObjects;
+using RENDALOR.Toolbox.Server.Declarations.Helpers;
+using RENDALOR.Toolbox.Server.Declarations.Interfaces;
 using RENDALOR.Toolbox.Server.Declarations.Repositories;
+using RENDALOR.Toolbox.Server.Declarations.Service;
 using RENDALOR.Toolbox.Server.Declarations.Sources;
 using RENDALOR.UoM.Interfaces;
 using StructureMap;
 using Toolbox.General;
 using Toolbox.General.Data;
+using Toolbox.General.EndpointTree;
 using Toolbox.General.Extensions;
 using Toolbox.General.Helper;
 using Toolbox.General.Metadata;
@@ -153,6 +163,97 @@ namespace Toolbox.Tests
             databasesOnly.DataPath.Add(new DatabaseTreeNode("Aquatic OASIS"));
             databasesOnly.DataPath.Add(new DatabaseTreeNode("Unknown database"));
             Assert.Same(_aquatic, Assert.Single(databasesOnly.ToSubstanceSources(_container)));
+        }
+    }
+
+    /// <summary>Job S5 of the server declarations: gathering database data for the chemicals of a list.</summary>
+    public class GatherDataTests
+    {
+        private readonly Database _aquatic = new Database("Aquatic OASIS", SubstanceSourceQaFlag.None);
+        private readonly List<Tuple<IStructure, DataPoint>> _stored = new List<Tuple<IStructure, DataPoint>>();
+        private readonly IDomainTask _task;
+
+        private static IStructure Structure()
+        {
+            var id = Guid.NewGuid();
+            return Mock.Of<IStructure>(s => s.UniqueId == id);
+        }
+
+        private DataPoint Store(IStructure structure, int id, string path, double value, string effect)
+        {
+            var point = new DataPoint(id, new EndpointPath(path),
+                new MeasuredData("LC50", new ToolboxData(value, DataQualifier.Lower, UnitsContainer.Group.Unit("mg/L"))),
+                new[] { new MetaDText("Effect", effect) }, new IDataMetaData[0]) { Origin = _aquatic };
+            _stored.Add(Tuple.Create(structure, point));
+            return point;
+        }
+
+        public GatherDataTests()
+        {
+            var paths = new InMemoryEndpointPathRepository();
+            paths.Add(new EndpointPath("Ecotoxicological Information#Aquatic Toxicity"));
+            paths.Add(new EndpointPath("Human Health Hazards#Skin Sensitisation"));
+
+            // the data repository the caller hands in, over the stored data points
+            var data = new Mock<IDataRepository>();
+            data.Setup(r => r.Get(It.IsAny<IToolboxTask>(), It.IsAny<IEnumerable<IStructure>>(), It.IsAny<SubstanceMode>(), It.IsAny<DataSpace[]>()))
+                .Returns((IToolboxTask t, IEnumerable<IStructure> structures, SubstanceMode m, DataSpace[] spaces) =>
+                    _stored.Where(x => structures.Contains(x.Item1)
+                                       && spaces.Any(s => s.EndpointPaths.Contains(x.Item2.EndpointPath) && s.Source.Contains(x.Item2.Origin))).ToList());
+            data.Setup(r => r.GetDataById(It.IsAny<IEnumerable<int>>(), It.IsAny<DataComponents>()))
+                .Returns((IEnumerable<int> ids, DataComponents c) => _stored.Select(x => x.Item2).Where(p => ids.Contains(p.Id)).ToList());
+            var biolibrary = new Mock<IBiolibraryService>();
+            biolibrary.Setup(b => b.AugmentMetadataForSpecies(It.IsAny<IPositionalData>(), null)).Returns((IPositionalData p, IReadOnlyList<string> r) => p);
+            var container = new Container(x =>
+            {
+                x.For<IEndpointPathRepository>().Use(paths);
+                x.For<IDataRepository>().Use(data.Object);
+                x.For<IBiolibraryService>().Use(biolibrary.Object);
+            });
+
+            var ontology = new Mock<IDomainOntologyService>();
+            ontology.Setup(o => o.OntologizeDataPoint(It.IsAny<IPositionalData>())).Returns((IPositionalData p) => p);
+            var source = Mock.Of<IDomainObjectSource>(s => s.Container == container && s.DomainOntologyService == ontology.Object);
+            var task = new Mock<IDomainTask> { DefaultValue = DefaultValue.Mock };
+            task.Setup(t => t.Container).Returns(container);
+            task.Setup(t => t.DomainObjectSource).Returns(source);
+            task.Setup(t => t.ParallelOptions).Returns(new ParallelOptions());
+            task.Setup(t => t.WokSpaceMode).Returns(StereoMode.AccountStereo);
+            _task = task.Object;
+        }
+
+        [Fact]
+        public void S5_GatherDataOfTheListChemicals()
+        {
+            IStructure fish = Structure(), other = Structure();
+            Store(fish, 1, "Ecotoxicological Information#Aquatic Toxicity", 4.2, "Mortality");
+            Store(fish, 2, "Ecotoxicological Information#Aquatic Toxicity", 7.5, "Growth");
+            Store(other, 3, "Human Health Hazards#Skin Sensitisation", 1, "Mortality");
+
+            var options = new GatherDataOptions(new[] { _aquatic }, SubstanceMode.BySmiles, null, null);
+            var mortality = new Description();
+            mortality.AddStringMetaData("Effect", "Mortality");
+            options.AddGlobalMandatory(mortality);
+
+            var bucket = GatherDataHelper.GatherDataAllPaths(_task, options, new[] { fish, fish, other });
+
+            Assert.Equal(new[] { (fish, 1), (other, 3) }, bucket.Select(x => (x.Item1, x.Item2.Id)).OrderBy(x => x.Item2));
+            var data = bucket.GetAllResults().Single(x => x.Id == 1);
+            Assert.Equal("<", data.Description.StringDescription["Qualifier"].Value);
+
+            var qsar = new QsarDataPoint(new EndpointPath("Human Health Hazards#Skin Sensitisation"),
+                new MeasuredData("EC3", new ToolboxData(2.0, DataQualifier.Equal, UnitsContainer.Group.Unit("mg/L"))));
+            var loaded = GatherDataHelper.LoadDataDetails(_task, new[]
+            {
+                Tuple.Create(fish, data.ToSimpleDataWithId(SubstanceMode.BySmiles), SubstanceMode.BySmiles),
+                Tuple.Create(other, (IDataWithId)qsar, SubstanceMode.BySmiles),
+            }).ToList();
+            Assert.Equal(2, loaded.Count);
+            var fromDb = loaded.Single(x => x.Item1 == fish);
+            Assert.Equal(new[] { "Ecotoxicological Information", "Aquatic Toxicity" }, fromDb.Item2.RigidPath);
+            Assert.Equal("Mortality", fromDb.Item2.Description.StringDescription["Effect"].Value);
+            Assert.Equal((1, 4.2), (fromDb.Item3.Id, fromDb.Item3.Value.Value));
+            Assert.Same(qsar, loaded.Single(x => x.Item1 == other).Item2);
         }
     }
 }
