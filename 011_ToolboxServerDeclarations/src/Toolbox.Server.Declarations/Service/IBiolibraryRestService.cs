@@ -1,6 +1,5 @@
 using RENDALOR.Toolbox.Server.Declarations.ChemList;
 using RENDALOR.Toolbox.Server.Declarations.DomainObjects;
-using RENDALOR.Toolbox.Server.Declarations.Results.Changes;
 using RENDALOR.Toolbox.Interfaces.Chemicals;
 using System.Collections.Generic;
 using Toolbox.General.Data;
@@ -14,7 +13,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Service
         IEnumerable<string> AllRanks { get; }
         IReadOnlyDictionary<string, IReadOnlyList<(string Name, int Left, int Right)>> RankValues { get; }
         string FormatedRank(string rank, string value);
-        IPositionalData AugmentMetadataForSpecies(IPositionalData dataPoint, IReadOnlyList<string> ranks);
+        IPositionalData AugmentMetadataForSpecies(IPositionalData dataPoint, IReadOnlyList<string> ranks = null);
         bool AugmentMetadataForSpecies(IDescription description, IReadOnlyList<string> ranks, Description newDescription);
     }
 }
