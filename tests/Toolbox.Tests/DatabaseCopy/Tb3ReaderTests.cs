@@ -12,6 +12,7 @@ using StructureMap;
 using Toolbox.DatabaseCopy4.Data;
 using Toolbox.DatabaseCopy4.Tools;
 using Toolbox3x.DAL;
+using RENDALOR.Toolbox.ServiceImplement;
 using Xunit;
 
 namespace Toolbox.Tests
@@ -96,7 +97,7 @@ namespace Toolbox.Tests
 
             using (var reader = new Tb3Reader(_tb3.Open()))
             {
-                var substanceReader = new Tb3SubstanceReader(container, new MolGraphStructureUnifier(), familyGroup,
+                var substanceReader = new Tb3SubstanceReader(container, new StructureUnifier(new ToolboxSmilesIntepreter()), familyGroup,
                     pathRepository.Object, new DummyNameAnalyzer(), reader);
 
                 var substances = substanceReader.GetSubstances(new TbSourceModel { ID = 2 }).ToList();
@@ -104,7 +105,7 @@ namespace Toolbox.Tests
                 // toluene's category names a scale whose declaration was dropped: the whole substance is left out
                 Assert.Equal(new[] { 108952, 71432 }, substances.Select(x => (int)x.Cas).OrderByDescending(x => x));
                 var phenol = substances.Single(x => (int)x.Cas == 108952);
-                Assert.Equal(new MolGraphStructureUnifier().Unify("Oc1ccccc1"), phenol.Smiles.Value);
+                Assert.Equal(new StructureUnifier(new ToolboxSmilesIntepreter()).Unify("Oc1ccccc1"), phenol.Smiles.Value);
                 Assert.Equal(2, phenol.DataPoints.Count);
 
                 var lc50 = phenol.DataPoints.Single(x => x.Value != null);

@@ -37,6 +37,7 @@ using Toolbox.General.Metadata;
 using Toolbox.General.Objects;
 using Toolbox.General.Substance;
 using Toolbox.General.Substance.QA;
+using RENDALOR.Toolbox.ServiceImplement;
 using Xunit;
 using SortType = RENDALOR.Toolbox.CS.Declarations.Declarations.SortType;
 
@@ -93,7 +94,7 @@ namespace Toolbox.Tests
         private const PredefinedResultProviderType AllProducers =
             PredefinedResultProviderType.SubstanceId | PredefinedResultProviderType.Parameters | PredefinedResultProviderType.Endpoints;
 
-        private readonly MolGraphStructureUnifier _unifier = new MolGraphStructureUnifier();
+        private readonly StructureUnifier _unifier = new StructureUnifier(new ToolboxSmilesIntepreter());
         private readonly IDomainTask _task;
         private readonly Document _document;
 

@@ -13,6 +13,7 @@ using Toolbox.General.ChemicalList;
 using Toolbox.General.Data;
 using Toolbox.General.Substance;
 using Toolbox.General.Substance.Connectivity;
+using RENDALOR.Toolbox.ServiceImplement;
 using Xunit;
 
 namespace Toolbox.Tests
@@ -27,7 +28,7 @@ namespace Toolbox.Tests
     /// <summary>Jobs S12 (mixture tools) and S13 (explicit filters) of 011.</summary>
     public class MixtureAndFilterTests
     {
-        private readonly MolGraphStructureUnifier _unifier = new MolGraphStructureUnifier();
+        private readonly StructureUnifier _unifier = new StructureUnifier(new ToolboxSmilesIntepreter());
 
         private RegisteredSubstance Mixture(float ethanolWeight, float waterWeight)
         {

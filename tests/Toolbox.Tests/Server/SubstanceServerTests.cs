@@ -25,31 +25,11 @@ using Toolbox.General.Metadata;
 using Toolbox.General.Substance;
 using Toolbox.General.Substance.QA;
 using Toolbox.Server.SubstanceImport;
+using RENDALOR.Toolbox.ServiceImplement;
 using Xunit;
 
 namespace Toolbox.Tests
 {
-    /// <summary>The structure unifier the server is handed, here over MolGraph's canonical SMILES.</summary>
-    internal sealed class MolGraphStructureUnifier : IStructureUnifier
-    {
-        private readonly MoleculeUnifier _unifier = new MoleculeUnifier(new SmilesParser(), NormalizationFlowFactory.MoleculeCanonic());
-
-        public bool IsStereoSmiles(string smiles) => smiles.IndexOfAny(new[] { '@', '/', '\\' }) >= 0;
-        public bool IsMixture(string smiles) => smiles.Contains('.');
-        public bool IsPolymer(string smiles) => smiles.Contains('*');
-        public string Unify(string smiles) => string.IsNullOrEmpty(smiles) ? string.Empty : _unifier.UnifyToSmiles(smiles);
-        public string ToKekuleForm(string smiles) => smiles;
-        public string UnifyIn2D(string smiles) => _unifier.UnifyTo2DSmiles(smiles);
-        public InputSmiles StringToStructure(string inputsmiles) => new InputSmiles(inputsmiles, this);
-        public InputSmiles StringToStructure(string inputSmiles, string unifiedSmiles) => new InputSmiles(inputSmiles, unifiedSmiles, this);
-
-        public IReadOnlyList<Smiles> SplitMixture(Smiles mixture) =>
-            string.IsNullOrEmpty(mixture.Value) ? new List<Smiles>()
-                : new MixtureAnylizer().SplitToSmiles(new SmilesParser().Parse(mixture.Value)).Select(x => new Smiles(Unify(x))).ToList();
-
-        public IReadOnlyList<Smiles> SplitDisconnectedComponents(Smiles smiles) => SplitMixture(smiles);
-    }
-
     /// <summary>The destination database the importer is handed, kept in memory.</summary>
     internal sealed class InMemoryImportUnitOfWork : IImportUnitOfWork
     {
@@ -74,7 +54,7 @@ namespace Toolbox.Tests
     /// <summary>Jobs S1, S2, S3, S6, S17, S18 of the server declarations (011, 012).</summary>
     public class SubstanceServerTests
     {
-        private readonly MolGraphStructureUnifier _unifier = new MolGraphStructureUnifier();
+        private readonly StructureUnifier _unifier = new StructureUnifier(new ToolboxSmilesIntepreter());
 
         private InventorySubstance2 Build(int cas, string name, string smiles) =>
             new InventorySubstance2(new InputSubstance(cas, name, smiles), new DummyNameAnalyzer(), _unifier, UnitsContainer.Group);
