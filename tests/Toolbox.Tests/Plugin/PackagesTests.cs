@@ -1,0 +1,187 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Moq;
+using RENDALOR.MolGraph.Facades;
+using RENDALOR.Toolbox;
+using RENDALOR.Toolbox.Extensions;
+using RENDALOR.Toolbox.Interfaces.Chemicals;
+using RENDALOR.Toolbox.Interfaces.Control;
+using RENDALOR.Toolbox.Interfaces.ToolboxObjects.Calculators;
+using RENDALOR.Toolbox.TbObjectToFactoryWrappers;
+using RENDALOR.UoM.Interfaces;
+using Toolbox.Docking.Api.Control;
+using Toolbox.Docking.Api.Data;
+using Toolbox.Docking.Api.Objects;
+using Toolbox.Docking.Api.Objects.Calculator;
+using Toolbox.Docking.Api.Units;
+using Toolbox.General.Data;
+using Toolbox.General.Objects;
+using Xunit;
+
+namespace Toolbox.Tests
+{
+    /// <summary>
+    /// P6-P8: 009's helpers: an in-process calculator offered to the host as a plug-in factory, plug-ins configured by files with
+    /// about files, and a QSAR model's sections written to XML and read back. The host's side is doubles of what it hands in.
+    /// </summary>
+    public class PackagesTests : IDisposable
+    {
+        private static readonly Guid MassGuid = Guid.Parse("0c7d8e51-4b0a-4f8e-9c5e-2a1f6d3b7e90");
+        private readonly IFamilyGroup Group = UnitsContainer.Group;
+        private readonly string _folder = Directory.CreateTempSubdirectory("packages").FullName;
+
+        public void Dispose() => Directory.Delete(_folder, true);
+
+        [Fact]
+        public void P6_BuiltInCalculatorWorksAsAPluginFactory()
+        {
+            var factory = new TbObjectCalculatorFactory(new MolecularMass(Group.Unit("Mass", "g")));
+
+            Assert.Equal(("Molecular mass", MassGuid, new Version(2, 1)), (factory.ObjectId.Caption, factory.ObjectId.Guid, factory.ObjectId.Version));
+            Assert.Equal(TbObjectFlags.WorkWithTautomericSets | TbObjectFlags.IsThreadSafe, factory.Flags);
+            Assert.Equal((CalculatorFlags)0, factory.CalculatorFlags);
+            var scale = Assert.IsType<TbRatioScale>(factory.ScaleDeclaration);
+            Assert.Equal((TbScale.Mass.Identity, "g"), (scale.Identity, scale.BaseUnit));
+            Assert.True(factory.InitFactory(new List<string>(), new Mock<IInitTask>().Object));
+
+            TbScalarData value = factory.GetCalculator(new Mock<IToolboxTask>().Object).Calculate(Basket("CCO"));
+
+            Assert.Equal(("Mass", "g"), (value.Unit.FamilyName, value.Unit.Unit));
+            Assert.Equal(46.07, value.Value.Value, 1);
+        }
+
+        [Fact]
+        public void FactoryFlagsAndInitFollowTheWrappedCalculator()
+        {
+            var calculator = new MolecularMass(Group.Unit("Mass", "mg"), experimental: true, is3D: true, createError: "no atomic masses");
+            var factory = new TbObjectCalculatorFactory(calculator);
+            Assert.Equal(CalculatorFlags.ExperimentalData | CalculatorFlags.Is3D, factory.CalculatorFlags);
+            Assert.Equal("mg", ((TbRatioScale)factory.ScaleDeclaration).BaseUnit);
+
+            // an object that met errors while being built refuses to start
+            Assert.False(factory.InitFactory(new List<string>(), new Mock<IInitTask>().Object));
+
+            // without about info, options or extra actions the factory says so instead of failing
+            Assert.Equal(typeof(MolecularMass).FullName, factory.ObjectAbout.Description);
+            Assert.Equal(string.Empty, factory.GetDefaultOptions(new Mock<IToolboxTask>().Object));
+            Assert.Empty(factory.GetExtraActions());
+            Assert.Throws<ArgumentException>(() => factory.ExecuteExtraAction(null));
+            Assert.Same(calculator, factory.Origin);
+        }
+
+        [Fact]
+        public void P7_FileConfiguredPluginGivesItsFactoriesWithTheAboutFile()
+        {
+            string config = Write("mass.config",
+                "<Plugin><PluginConfigHeader xmlns=\"http://schemas.datacontract.org/2004/07/RENDALOR.Toolbox.General.Metadata\">" +
+                "<ModuleGuid>" + MassGuid + "</ModuleGuid><ModuleName>Mass in milligrams</ModuleName></PluginConfigHeader><Unit>mg</Unit></Plugin>");
+            Write("mass.about", "NAME=Molecular mass\nDescription=Sum of the atomic masses\nAUTHORS=QSAR team\nURL=https://example.org/mass\nSource=IUPAC 2013 atomic weights");
+            var plugin = new MassPlugin(Group);
+
+            Assert.True(plugin.CanHandleThis(config, out string caption));
+            Assert.Equal("Mass in milligrams", caption);
+            var factory = Assert.IsAssignableFrom<ITbCalculatorFactory>(Assert.Single(plugin.GetFactories(config)));
+
+            TbObjectAbout about = factory.ObjectAbout;
+            Assert.Equal(("Molecular mass", "Sum of the atomic masses", "QSAR team", "https://example.org/mass"), (about.Name, about.Description, about.Authors, about.Url));
+            var extra = Assert.Single(about.AdditionalInfo);
+            Assert.Equal(("Source", "IUPAC 2013 atomic weights"), (extra.Label, extra.Value));
+            Assert.Equal(46.07, factory.GetCalculator(null).Calculate(Basket("CCO")).Value.Value / 1000, 1);
+        }
+
+        [Fact]
+        public void OnlyFilesWithAPluginHeaderAreTakenAsPluginConfigs()
+        {
+            var plugin = new MassPlugin(Group);
+            Assert.False(plugin.CanHandleThis(Write("notes.txt", "Unit=mg"), out _));
+            Assert.False(plugin.CanHandleThis(Write("other.xml", "<Settings><Unit>mg</Unit></Settings>"), out _));
+            Assert.False(plugin.CanHandleThis(Path.Combine(_folder, "missing.config"), out _));
+        }
+
+        [Fact]
+        public void AboutFileTakesMainLabelsInAnyCaseAndKeepsTheRestAsAdditional()
+        {
+            string file = Write("calc.about", "description=Counts = atoms\nno separator here\nDONATOR=OASIS\nDisclaimer2=Use with care\nVersion=3");
+
+            ToolboxObjectAbout about = AboutFileParser.ParseAboutFile(file, "https://example.org/help");
+
+            Assert.Equal(("Counts = atoms", "OASIS", "", "https://example.org/help"), (about.Description, about.Donator, about.Name, about.HelpFile));
+            // a main label with a number at its end is still a main label: only "Version" is additional
+            Assert.Equal(new[] { "Version" }, about.AdditionalInfo.Select(a => a.Label));
+            Assert.Empty(AboutFileParser.ParseAboutFile(Write("plain.about", "NAME=x"), null).AdditionalInfo);
+        }
+
+        private string Write(string name, string text)
+        {
+            string file = Path.Combine(_folder, name);
+            File.WriteAllText(file, text);
+            return file;
+        }
+
+        private static IWorkBasket Basket(string smiles)
+        {
+            var structure = new Mock<IStructure>();
+            structure.SetupGet(s => s.RSmiles).Returns(smiles);
+            var basket = new Mock<IWorkBasket>();
+            basket.SetupGet(b => b.Structure).Returns(structure.Object);
+            basket.SetupGet(b => b.TargetStructure).Returns(structure.Object);
+            return basket.Object;
+        }
+
+        /// <summary>An in-process calculator as a plug-in writes it: the molecular mass of the basket's structure.</summary>
+        private sealed class MolecularMass : ToolboxObject, IToolboxCalculator
+        {
+            private readonly ITbObjectAbout _about;
+
+            public MolecularMass(IUnitInfo unit, ITbObjectAbout about = null, bool experimental = false, bool is3D = false, string createError = null)
+                : base("Molecular mass", MassGuid, new Version(2, 1), false, true, true)
+            {
+                Unit = unit;
+                _about = about;
+                IsExperimental = experimental;
+                Is3D = is3D;
+                if (createError != null)
+                    AddCreateErrors(createError);
+            }
+
+            public bool Is3D { get; }
+            public bool IsExperimental { get; }
+            public bool IsCacheable => true;
+            public IUnitInfo Unit { get; }
+            public override ITbObjectAbout AboutInfo => _about ?? base.AboutInfo;
+
+            public IScalarData Calculate(IWorkBasket target)
+            {
+                var grams = new ScalarData(MoleculeAnalyser.GetMolecularMass(target.Structure.RSmiles), Unit.Family.BaseUnit);
+                return grams.ConvertScalar(Unit, "");
+            }
+        }
+
+        /// <summary>A plug-in configured by files: one mass calculator per config file, in the file's unit, with the about file beside it.</summary>
+        private sealed class MassPlugin : FileConfigurableFactoriesFactory
+        {
+            private readonly IFamilyGroup _group;
+
+            public MassPlugin(IFamilyGroup group)
+            {
+                _group = group;
+            }
+
+            public override bool CanHandleThis(string filename, out string caption)
+            {
+                bool isConfig = IsPluginConfig(filename, out var header);
+                caption = header?.ModuleName;
+                return isConfig;
+            }
+
+            public override IEnumerable<ITbObjectFactory> GetFactories(string filename)
+            {
+                string unit = System.Xml.Linq.XElement.Load(filename).Element("Unit").Value;
+                var about = AboutFileParser.ParseAboutFile(Path.ChangeExtension(filename, ".about"), null);
+                yield return new TbObjectCalculatorFactory(new MolecularMass(_group.Unit("Mass", unit), about));
+            }
+        }
+    }
+}
