@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Xml.Linq;
 using Moq;
 using RENDALOR.MolGraph.Facades;
 using RENDALOR.Toolbox;
@@ -9,14 +11,19 @@ using RENDALOR.Toolbox.Extensions;
 using RENDALOR.Toolbox.Interfaces.Chemicals;
 using RENDALOR.Toolbox.Interfaces.Control;
 using RENDALOR.Toolbox.Interfaces.ToolboxObjects.Calculators;
+using RENDALOR.Toolbox.Qsars.Serialization.Common;
+using RENDALOR.Toolbox.Qsars.Serialization.Regression;
 using RENDALOR.Toolbox.TbObjectToFactoryWrappers;
 using RENDALOR.UoM.Interfaces;
+using Toolbox.Docking.Api.Chemical;
 using Toolbox.Docking.Api.Control;
 using Toolbox.Docking.Api.Data;
 using Toolbox.Docking.Api.Objects;
 using Toolbox.Docking.Api.Objects.Calculator;
 using Toolbox.Docking.Api.Units;
 using Toolbox.General.Data;
+using Toolbox.General.EndpointTree;
+using Toolbox.General.Metadata;
 using Toolbox.General.Objects;
 using Xunit;
 
@@ -111,6 +118,82 @@ namespace Toolbox.Tests
             // a main label with a number at its end is still a main label: only "Version" is additional
             Assert.Equal(new[] { "Version" }, about.AdditionalInfo.Select(a => a.Label));
             Assert.Empty(AboutFileParser.ParseAboutFile(Write("plain.about", "NAME=x"), null).AdditionalInfo);
+        }
+
+        [Fact]
+        public void P8_QsarModelGoesToXmlAndBack()
+        {
+            var lc50 = new RigidPath(new[] { "Ecotoxicological Information", "Aquatic Toxicity", "LC50" });
+            var description = new Description(new[] { new MetaDText("Organism", "Pimephales promelas") },
+                new[] { new MeasuredData("Duration", new ToolboxData(96, DataQualifier.None, Group.Unit("h"))) });
+            var training = new QsarTrainingSetSerializable
+            {
+                Information = "Fathead minnow, flow-through",
+                ChemicalSet = new QsarSetSerializable { Chemical("64-17-5", "Ethanol", "CCO", 14200), Chemical("108-95-2", "Phenol", "Oc1ccccc1", 32) }
+            };
+            XDocument model = Save(new ToolboxQsarGeneralInfo { Name = "Fish LC50 from molecular mass", Type = "Regression" },
+                new ToolboxQsarDesignation(lc50, description),
+                new ToolboxQsarEndpoint { Name = "LC50", Units = "mg/L", Species = "Pimephales promelas" },
+                new ToolboxRegressionStatistics { TrainingSetCount = 2, TrainingSetDataCount = 2, R2 = 0.81, FisherThreshold = 4.35 },
+                training);
+
+            var chemical = model.Root.Element("TrainingSet").Element("ChemicalSet").Elements("Chemical").First();
+            Assert.Equal("64-17-5", chemical.Element("Cas").Value);
+            Assert.Equal(Group.Unit("mg/L").Family.InvCode + "^mg/L", chemical.Element("EndpointData").Descendants("Unit").Single().Value);
+            Assert.Equal("4.35", model.Root.Element("Statistic").Element("Fisher_tab").Value);
+
+            Assert.Equal("Fish LC50 from molecular mass", Read<ToolboxQsarGeneralInfo>(model).Name);
+            Assert.Equal("Pimephales promelas", Read<ToolboxQsarEndpoint>(model).Species);
+            var statistics = Read<ToolboxRegressionStatistics>(model);
+            Assert.Equal((2, 0.81), (statistics.TrainingSetCount, statistics.R2));
+
+            IDesignation designation = Read<ToolboxQsarDesignation>(model).CreateDesignationFromXml();
+            Assert.Equal(lc50, designation.RigidPath);
+            Assert.Equal("Pimephales promelas", designation.Description.StringDescription["Organism"].Value);
+            IDataMetaData duration = designation.Description.ValueDescription["Duration"];
+            Assert.Equal((96d, Group.Unit("h")), (duration.Value, duration.Unit));
+
+            var rows = Read<QsarTrainingSetSerializable>(model).ChemicalSet.SelectMany(c => c.ToApiChemicalWithData()).ToList();
+            Assert.Equal(new[] { 64175, 108952 }, rows.Select(r => r.CasNumber));
+            Assert.Equal(new[] { "Phenol" }, rows[1].ChemicalNames);
+            Assert.Equal("Oc1ccccc1", rows[1].Smiles);
+            TbData mass = Assert.Single(rows[1].XValues).Data;
+            Assert.Equal(("Mass", "g", MoleculeAnalyser.GetMolecularMass("Oc1ccccc1")), (mass.Unit.FamilyName, mass.Unit.Unit, mass.Value.Value));
+            Assert.Equal(("Mass concentration", "mg/L", 32d), (rows[1].YValue.Data.Unit.FamilyName, rows[1].YValue.Data.Unit.Unit, rows[1].YValue.Data.Value.Value));
+        }
+
+        private QsarChemicalSerializable Chemical(string cas, string name, string smiles, params double[] lc50)
+        {
+            var mass = new QsarDescriptorDataValueListSerializable { new SerializableScalarData(Group.Unit("Mass", "g"), MoleculeAnalyser.GetMolecularMass(smiles)) };
+            var endpoint = new QsarDescriptorDataValueListSerializable();
+            endpoint.AddRange(lc50.Select(v => new SerializableScalarData(Group.Unit("mg/L"), v)));
+            return new QsarChemicalSerializable
+            {
+                Cas = cas, ChemNames = new QsarChemicalNamesListSerializable(new[] { name }), Smiles = smiles,
+                CalculatorsData = new QsarDescriptorListSerializable { new QsarDescriptorSerializable { DataList = mass } },
+                EndpointData = new QsarDescriptorSerializable { DataList = endpoint }
+            };
+        }
+
+        /// <summary>The model's sections, each written by its data contract, under one root.</summary>
+        private static XDocument Save(params object[] sections)
+        {
+            var root = new XElement("QSAR");
+            foreach (var section in sections)
+            {
+                var part = new XDocument();
+                using (var writer = part.CreateWriter())
+                    new DataContractSerializer(section.GetType()).WriteObject(writer, section);
+                root.Add(part.Root);
+            }
+            return XDocument.Parse(root.ToString());
+        }
+
+        private static T Read<T>(XDocument model)
+        {
+            var serializer = new DataContractSerializer(typeof(T));
+            var section = model.Root.Elements().First(e => serializer.IsStartObject(e.CreateReader()));
+            return (T)serializer.ReadObject(section.CreateReader());
         }
 
         private string Write(string name, string text)
