@@ -162,6 +162,26 @@ namespace Toolbox.Tests
             Assert.Equal(("Mass concentration", "mg/L", 32d), (rows[1].YValue.Data.Unit.FamilyName, rows[1].YValue.Data.Unit.Unit, rows[1].YValue.Data.Value.Value));
         }
 
+        [Fact]
+        public void TrainingChemicalGivesARowForEachCombinationOfItsValues()
+        {
+            // two measured LC50 values and two values of the descriptor: every pairing is a row
+            var chemical = Chemical("50-00-0", "Formaldehyde", "C=O", 24.1, 26.5);
+            chemical.CalculatorsData[0].DataList.Add(new SerializableScalarData(Group.Unit("Mass", "g"), 31.0));
+            var rows = chemical.ToApiChemicalWithData().ToList();
+            Assert.Equal(new[] { (24.1, 30.03), (24.1, 31.0), (26.5, 30.03), (26.5, 31.0) },
+                rows.Select(r => (r.YValue.Data.Value.Value, Math.Round(r.XValues.Single().Data.Value.Value, 2))));
+            Assert.All(rows, r => Assert.Equal(50000, r.CasNumber));
+
+            // a chemical without a valid CAS keeps CAS 0; a value without a unit gives no data
+            chemical.Cas = "50-00-1";
+            Assert.All(chemical.ToApiChemicalWithData(), r => Assert.Equal(0, r.CasNumber));
+            var noUnit = new SerializableScalarData(null, 5);
+            Assert.False(noUnit.IsValid());
+            Assert.Null(noUnit.ToTbScalarData());
+            Assert.False(new SerializableScalarData(Group.Unit("mg/L"), null).IsValid());
+        }
+
         private QsarChemicalSerializable Chemical(string cas, string name, string smiles, params double[] lc50)
         {
             var mass = new QsarDescriptorDataValueListSerializable { new SerializableScalarData(Group.Unit("Mass", "g"), MoleculeAnalyser.GetMolecularMass(smiles)) };

@@ -84,6 +84,8 @@ namespace RENDALOR.Toolbox.Qsars.Serialization.Common
 					}
 
 				} while (done && n >= 0);
+				if (n >= 0)
+					n = indexes.GetLength(0) - 1;
 			} while (n >= 0);
 
 			return ret;
