@@ -6,10 +6,12 @@ using System.Runtime.Serialization;
 using System.Xml.Linq;
 using Moq;
 using RENDALOR.MolGraph.Facades;
+using RENDALOR.StructureMap;
 using RENDALOR.Toolbox;
 using RENDALOR.Toolbox.Extensions;
 using RENDALOR.Toolbox.Interfaces.Chemicals;
 using RENDALOR.Toolbox.Interfaces.Control;
+using RENDALOR.Toolbox.Interfaces.ToolboxObjects;
 using RENDALOR.Toolbox.Interfaces.ToolboxObjects.Calculators;
 using RENDALOR.Toolbox.Qsars.Serialization.Common;
 using RENDALOR.Toolbox.Qsars.Serialization.Regression;
@@ -24,6 +26,7 @@ using Toolbox.Docking.Api.Units;
 using Toolbox.General.Data;
 using Toolbox.General.EndpointTree;
 using Toolbox.General.Metadata;
+using StructureMap;
 using Toolbox.General.Objects;
 using Xunit;
 
@@ -101,9 +104,16 @@ namespace Toolbox.Tests
         [Fact]
         public void OnlyFilesWithAPluginHeaderAreTakenAsPluginConfigs()
         {
-            var plugin = new MassPlugin(Group);
-            Assert.False(plugin.CanHandleThis(Write("notes.txt", "Unit=mg"), out _));
-            Assert.False(plugin.CanHandleThis(Write("other.xml", "<Settings><Unit>mg</Unit></Settings>"), out _));
+            // the same header rule for a plug-in giving toolbox objects, which it builds with the host's container
+            var plugin = new MassObjects();
+            string config = Write("mass.config", "<PluginConfigHeader xmlns=\"http://schemas.datacontract.org/2004/07/RENDALOR.Toolbox.General.Metadata\">" +
+                "<ModuleGuid>" + MassGuid + "</ModuleGuid><ModuleName>Mass</ModuleName></PluginConfigHeader>");
+            Assert.True(plugin.CanHandleThis(config, out string caption));
+            Assert.Equal("Mass", caption);
+            Assert.Equal(Group.Unit("Mass", "g"), Assert.IsAssignableFrom<IToolboxCalculator>(Assert.Single(plugin.GetObjects(config, StructureMapContainer.Container))).Unit);
+
+            Assert.False(plugin.CanHandleThis(Write("notes.txt", "ModuleName=Mass"), out _));
+            Assert.False(plugin.CanHandleThis(Write("other.xml", "<Settings><ModuleName>Mass</ModuleName></Settings>"), out _));
             Assert.False(plugin.CanHandleThis(Path.Combine(_folder, "missing.config"), out _));
         }
 
@@ -180,6 +190,46 @@ namespace Toolbox.Tests
             Assert.False(noUnit.IsValid());
             Assert.Null(noUnit.ToTbScalarData());
             Assert.False(new SerializableScalarData(Group.Unit("mg/L"), null).IsValid());
+        }
+
+        [Fact]
+        public void DesignationReadsSparseAndOlderFiles()
+        {
+            // a designation with only its path reads back with an empty description
+            var xml = XDocument.Parse("<QSAR><Designation><RigidPath><NodeName>Ecotoxicological Information</NodeName><NodeName>LC50</NodeName></RigidPath></Designation></QSAR>");
+            IDesignation sparse = Read<ToolboxQsarDesignation>(xml).CreateDesignationFromXml();
+            Assert.Equal(new[] { "Ecotoxicological Information", "LC50" }, sparse.RigidPath);
+            Assert.Empty(sparse.Description.StringDescription);
+            Assert.Empty(sparse.Description.ValueDescription);
+
+            // a value kept without its name (older files) is the duration; "<OR>" parts are several values of one entry
+            var unnamed = new XmlValueDescription(new IDataMetaData[] { new MeasuredData(new ScalarData(48, Group.Unit("h"))) });
+            IDataMetaData duration = Assert.Single(unnamed.GetAsObjects());
+            Assert.Equal(("Duration", 48d), (duration.Name, duration.Value));
+            var organisms = Assert.IsType<MultiValueStringMetaData>(new XmlStringMetaData { Name = "Organism", Value = "Danio rerio <OR> Oryzias latipes" }.GetAsObject());
+            Assert.Equal(new[] { "Danio rerio", "Oryzias latipes" }, organisms.Values);
+        }
+
+        [Fact]
+        public void QsarAboutTakesMissingEntriesFromTheDefaultsAndFindsItsHelpBesideTheModel()
+        {
+            var about = new ToolboxQsarAboutInfo
+            {
+                Name = "Fish LC50", Authors = "", HelpFile = "lc50.pdf",
+                AdditionalInfo = new XmlAdditionalTextPairs { new XmlTextPair { Label = "Source", Value = "EPA fathead minnow" } }
+            };
+            about.FillEmptyProperties(new XmlAboutInfo
+            {
+                Name = "QSAR", Authors = "QSAR team", Url = "https://example.org/qsar",
+                AdditionalInfo = new XmlAdditionalTextPairs { new XmlTextPair { Label = "Source", Value = "none" }, new XmlTextPair { Label = "Reviewed", Value = "2020" } }
+            });
+            Assert.Equal(("Fish LC50", "QSAR team", "https://example.org/qsar"), (about.Name, about.Authors, about.Url));
+            Assert.Equal(new[] { ("Source", "EPA fathead minnow"), ("Reviewed", "2020") }, about.AdditionalInfo.Select(p => (p.Label, p.Value)));
+
+            Write("lc50.pdf", "%PDF-1.4");
+            about.FixFilePaths(_folder);
+            Assert.Equal(Path.Combine(_folder, "lc50.pdf"), about.HelpFile);
+            Assert.Throws<ArgumentException>(() => new XmlAboutInfo { HelpFile = "missing.pdf" }.FixFilePaths(_folder));
         }
 
         private QsarChemicalSerializable Chemical(string cas, string name, string smiles, params double[] lc50)
@@ -284,6 +334,22 @@ namespace Toolbox.Tests
                 string unit = System.Xml.Linq.XElement.Load(filename).Element("Unit").Value;
                 var about = AboutFileParser.ParseAboutFile(Path.ChangeExtension(filename, ".about"), null);
                 yield return new TbObjectCalculatorFactory(new MolecularMass(_group.Unit("Mass", unit), about));
+            }
+        }
+
+        /// <summary>A plug-in configured by files that gives toolbox objects: a mass calculator in grams per config file.</summary>
+        private sealed class MassObjects : FileConfigurableToolboxObjectFactory
+        {
+            public override bool CanHandleThis(string filename, out string caption)
+            {
+                bool isConfig = IsPluginConfig(filename, out var header);
+                caption = header?.ModuleName;
+                return isConfig;
+            }
+
+            public override IEnumerable<IToolboxObject> GetObjects(string filename, IContainer container)
+            {
+                yield return new MolecularMass(container.GetInstance<IFamilyGroup>().Unit("Mass", "g"));
             }
         }
     }
