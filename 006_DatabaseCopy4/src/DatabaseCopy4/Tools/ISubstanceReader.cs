@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using RENDALOR.Toolbox.Server.DAL.Postgree.Database;
 using RENDALOR.Toolbox.Server.Declarations;
 using RENDALOR.Toolbox.Server.Declarations.Repositories;
 using RENDALOR.Toolbox.Server.Declarations.Sources;

@@ -1,5 +1,6 @@
 using RENDALOR.Toolbox.Server.Declarations.ChemList;
 using RENDALOR.Toolbox.Server.Declarations.DomainObjects;
+using RENDALOR.Toolbox.Server.Declarations.Results.Changes;
 using RENDALOR.Toolbox.Interfaces.Chemicals;
 using System.Collections.Generic;
 using Toolbox.General.Data;

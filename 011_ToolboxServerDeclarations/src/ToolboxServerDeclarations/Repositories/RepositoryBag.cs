@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using RENDALOR.Toolbox.CS.Declarations.Substance;
 using Toolbox.Declarations;
 using Toolbox.General.Objects;
 using RENDALOR.Toolbox.Server.Declarations.ChemList;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using RENDALOR.MolGraph.Declarations;
+using RENDALOR.MolGraph.Search;
 using System.Windows.Media.Media3D;
 using RENDALOR.MolGraph.AtomValidation;
 using RENDALOR.MolGraph.Declarations.AtomQualifiers;
