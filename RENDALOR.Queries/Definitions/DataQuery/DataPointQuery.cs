@@ -2,9 +2,6 @@ using System.Collections.Generic;
 
 namespace RENDALOR.Queries.Definitions.DataQuery
 {
-    // The maker's data-point query library, written from its callers (008 DataPointQueryExtensions, 010's data provider
-    // and domain builder, 011's data spaces and result conversion); only the members they use are here.
-
     /// <summary>
     /// A query for experimental data points: the endpoint tree it searches (paths, endpoints, databases), the textual
     /// and numerical metadata the data must have and the value of the data point itself.

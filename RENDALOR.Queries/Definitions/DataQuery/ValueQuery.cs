@@ -1,8 +1,7 @@
 namespace RENDALOR.Queries.Definitions.DataQuery
 {
     /// <summary>
-    /// The qualifier of a queried or found value. 008 and 011 were written against two namings of the same
-    /// qualifiers; the later names stand for the same values.
+    /// The qualifier of a queried or found value; the later names are other names of the same values.
     /// </summary>
     public enum QualifierType
     {

@@ -75,9 +75,6 @@ namespace RENDALOR.UoM.Interfaces.SmoothConvert
         [JsonProperty("destinations")]
         private List<ConversionDestination> _destinations = new List<ConversionDestination>();
 
-        [JsonIgnore]
-        public IReadOnlyList<ConversionDestination> Destinations => _destinations;
-
         /// <summary>
         /// Sets the preferred unit of a family.
         /// </summary>

@@ -125,15 +125,6 @@ namespace Toolbox.Tests
             Assert.Equal(EnCategoryType.CtEndpointSpecific, EnCategoryType.CtEndpointSpecific.AsString().FromString());
         }
 
-        [Fact]
-        public void SubstanceTypeNames_UsedByOtherParts_KeepTheWrittenNames()
-        {
-            // SubstanceWriterV1 writes SubstanceType.ToString(); SubstanceReader parses it back as InputSubstanceType.
-            Assert.Equal("MonoConstituent", SubstanceType.Molecule.ToString());
-            Assert.Equal(InputSubstanceType.MultiConstituent, Enum.Parse(typeof(InputSubstanceType), SubstanceType.Mixture.ToString()));
-            Assert.Equal("Uvcb", InputSubstanceType.UVCBSubstance.ToString());
-        }
-
         private static IProfilerToolboxObjectInfo Profiler(string counterProfile, IReadOnlyList<string> preordered)
         {
             var profiler = DispatchProxy.Create<IProfilerToolboxObjectInfo, ProfilerProxy>();

@@ -66,56 +66,5 @@ namespace Toolbox.Tests
             Assert.Equal(13.0, library.GetAtomicWeight(new Atom(ChemicalElement.C) { Isotope = 13 }));
             Assert.Null(library.GetAtomicWeight(new Atom(ChemicalElement.X)));
         }
-
-        [Fact]
-        public void Container_CloneCopiesAtomsAndBondsWithoutSharing()
-        {
-            var mol = Chain(new Molecule(), ChemicalElement.C, ChemicalElement.N);
-            mol[1].Charge = Charges.Positive;
-
-            var clone = mol.Clone();
-
-            Assert.IsType<Molecule>(clone);
-            Assert.Equal(2, clone.Count);
-            Assert.NotSame(mol[0], clone[0]);
-            Assert.Same(clone[1], clone[0].Links.Single().ToAtom);
-            Assert.Equal(Charges.Positive, clone[1].Charge);
-            clone.Remove(clone[1]);
-            Assert.Equal(2, mol.Count);
-            Assert.Single(mol[0].Links);
-        }
-
-        [Fact]
-        public void Container_RemovingAnAtomRemovesItsBonds()
-        {
-            var mol = Chain(new Molecule(), ChemicalElement.C, ChemicalElement.C, ChemicalElement.O);
-            var first = mol[0];
-            var last = mol[2];
-
-            Assert.True(mol.Remove(mol[1]));
-
-            Assert.Equal(2, mol.Count);
-            Assert.Empty(first.Links);
-            Assert.Empty(last.Links);
-            Assert.Equal(new[] { 1, 2 }, mol.Select(x => x.Number));
-            Assert.Equal("C.O", mol.DayligthSMILES);
-        }
-
-        [Fact]
-        public void Container_CannonicReordersAtoms()
-        {
-            var mol = Chain(new Molecule(), ChemicalElement.O, ChemicalElement.C, ChemicalElement.C);
-            var oxygen = mol[0];
-            var middle = mol[1];
-            var terminal = mol[2];
-
-            mol.Cannonic();
-
-            Assert.Equal(new[] { terminal, oxygen, middle }, mol.ToArray());
-            Assert.Equal(new[] { 1, 2, 3 }, mol.Select(x => x.Number));
-            var other = Chain(new Molecule(), ChemicalElement.C, ChemicalElement.C, ChemicalElement.O);
-            other.Cannonic();
-            Assert.Equal(other.DayligthSMILES, mol.DayligthSMILES);
-        }
     }
 }

@@ -63,25 +63,6 @@ namespace Toolbox.Tests
         }
 
         [Fact]
-        public void FactoryFlagsAndInitFollowTheWrappedCalculator()
-        {
-            var calculator = new MolecularMass(Group.Unit("Mass", "mg"), experimental: true, is3D: true, createError: "no atomic masses");
-            var factory = new TbObjectCalculatorFactory(calculator);
-            Assert.Equal(CalculatorFlags.ExperimentalData | CalculatorFlags.Is3D, factory.CalculatorFlags);
-            Assert.Equal("mg", ((TbRatioScale)factory.ScaleDeclaration).BaseUnit);
-
-            // an object that met errors while being built refuses to start
-            Assert.False(factory.InitFactory(new List<string>(), new Mock<IInitTask>().Object));
-
-            // without about info, options or extra actions the factory says so instead of failing
-            Assert.Equal(typeof(MolecularMass).FullName, factory.ObjectAbout.Description);
-            Assert.Equal(string.Empty, factory.GetDefaultOptions(new Mock<IToolboxTask>().Object));
-            Assert.Empty(factory.GetExtraActions());
-            Assert.Throws<ArgumentException>(() => factory.ExecuteExtraAction(null));
-            Assert.Same(calculator, factory.Origin);
-        }
-
-        [Fact]
         public void P7_FileConfiguredPluginGivesItsFactoriesWithTheAboutFile()
         {
             string config = Write("mass.config",

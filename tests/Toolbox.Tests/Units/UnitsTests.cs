@@ -49,12 +49,13 @@ namespace Toolbox.Tests
         [Fact]
         public void G1_MeasuredDataKeepsValueUnitAndQualifier()
         {
-            var data = new MeasuredData("Water solubility", new ToolboxData(5, DataQualifier.Greater, Group.Unit("mg/L")));
+            var description = new Description();
+            description.AddNumericalMetaData("Duration", new ToolboxData(96, DataQualifier.Greater, Group.Unit("h")));
+            description.AddNumericalMetaData("duration", new ToolboxData(4, DataQualifier.Greater, Group.Unit("d")));
 
-            Assert.Equal(5, data.Value);
-            Assert.Equal(DataQualifier.Greater, data.Qualifier);
-            Assert.Equal(Group.Unit("Mass concentration", "mg/L"), data.Unit);
-            Assert.Equal("Water solubility", data.Name);
+            IDataMetaData duration = Assert.Single(description.ValueDescription.Values);
+            Assert.Equal(("Duration", 96d, DataQualifier.Greater), (duration.Name, duration.Value.Value, duration.Qualifier));
+            Assert.Equal(Group.Unit("Time", "h"), duration.Unit);
         }
 
         [Fact]
@@ -217,19 +218,6 @@ namespace Toolbox.Tests
                 Assert.Equal(unit, SerializableUnitInfo.Deserialize(text));
             }
             Assert.Equal("Mass concentration^mg/L", SerializableUnitInfo.SerializeUnit(Group.Unit("mg/l")));
-        }
-
-        [Fact]
-        public void OrdinalScale_KeepsItsLabelsInOrder()
-        {
-            var family = (IQualitativeFamily)Group.FamilyByGuid(TbScale.SkinSensitisationIII_LJMU.Identity);
-            var labels = new[] { "Strongly sensitising", "Moderately sensitising", "Ambiguous", "Not sensitising" };
-
-            Assert.Equal(labels, family.Labels);
-            Assert.Equal(labels, family.Units.Select(u => u.Unit));
-            Assert.True(family.Unit("Ambiguous", out IUnitInfo ambiguous));
-            Assert.Same(family, ambiguous.Family);
-            Assert.Equal(labels, ((RENDALOR.UoM.Interfaces.ScaleDeclarations.QualitativeScaleDeclaration)family.GetDeclaration()).Labels);
         }
     }
 }

@@ -3,18 +3,15 @@ using System.Collections.Generic;
 namespace RENDALOR.MolGraph.Declarations
 {
     /// <summary>
-    /// Place of an element in the periodic table: group (1-18, IUPAC) and period (1-7).
+    /// Place of an element in the periodic table: group (1-18, IUPAC).
     /// </summary>
     public struct PeriodicTablePositionType
     {
         public int Group { get; }
 
-        public int Period { get; }
-
-        public PeriodicTablePositionType(int group, int period)
+        public PeriodicTablePositionType(int group)
         {
             Group = group;
-            Period = period;
         }
     }
 
@@ -73,7 +70,7 @@ namespace RENDALOR.MolGraph.Declarations
 
         public static PeriodicTablePositionType PeriodicTablePosition(this ChemicalElement element)
         {
-            if (!element.IsRealAtom()) return new PeriodicTablePositionType(0, 0);
+            if (!element.IsRealAtom()) return new PeriodicTablePositionType(0);
             int z = (int)element;
             int period = 0;
             while (z > PeriodEnds[period]) period++;
@@ -85,7 +82,7 @@ namespace RENDALOR.MolGraph.Declarations
             else if (size == 8) group = pos <= 2 ? pos : pos + 10;
             else if (size == 18) group = pos;
             else group = pos <= 2 ? pos : pos <= 17 ? 3 : pos - 14;
-            return new PeriodicTablePositionType(group, period + 1);
+            return new PeriodicTablePositionType(group);
         }
 
         public static bool IsMetal(this ChemicalElement element) => element.IsRealAtom() && !NonMetals.Contains(element);

@@ -40,7 +40,7 @@ namespace RENDALOR.MolGraph.Declarations
         /// <summary> Bond of order between one and two </summary>
         BetweenSingleAndDouble = 26,
 
-        // Other names of the values above, as 002's SMILES tables write them
+        // Other names of the values above
         /// <summary> . (no bond, component separator) </summary>
         Separator = None,
         NoBond = None,

@@ -11,18 +11,11 @@ namespace RENDALOR.MolGraph.ValenceModel
     {
         public IAtom Atom { get; }
 
-        /// <summary> The charge has no valent states for the element. </summary>
-        public bool UnknownCharge { get; }
-
-        public int ExplicitValence { get; }
-
         public ValenceException(IAtom atom, bool unknownCharge, int explicitValence)
             : base((atom == null ? "Atom" : atom.Element.Symbol()) + (unknownCharge ? " has no valent state at charge " + (atom == null ? "" : ((int)atom.Charge).ToString())
                 : " cannot have valence " + explicitValence))
         {
             Atom = atom;
-            UnknownCharge = unknownCharge;
-            ExplicitValence = explicitValence;
         }
     }
 }

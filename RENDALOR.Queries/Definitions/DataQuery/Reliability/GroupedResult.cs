@@ -1,7 +1,5 @@
 namespace RENDALOR.Queries.Definitions.DataQuery.Reliability
 {
-    // Reliability statistics of the data a query finds (010 IDataReliability, 011 IDataStatistics name them in signatures).
-
     /// <summary>
     /// Data grouped by a key, with a count and the group's result.
     /// </summary>

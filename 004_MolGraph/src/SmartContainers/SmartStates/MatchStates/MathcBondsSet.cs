@@ -5,25 +5,17 @@ using RENDALOR.MolGraph.Declarations.Search;
 namespace RENDALOR.MolGraph.Smart.SubSearch
 {
     /// <summary>
-    /// One way to pair the dangling bonds of a state with those of a fragment, with the bonds left free on each side.
+    /// One way to pair the dangling bonds of a state with those of a fragment.
     /// </summary>
     public class MathcBondsSet
     {
         public MathcBondsSet(IEnumerable<MatchBondsPear> pairs, IReadOnlyList<RAtomLink> freeLinks1, IReadOnlyList<RAtomLink> freeLinks2)
         {
             BondsMatch = pairs.Reverse().ToList();
-            FreeLinks1 = freeLinks1;
-            FreeLinks2 = freeLinks2;
         }
 
         /// <summary> The paired bonds, in the order they were paired. </summary>
         public List<MatchBondsPear> BondsMatch { get; }
-
-        /// <summary> State bonds left unpaired. </summary>
-        public IReadOnlyList<RAtomLink> FreeLinks1 { get; }
-
-        /// <summary> Fragment bonds left unpaired. </summary>
-        public IReadOnlyList<RAtomLink> FreeLinks2 { get; }
 
         /// <summary> The state bonds of the pairs. </summary>
         public List<RAtomLink> GetStateLinks()

@@ -17,7 +17,7 @@ namespace Toolbox.General.Chemical {
         TautomericSet = 101,
         Other = 255,
 
-        // The names the server declarations use, one for each type.
+        // Other names of the types above.
         NotAssigned = Unknown,
         Molecule = MonoConstituent,
         Mixture = MultiConstituent,
