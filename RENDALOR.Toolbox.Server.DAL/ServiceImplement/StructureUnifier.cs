@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using RENDALOR.Toolbox.Server.Declarations;
@@ -25,7 +26,28 @@ namespace RENDALOR.Toolbox.ServiceImplement
 
         public bool IsPolymer(string smiles) => _intepreter.IsPolymer(smiles);
 
-        public string Unify(string smiles) => string.IsNullOrEmpty(smiles) ? string.Empty : _intepreter.Unify(smiles);
+        /// <summary>
+        /// The unified SMILES; a SMILES the interpreter cannot read throws with the error the interpreter reports.
+        /// </summary>
+        public string Unify(string smiles)
+        {
+            if (string.IsNullOrEmpty(smiles))
+                return string.Empty;
+            string error = null;
+            EventHandler<SmilesErrorEventArgs> onError = (sender, e) => error = e.ErrorDescription;
+            _intepreter.Error += onError;
+            try
+            {
+                var unified = _intepreter.Unify(smiles);
+                if (error != null)
+                    throw new FormatException(error);
+                return unified;
+            }
+            finally
+            {
+                _intepreter.Error -= onError;
+            }
+        }
 
         public string ToKekuleForm(string smiles) => _intepreter.ToKekuleForm(smiles);
 

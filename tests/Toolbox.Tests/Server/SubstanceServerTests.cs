@@ -100,6 +100,11 @@ namespace Toolbox.Tests
             Assert.NotEqual(lAlanine.Smiles.Value, dAlanine.Smiles.Value);
             Assert.Equal(lAlanine.TwoDSmiles.Value, dAlanine.TwoDSmiles.Value);
             Assert.NotEqual(lAlanine.Hash, dAlanine.Hash);
+
+            // a SMILES cut short: no structure, the parser's error as the problem
+            var aniline = Build(62533, "aniline", "c1ccc(N");
+            Assert.Equal("", aniline.Smiles.Value);
+            Assert.Contains("Unterminated cycle", aniline.Problem);
         }
 
         [Fact]
