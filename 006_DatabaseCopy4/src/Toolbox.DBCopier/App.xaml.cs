@@ -1,6 +1,7 @@
 using System.Windows;
 using StructureMap;
 using System;
+using System.Configuration;
 
 namespace Toolbox.DatabaseCopy4 {
     /// <summary>
@@ -21,7 +22,7 @@ namespace Toolbox.DatabaseCopy4 {
             try
             {
                 //Configure structure map  
-                StructureMapBootstrap.LoadContainer(_container);
+                StructureMapBootstrap.LoadContainer(_container, ConfigurationManager.AppSettings["destinationDBConnStringName"]);
             }
             catch (Exception ex)
             {

@@ -19,12 +19,11 @@ namespace Toolbox.DatabaseCopy4
 {
     public class StructureMapBootstrap
     {
-        public static void LoadContainer(IContainer container)
+        public static void LoadContainer(IContainer container, string connectionStringName)
         {
 
             #region pass in the proper connection string
 
-            var connectionStringName = ConfigurationManager.AppSettings["destinationDBConnStringName"];
             container.Configure(x => x.For<Database>().Use(() => new Database(ConfigurationManager.ConnectionStrings[connectionStringName].ConnectionString, DatabaseType.PostgreSQL, Npgsql.NpgsqlFactory.Instance)));
 
             #endregion

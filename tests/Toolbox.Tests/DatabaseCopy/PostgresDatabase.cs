@@ -12,6 +12,9 @@ namespace Toolbox.Tests
     {
         public const string Variable = "TOOLBOX_TEST_POSTGRES";
 
+        /// <summary>The tests that write the application configuration, run one after the other.</summary>
+        public const string Configuration = "The copier's configuration";
+
         private readonly string _server;
         private readonly string _name = "tb_" + Guid.NewGuid().ToString("N");
 
@@ -30,13 +33,19 @@ namespace Toolbox.Tests
         /// Makes this database the one the copier's start-up reads from the application configuration
         /// (appSetting destinationDBConnStringName naming a connection string).
         /// </summary>
-        public void UseAsDestination(string connectionStringName)
+        public void UseAsDestination(string connectionStringName) => Configure(connectionStringName, ConnectionString, "Npgsql", true);
+
+        /// <summary>Puts a connection string into the application configuration the copier reads, as the destination or not.</summary>
+        public static void Configure(string name, string connectionString, string providerName, bool destination = false)
         {
             var config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-            config.AppSettings.Settings.Remove("destinationDBConnStringName");
-            config.AppSettings.Settings.Add("destinationDBConnStringName", connectionStringName);
-            config.ConnectionStrings.ConnectionStrings.Remove(connectionStringName);
-            config.ConnectionStrings.ConnectionStrings.Add(new ConnectionStringSettings(connectionStringName, ConnectionString, "Npgsql"));
+            if (destination)
+            {
+                config.AppSettings.Settings.Remove("destinationDBConnStringName");
+                config.AppSettings.Settings.Add("destinationDBConnStringName", name);
+            }
+            config.ConnectionStrings.ConnectionStrings.Remove(name);
+            config.ConnectionStrings.ConnectionStrings.Add(new ConnectionStringSettings(name, connectionString, providerName));
             config.Save(ConfigurationSaveMode.Modified);
             ConfigurationManager.RefreshSection("appSettings");
             ConfigurationManager.RefreshSection("connectionStrings");

@@ -9,7 +9,8 @@ namespace Toolbox.Tests
     /// A small Toolbox 3.x database (Firebird, opened by the embedded engine of the Debian packages that .ci/run installs):
     /// the 19 tables the TB3 reader queries, with one database source of three substances, phenol with a fish LC50 (96 h, 12 degC,
     /// rainbow trout) and an ordinal skin irritation category, benzene with an LC50 range, toluene with a category of a scale
-    /// whose declaration is cut short, and sources the reader must skip.
+    /// whose declaration is cut short, an inventory of ethanol and aniline without CAS and with a SMILES cut short, and sources
+    /// the reader must skip.
     /// </summary>
     internal sealed class Tb3Database : IDisposable
     {
@@ -40,28 +41,33 @@ namespace Toolbox.Tests
 
             "insert into SOURCE values (1, 'Toolbox', 'system source', 0, 0, 0, 0)",
             "insert into SOURCE values (2, 'Aquatic ECOTOX', 'http://www.epa.gov/ecotox/', 3, 4, 0, 0)",
-            "insert into SOURCE values (3, 'EINECS', 'European inventory', 1, 0, 1, 0)",
+            "insert into SOURCE values (3, 'EINECS', 'European inventory', 2, 0, 1, 0)",
             "insert into SOURCE values (4, 'Training set', 'QSAR training set', 5, 5, 0, 1)",
             "insert into CHEMICAL values (1, 2, 108952)",
             "insert into CHEMICAL values (2, 2, 71432)",
             "insert into CHEMICAL values (3, 3, 64175)",
             "insert into CHEMICAL values (4, 2, 108883)",
+            "insert into CHEMICAL values (5, 3, 0)",
             "insert into IMPORTSMILES values (1, 'Oc1ccccc1')",
             "insert into IMPORTSMILES values (2, 'c1ccccc1')",
             "insert into IMPORTSMILES values (3, 'CCO')",
             "insert into IMPORTSMILES values (4, 'Cc1ccccc1')",
+            "insert into IMPORTSMILES values (5, 'c1ccc(N')",
             "insert into HNAME values (1, 'Phenol')",
             "insert into HNAME values (2, 'Carbolic acid')",
             "insert into HNAME values (3, 'Benzene')",
             "insert into HNAME values (4, 'Ethanol')",
+            "insert into HNAME values (5, 'Aniline')",
             "insert into NAME values (1, 1, null)",
             "insert into NAME values (2, 2, null)",
             "insert into NAME values (3, 3, null)",
             "insert into NAME values (4, 4, null)",
+            "insert into NAME values (5, 5, null)",
             "insert into CHEMNAME values (1, 1)",
             "insert into CHEMNAME values (1, 2)",
             "insert into CHEMNAME values (2, 3)",
             "insert into CHEMNAME values (3, 4)",
+            "insert into CHEMNAME values (5, 5)",
             "insert into ENDPOINT values (1, 'LC50', '')",
             "insert into ENDPOINT values (2, 'Skin irritation', '')",
             "insert into DIMENSION values (1, 'mg/L')",

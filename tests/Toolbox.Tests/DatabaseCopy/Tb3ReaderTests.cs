@@ -18,6 +18,7 @@ using Xunit;
 namespace Toolbox.Tests
 {
     /// <summary>Jobs D2 and D3 of the database copier: a Toolbox 3.x Firebird database read by 013 and 006.</summary>
+    [Collection(PostgresDatabase.Configuration)]
     public class Tb3ReaderTests : IDisposable
     {
         private readonly Tb3Database _tb3 = new Tb3Database();
@@ -25,21 +26,24 @@ namespace Toolbox.Tests
         public void Dispose() => _tb3.Dispose();
 
         [Fact]
-        public void D2_ListsTheUserSourcesOfAToolbox3Database()
+        public void D2_ListsTheDatabasesAndTheUserSourcesOfAToolbox3Database()
         {
-            using (var reader = new Tb3Reader(_tb3.Open()))
-            {
-                var sources = reader.GetUserSources().OrderBy(x => x.ID).ToList();
+            PostgresDatabase.Configure("destination", "Host=127.0.0.1;Database=toolbox", "Npgsql", true);
+            PostgresDatabase.Configure("Toolbox 3.x", _tb3.ConnectionString, "FirebirdSql.Data.FirebirdClient");
+            PostgresDatabase.Configure("Toolbox 4", "Host=127.0.0.1;Database=toolbox4", "Npgsql");
+            var copier = new DatabaseCopier(new Container());
 
-                Assert.Equal(new[] { 2, 3 }, sources.Select(x => x.ID));
-                var ecotox = sources[0];
-                Assert.Equal("Aquatic ECOTOX", ecotox.Name);
-                Assert.Equal("http://www.epa.gov/ecotox/", ecotox.URL);
-                Assert.Equal(3, ecotox.Substances);
-                Assert.Equal(4, ecotox.Data);
-                Assert.True(ecotox.IsDatabase);
-                Assert.False(sources[1].IsDatabase);
-            }
+            var databases = copier.GetAvailableDBs();
+            Assert.DoesNotContain(databases, x => x.DatabaseName == "destination");
+            var tb3 = databases.Single(x => x.DatabaseName == "Toolbox 3.x");
+            Assert.True(tb3.IsFirebirdDB);
+            Assert.Equal("3", tb3.ToolboxVersion);
+            var tb4 = databases.Single(x => x.DatabaseName == "Toolbox 4");
+            Assert.False(tb4.IsFirebirdDB);
+            Assert.Equal("4", tb4.ToolboxVersion);
+
+            Assert.Equal(new[] { "2 Aquatic ECOTOX database", "3 EINECS inventory" },
+                copier.GetSources(tb3).OrderBy(x => x.ID).Select(x => x.ID + " " + x.Name + (x.IsDatabase ? " database" : " inventory")));
         }
 
         [Fact]

@@ -30,8 +30,10 @@ namespace Toolbox.Tests
 {
     /// <summary>
     /// Jobs D1, D4 and D5 of the database copier: the destination container of the start-up over a PostgreSQL database
-    /// (the server .ci/run starts), a Toolbox 4 source read back into substances, substances written through the importer.
+    /// (the server .ci/run starts), a Toolbox 4 source listed and read back into substances, Toolbox 3 sources copied by the
+    /// copier's class as its window calls it.
     /// </summary>
+    [Collection(PostgresDatabase.Configuration)]
     public class Tb4CopyTests : IDisposable
     {
         private static readonly Guid SkinIdentity = new Guid("84EF419F-A60C-423A-AC7E-F02A26F99431");
@@ -48,7 +50,7 @@ namespace Toolbox.Tests
             before?.Invoke(database);
             database.UseAsDestination(connectionStringName);
             var container = new Container();
-            StructureMapBootstrap.LoadContainer(container);
+            StructureMapBootstrap.LoadContainer(container, connectionStringName);
             return container;
         }
 
@@ -125,7 +127,10 @@ namespace Toolbox.Tests
                 unitOfWork.Save();
             }
 
-            var substances = new Tb4SubstanceReader(source, destination).GetSubstances(new TbSourceModel { ID = database.Id.Value }).ToList();
+            var copier = new DatabaseCopier(destination);
+            var sourceModel = Assert.Single(copier.GetSources(copier.GetAvailableDBs().Single(x => x.DatabaseName == "tb4source")));
+            Assert.Equal(database.Id + " TB4 test database True", sourceModel.ID + " " + sourceModel.Name + " " + sourceModel.IsDatabase);
+            var substances = new Tb4SubstanceReader(source, destination).GetSubstances(sourceModel).ToList();
 
             Assert.Equal(new[] { "ethanol", "ethanol water" }, substances.Select(x => x.ChemicalName));
             Assert.All(substances, x => Assert.Null(x.Id));
@@ -163,29 +168,23 @@ namespace Toolbox.Tests
         }
 
         [Fact]
-        public void D5_ImporterWritesToolbox3SubstancesWithDataIntoTheDestination()
+        public void D5_CopierWritesToolbox3SourcesWithDataIntoTheDestination()
         {
             var destination = Start("destination");
-            var database = new SourceDatabase("Aquatic ECOTOX", SubstanceSourceQaFlag.Distribute);
-            var imported = 0;
+            var status = new List<TransferStatusEventArgs>();
             using (var tb3 = new Tb3Database())
-            using (var reader = new Tb3Reader(tb3.Open()))
-            using (var unitOfWork = destination.GetInstance<IImportUnitOfWork>())
             {
-                var substanceReader = destination.With(reader).GetInstance<Tb3SubstanceReader>();
-                unitOfWork.Start();
-                unitOfWork.Add(database);
-                var importer = new SubstanceImporter(() => database, unitOfWork);
-                foreach (var substance in substanceReader.GetSubstances(new TbSourceModel { ID = 2 }))
-                {
-                    importer.AddSubstance(substance, false);
-                    imported++;
-                }
-                importer.FlushQueue(true);
-                unitOfWork.Save();
+                PostgresDatabase.Configure("Toolbox 3.x", tb3.ConnectionString, "FirebirdSql.Data.FirebirdClient");
+                var copier = new DatabaseCopier(destination);
+                copier.TransferStatus += (sender, e) => status.Add(e);
+                var db = copier.GetAvailableDBs().Single(x => x.DatabaseName == "Toolbox 3.x");
+                copier.Copy(db, copier.GetSources(db));
             }
 
-            Assert.Equal(2, imported);
+            Assert.Equal(2, status.Last(x => x.Source == "Aquatic ECOTOX").CounterSubstance);
+            // aniline's SMILES is cut short: reported with the parser's error, kept apart for having no CAS either
+            Assert.Contains(status, x => x.Source == "EINECS" && x.StatusInfo.StartsWith("Aniline: ") && x.StatusInfo.Contains("Unterminated cycle"));
+            Assert.EndsWith(": Aniline", status.Last().StatusInfo);
             var familyGroup = destination.GetInstance<IFamilyGroup>();
             List<InventorySubstance2> written;
             using (var sources = destination.GetInstance<ISourceRepository>())
@@ -194,6 +193,7 @@ namespace Toolbox.Tests
                 var stored = Assert.IsType<SourceDatabase>(sources.FindByName("Aquatic ECOTOX"));
                 written = substances.GetAll(null, stored).OrderBy(x => x.ChemicalName).ToList();
                 Assert.All(written, x => Assert.Same(stored, x.Source));
+                Assert.Equal(new[] { "Ethanol" }, substances.GetAll(null, Assert.IsType<Inventory>(sources.FindByName("EINECS"))).Select(x => x.ChemicalName));
             }
             Assert.Equal(new[] { 71432, 108952 }, written.Select(x => (int)x.Cas));
             var phenol = written[1];

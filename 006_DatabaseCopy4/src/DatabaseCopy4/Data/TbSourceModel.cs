@@ -6,5 +6,10 @@ namespace Toolbox.DatabaseCopy4.Data
     public class TbSourceModel
     {
         public int ID { get; set; }
+
+        public string Name { get; set; }
+
+        /// <summary>A database (with data) rather than an inventory.</summary>
+        public bool IsDatabase { get; set; }
     }
 }
