@@ -83,6 +83,15 @@ namespace Toolbox.Tests
             preferGramsPerLitre.Add(Group.Unit("mg/L").Family, Group.Unit("g/L"));
             options.Conversion = preferGramsPerLitre;
             Assert.Equal("0.0015 to 0.025 g/L", range.DataPointText(options, "", out unit));
+
+            // a scalar keeps its qualifier, as it is and in the preferred unit
+            var belowLimit = new ScalarData(0.0123456, DataQualifier.Lower, Group.Unit("mg/L"));
+            Assert.Equal("<0.0123 mg/L", belowLimit.ScalarToText(new ToolboxFormatOptions(CultureInfo.InvariantCulture), "", out unit));
+            var preferMicrograms = new ConversionsOptions();
+            preferMicrograms.Add(Group.Unit("mg/L").Family, Group.Unit("µg/L"));
+            options.Conversion = preferMicrograms;
+            Assert.Equal("<12.3 µg/L", belowLimit.ScalarToText(options, "", out unit));
+            Assert.Equal("<3 d", new ScalarData(3, DataQualifier.Lower, Group.Unit("d")).ToString());
         }
 
         [Fact]

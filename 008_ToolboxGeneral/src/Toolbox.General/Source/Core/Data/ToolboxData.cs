@@ -352,12 +352,13 @@ namespace Toolbox.General.Data
             if (conversion == null || !conversion.Scallar(dataPoint.Value, dataPoint.Unit, out double? convValue,
                 out IUnitInfo convUnit, smiles))
             {
-                return new ToolboxConverData() { MeanValue = dataPoint.Value, Unit = dataPoint.Unit };
+                return new ToolboxConverData() { MeanValue = dataPoint.Value, Qualifier = dataPoint.Qualifier, Unit = dataPoint.Unit };
             }
 
             ToolboxConverData convertedData = new ToolboxConverData()
             {
                 MeanValue = convValue,
+                Qualifier = dataPoint.Qualifier,
                 Unit = convUnit
             };
             convertedData.CheckOrderOfValues(dataPoint.Unit);
