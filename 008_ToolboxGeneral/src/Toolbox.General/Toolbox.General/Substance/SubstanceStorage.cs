@@ -31,15 +31,15 @@ namespace Toolbox.General.Substance.Storage
 
 		private CompositionRecord<AbstractSubstance<string,string>, string> ReadComponent(JObject obj)
 		{
-			var min_value= ReadValue<float>(obj, "min_value");
+			var min_value= ReadValue<float?>(obj, "min_value");
 			var min_qualStr = ReadValue<string>(obj, "min_qualifier");
 			DataQualifier min_qual = ProecessQualfier(min_qualStr);
-			var max_value = ReadValue<string>(obj, "max_value");
+			var max_value = ReadValue<float?>(obj, "max_value");
 			var max_qualStr = ReadValue<string>(obj, "max_qualifier");
 			DataQualifier max_qual = ProecessQualfier(max_qualStr);
 			var unit = ReadValue<string>(obj, "unit");
 
-			var typ_value = ReadValue<float>(obj, "typical_value");
+			var typ_value = ReadValue<float?>(obj, "typical_value");
 			var typ_qualStr = ReadValue<string>(obj, "typical_qualifier");
 			DataQualifier typ_qual = ProecessQualfier(typ_qualStr);
 			var typ_unit = ReadValue<string>(obj, "typical_unit");
@@ -48,7 +48,7 @@ namespace Toolbox.General.Substance.Storage
 			var substance = ReadSubstance(subs.Result);
 
 			
-			var component = new CompositionRecord<AbstractSubstance<string, string>, string>(substance);
+			var component = new CompositionRecord<AbstractSubstance<string, string>, string>(substance, min_qual, min_value.Result, max_qual, max_value.Result, typ_qual, typ_value.Result, typ_unit.Result, unit.Result);
 			
 			return component;
 		}
@@ -69,11 +69,10 @@ namespace Toolbox.General.Substance.Storage
 
 		private void ReadComposition(JObject obj, InputSubstance substance)
 		{
-			substance.Composition = new Composition<AbstractSubstance<string, string>, string>();
-			
-			var max = ReadValue<float>(obj, "max");
-			var min = ReadValue<float>(obj, "min");
+			var max = ReadValue<float?>(obj, "max");
+			var min = ReadValue<float?>(obj, "min");
 			var unit = ReadValue<string>(obj, "unit");
+			substance.Composition = new Composition<AbstractSubstance<string, string>, string>(unit.Result, min.Result, max.Result);
 
 			var constituents = ReadValue<JArray>(obj, "constituents");
 			var additives = ReadValue<JArray>(obj, "additives");
