@@ -42,6 +42,11 @@ namespace Toolbox.Tests
             var backDuration = back.Description.ValueDescription["Duration"];
             Assert.Equal((96d, DataQualifier.Equal), (backDuration.OwnValue, backDuration.Qualifier));
             Assert.Equal(designation.Description.ValueDescription["Duration"].Unit, backDuration.Unit);
+
+            // a path without an endpoint comes back as it went
+            var meltingPoint = DesignationHelper.FromREF17("Physical Chemical Properties#Melting Point");
+            Assert.Equal(new[] { "Physical Chemical Properties", "Melting Point" },
+                meltingPoint.ToDataPointQuery().ToDataMatrixPosition().RigidPath);
         }
 
         [Fact]

@@ -152,7 +152,7 @@ namespace Toolbox.General.Extensions
 
                 if (!root.Children.Any())
                 {
-                    break;
+                    return new RigidPath(endpointPath);
                 }
 
                 root = root.Children[0];
