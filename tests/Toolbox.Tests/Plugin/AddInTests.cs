@@ -113,16 +113,39 @@ namespace Toolbox.Tests
         [Fact]
         public void P5_HostServicesAndCancellationReachThePlugin()
         {
-            // the host's mode and SMILES services reach the plug-in's catalog unchanged
+            // each of the host's modes, through 005's and 010's mappings alike, and its SMILES services reach the plug-in's catalog unchanged
             var factory = new CarbonMassFractionFactory();
-            Assert.True(new MarshaledCalculatorFactory(factory, _families).InitFactory(new ExTbInitTask(_task.Object)).Result);
-            Assert.Equal(TbServerMode.Standalone, factory.HostMode);
+            foreach (var mode in new[] { TbServerMode.Standalone, TbServerMode.Server, TbServerMode.Client })
+            {
+                _calcService.SetupGet(c => c.ServerMode).Returns(mode);
+                Assert.True(new MarshaledCalculatorFactory(factory, _families).InitFactory(new ExTbInitTask(_task.Object)).Result);
+                Assert.Equal(mode, factory.HostMode);
+            }
+            var client = Toolbox.AddIn.ScharedObjects.ApiTools.ToServerMode(TbServerMode.Client);
+            Assert.Equal(TbServerMode.Client, RENDALOR.Toolbox.Interfaces.Extensions.ToTbObjectFlags.ToTbServerMode(client));
             Assert.Equal("C1=CC=CC=C1", factory.Kekule);
+
+            // the host's calculator info, asked with the host's own task, through the plug-in's catalog and calc service
+            var molWeightInfo = new TbCalculatorInfo(TbObjectInfoFlags.Empty, new TbUnit("Mass", "g"), CalculatorFlags.None);
+            _calcService.Setup(c => c.GetCalculatorInfo(MolWeightId, _task.Object)).Returns(molWeightInfo);
+            Assert.Same(molWeightInfo, factory.InitTask.ObjectCatalog.GetCalculatorInfo(MolWeightId, factory.InitTask));
 
             // the calculator's call into the host's calc service, with the host's own basket
             var calculator = new MarshaledCalculatorFactory(factory, _families).GetCalculator(new ExTbWorkTask(_task.Object));
             calculator.Calculate(new ExTbBasket(_basket.Object));
             _calcService.Verify(c => c.CalculateParameter(MolWeightId, null, _basket.Object), Times.Once);
+            ITbCalcService pluginCalcService = factory.Last.Target.WorkTask.CalcService;
+            Assert.Same(molWeightInfo, pluginCalcService.GetCalculatorInfo(MolWeightId, factory.InitTask));
+
+            // profiling, metabolism and the domain check through the calc service get the host's own basket too
+            var functionalGroupsId = new TbObjectId("Organic functional groups", Guid.Parse("0f6b2c1e-8d4a-4e7b-9c3f-2a1d5e6f7b80"), new Version(1, 0));
+            var acetaldehyde = new Chemical(Guid.NewGuid(), ChemicalType.MonoConstituent, "CC=O");
+            _calcService.Setup(c => c.GetCategoriesOf(functionalGroupsId, null, _basket.Object)).Returns(new[] { "Alcohol" });
+            _calcService.Setup(c => c.GetMetabolites(functionalGroupsId, null, _basket.Object)).Returns(new[] { acetaldehyde });
+            _calcService.Setup(c => c.CheckDomain(functionalGroupsId, _basket.Object)).Returns(TbDomainStatus.InDomain);
+            Assert.Equal(new[] { "Alcohol" }, pluginCalcService.GetCategoriesOf(functionalGroupsId, null, factory.Last.Target));
+            Assert.Same(acetaldehyde, Assert.Single(pluginCalcService.GetMetabolites(functionalGroupsId, null, factory.Last.Target)));
+            Assert.Equal(TbDomainStatus.InDomain, pluginCalcService.CheckDomain(functionalGroupsId, factory.Last.Target));
 
             // a cancelled host token stops the plug-in, in InitFactory too
             _cancel.Cancel();
@@ -170,6 +193,7 @@ namespace Toolbox.Tests
             public TbObjectFlags Flags => TbObjectFlags.IsThreadSafe;
             public TbObjectAbout ObjectAbout => new TbObjectAbout("demo", "tests", null, "tests", null, GetType().Name, null, null);
             public bool Broken;
+            public ITbInitTask InitTask;
             public TbServerMode HostMode;
             public string Kekule;
 
@@ -178,6 +202,7 @@ namespace Toolbox.Tests
                 initTask.TbToken.ThrowIfCancellationRequested();
                 if (Broken)
                     throw new InvalidOperationException("configuration file missing");
+                InitTask = initTask;
                 HostMode = initTask.ObjectCatalog.ServerMode;
                 Kekule = initTask.ObjectCatalog.UnifyToKekuleSmiles("c1ccccc1");
                 return true;
@@ -197,11 +222,13 @@ namespace Toolbox.Tests
         private sealed class CarbonMassFraction : ITbCalculator, ITbObjectTunable
         {
             public string Options;
+            public ITbBasket Target;
             public void SetOptions(string newOptions) => Options = newOptions;
             public void Dispose() { }
 
             public TbScalarData Calculate(ITbBasket target)
             {
+                Target = target;
                 target.WorkTask.TbToken.ThrowIfCancellationRequested();
                 TbScalarData weight = target.WorkTask.CalcService.CalculateParameter(MolWeightId, null, target);
                 return new TbData(new TbUnit("Mass fraction", "g/g"), Carbons(target.Chemical.Smiles) * 12.011 / weight.Value);

@@ -14,6 +14,8 @@ namespace Toolbox.AddIn.ScharedObjects
                     return TbServerMode.Standalone;
                 case ServerMode.Server:
                     return TbServerMode.Server;
+                case ServerMode.Client:
+                    return TbServerMode.Client;
                 default:
                     throw new ArgumentException();
             }
@@ -27,6 +29,8 @@ namespace Toolbox.AddIn.ScharedObjects
                     return ServerMode.Standalone;
                 case TbServerMode.Server:
                     return ServerMode.Server;
+                case TbServerMode.Client:
+                    return ServerMode.Client;
                 default:
                     throw new ArgumentException();
             }

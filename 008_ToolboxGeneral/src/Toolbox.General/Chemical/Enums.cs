@@ -17,6 +17,11 @@ namespace Toolbox.General
         /// A server for many users (<see cref="MultiUser"/>).
         /// </summary>
         Server = MultiUser,
+
+        /// <summary>
+        /// A client of a server.
+        /// </summary>
+        Client = 2,
     }
 
     public enum ToolboxTopologicalCalculatorEnum

@@ -96,7 +96,7 @@ namespace RENDALOR.Toolbox.Interfaces.Extensions
 		{
 			switch (serverMode)
 			{
-				case ServerMode.SingleUser:
+				case ServerMode.Client:
 					return TbServerMode.Client;
 				case ServerMode.Server:
 					return TbServerMode.Server;

@@ -53,7 +53,7 @@ namespace Toolbox.AddIn.SharedObjects.Monitoring.Plugin {
         /// <param name="target">Target molecule to be verified against the calculator domain.</param>
         /// <returns>Obtained domain status.</returns>
         public TbDomainStatus CheckDomain(TbObjectId objectId, ITbBasket target) {
-            return MarshaledCatalog.CheckDomain(objectId, target);
+            return MarshaledCatalog.CheckDomain(objectId, (target as PluginTBBasket)?.HostMarshaledBasket.HostBasket ?? target);
         }
         /// <inheritdoc />
         /// <summary>
@@ -179,8 +179,8 @@ namespace Toolbox.AddIn.SharedObjects.Monitoring.Plugin {
         /// <param name="initTask">Restricted <see cref="T:Toolbox.AddIn.SharedObjects.Monitoring.ExTbInitTask" />casted to the implicit <see cref="T:Toolbox.Docking.Api.Control.ITbInitTask" />.</param>
         /// <returns>New initialized object of the calculator service.</returns>
         public override TbCalculatorInfo GetCalculatorInfo(TbObjectId id, ITbInitTask initTask) {
-            if (!(initTask is ExTbInitTask et)) return null;
-            return MarshaledCatalog.GetCalculatorInfo(id, et);
+            if (!(initTask is PlugInTbInitTask et)) return null;
+            return MarshaledCatalog.GetCalculatorInfo(id, et.HostTask);
         }
 
         /// <inheritdoc />
@@ -192,7 +192,7 @@ namespace Toolbox.AddIn.SharedObjects.Monitoring.Plugin {
         /// <param name="target">Target structure.</param>
         /// <returns>Outcomes of the categorisation.</returns>
         public IReadOnlyList<string> GetCategoriesOf(TbObjectId profilerId, string options, ITbBasket target) {
-            return MarshaledCatalog.GetCategoriesOf(profilerId, options, target);
+            return MarshaledCatalog.GetCategoriesOf(profilerId, options, (target as PluginTBBasket)?.HostMarshaledBasket.HostBasket ?? target);
         }
         /// <inheritdoc />
         /// <summary>
@@ -215,7 +215,7 @@ namespace Toolbox.AddIn.SharedObjects.Monitoring.Plugin {
         /// <param name="target">Target chemical structure against which the calculation is running.</param>
         /// <returns>Array of the metabolites against the target.</returns>
         public IReadOnlyList<Chemical> GetMetabolites(TbObjectId metabolizerId, string options, ITbBasket target) {
-            return MarshaledCatalog.GetMetbolites(metabolizerId, options, target);
+            return MarshaledCatalog.GetMetbolites(metabolizerId, options, (target as PluginTBBasket)?.HostMarshaledBasket.HostBasket ?? target);
         }
         /// <inheritdoc />
         /// <summary>
