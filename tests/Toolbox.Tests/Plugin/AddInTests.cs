@@ -120,9 +120,8 @@ namespace Toolbox.Tests
                 _calcService.SetupGet(c => c.ServerMode).Returns(mode);
                 Assert.True(new MarshaledCalculatorFactory(factory, _families).InitFactory(new ExTbInitTask(_task.Object)).Result);
                 Assert.Equal(mode, factory.HostMode);
+                Assert.Equal(mode, RENDALOR.Toolbox.Interfaces.Extensions.ToTbObjectFlags.ToTbServerMode(Toolbox.AddIn.ScharedObjects.ApiTools.ToServerMode(mode)));
             }
-            var client = Toolbox.AddIn.ScharedObjects.ApiTools.ToServerMode(TbServerMode.Client);
-            Assert.Equal(TbServerMode.Client, RENDALOR.Toolbox.Interfaces.Extensions.ToTbObjectFlags.ToTbServerMode(client));
             Assert.Equal("C1=CC=CC=C1", factory.Kekule);
 
             // the host's calculator info, asked with the host's own task, through the plug-in's catalog and calc service

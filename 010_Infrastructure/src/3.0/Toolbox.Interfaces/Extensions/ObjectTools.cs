@@ -96,6 +96,8 @@ namespace RENDALOR.Toolbox.Interfaces.Extensions
 		{
 			switch (serverMode)
 			{
+				case ServerMode.Standalone:
+					return TbServerMode.Standalone;
 				case ServerMode.Client:
 					return TbServerMode.Client;
 				case ServerMode.Server:
