@@ -30,6 +30,10 @@ namespace Toolbox.Tests
             Assert.False(Found(search, "c1ccccc1"));
             Assert.False(Found(search, "c1ccnnc1"));
             Assert.Equal(search.Text, search.Text.ToCycleSearch().Text);
+
+            var reread = "{cycleSize:{in:{[5..7]},!in:{6}}}".ToCycleSearch().Text.ToCycleSearch();
+            Assert.False(Found(reread, "C1CCCCC1"));
+            Assert.True(Found(reread, "C1CCCCCC1"));
         }
 
         [Fact]

@@ -138,17 +138,17 @@ namespace RENDALOR.MolGraph.Search.Topological
             var persisted = string.Empty;
             if (!restriction.InRange.Empty())
             {
-                persisted = $@"{{in:{restriction.InRange.ToLine()}}}";
+                persisted = $@"in:{restriction.InRange.ToLine()}";
             }
 
             if (!restriction.NotInRange.Empty())
             {
                 if (persisted != string.Empty)
                     persisted += ",";
-                persisted += $@"{{!in:{restriction.NotInRange.ToLine()}}}";
+                persisted += $@"!in:{restriction.NotInRange.ToLine()}";
             }
 
-            return persisted;
+            return "{" + persisted + "}";
         }
 
         public static string ToLine(this Ranges<int> ranges)
