@@ -6,7 +6,10 @@ using RENDALOR.MolGraph.Declarations;
 using RENDALOR.MolGraph.Declarations.AtomQualifiers;
 using RENDALOR.MolGraph.Extensions;
 using RENDALOR.MolGraph.RingModel;
+using RENDALOR.MolGraph.Normalization;
 using RENDALOR.MolGraph.SMILES;
+using RENDALOR.MolGraph.Stereo;
+using System.Windows.Media.Media3D;
 using Xunit;
 
 namespace Toolbox.Tests
@@ -129,6 +132,18 @@ namespace Toolbox.Tests
             var alanine = Parse("N[C@@H](C)C(=O)O");
             Assert.Equal("N[C@@H](C)C(=O)O", alanine.DayligthSMILES);
             Assert.NotEqual(alanine[1].Parity, Parse("N[C@H](C)C(=O)O")[1].Parity);
+
+            // (R)-2-butanol drawn in 2D: ethyl upper left, methyl upper right, the OH wedged towards the viewer
+            var butanol = new Molecule();
+            var atoms = new[] { (-1.73, 0.0), (-0.87, 0.5), (0.0, 0.0), (0.87, 0.5), (0.0, -1.0) }
+                .Select((p, i) => { var a = butanol.AddAtom(i == 4 ? ChemicalElement.O : ChemicalElement.C); a.Position = new Vector3D(p.Item1, p.Item2, 0); return a; }).ToList();
+            butanol.AddBond(atoms[0], atoms[1], BondType.Single);
+            butanol.AddBond(atoms[1], atoms[2], BondType.Single);
+            butanol.AddBond(atoms[2], atoms[3], BondType.Single);
+            butanol.AddBond(atoms[2], atoms[4], BondType.Up);
+            new ModifyMolecule().Modify(butanol);
+            butanol.DefineStereoTypes();
+            Assert.Equal("CC[C@@H](C)O", butanol.DayligthSMILES);
         }
 
         [Theory]

@@ -47,6 +47,8 @@ namespace RENDALOR.MolGraph.ValenceModel
                     case BondType.SingleCisTrans:
                     case BondType.SingleOrDouble:
                     case BondType.SingleOrAromatic:
+                    case BondType.Up:
+                    case BondType.Down:
                         chemicalAtomValence += 1;
                         break;
                     case BondType.Double:
