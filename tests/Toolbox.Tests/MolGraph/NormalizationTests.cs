@@ -7,6 +7,7 @@ using RENDALOR.MolGraph.Declarations.AtomQualifiers;
 using RENDALOR.MolGraph.Normalization;
 using RENDALOR.MolGraph.PriorityOrder;
 using RENDALOR.MolGraph.SMILES;
+using RENDALOR.MolGraph.Tools;
 using Xunit;
 
 namespace Toolbox.Tests
@@ -79,6 +80,11 @@ namespace Toolbox.Tests
             Assert.Equal(new[] { ChemicalElement.N, ChemicalElement.C, ChemicalElement.C, ChemicalElement.H }, order.Select(x => x.ToAtom.Element));
             Assert.Equal(2, order[1].ToAtom.Links.Count(x => x.ToAtom.Element == ChemicalElement.O));
             Assert.Single(order[2].ToAtom.Links);
+
+            var butenol = new SmilesParser().Parse("OC/C(C)=C/C");
+            var stereoCarbon = butenol[2];
+            Assert.True(new CahnIngoldPrelogCollection(stereoCarbon.Links[0]).GetHighlestPriorityAtom(stereoCarbon, out var highest));
+            Assert.Same(butenol[1], highest);
         }
 
         [Fact]

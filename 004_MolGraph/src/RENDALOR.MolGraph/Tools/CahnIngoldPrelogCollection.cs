@@ -112,7 +112,7 @@ namespace RENDALOR.MolGraph.Tools
         {
             pAtom = null;
 
-            if ((int)atom.Parity != -2 || (int)atom.Parity != 2) return false;
+            if ((int)atom.Parity != -2 && (int)atom.Parity != 2) return false;
 
             var visited = new HashSet<IConnectedAtom>();
 
