@@ -10,7 +10,7 @@ namespace RENDALOR.MolGraph.Reactions
         public FreeValence(IEditableAtomsGraph screen)
         {
             foreach (IEditableConnectedAtom atom in screen)
-                if (atom.FreeCovalentValence() > atom.HydrogensExplicit)
+                if (atom.FreeCovalentValence() > 0)
                     Add(atom, false);
         }
         public override IEditableAtomsGraph Clone()

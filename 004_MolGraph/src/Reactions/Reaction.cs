@@ -90,7 +90,7 @@ namespace RENDALOR.MolGraph.Reactions
             List<IEditableAtomsGraph> screenesP = new List<IEditableAtomsGraph>();
             var match = Reactant.GetMatchStates(molecule, null, new MapOptions { UniqueMapping = false })
                 .FirstOrDefault(x => x.MappedAtomsCount == mapping.Count && x.MappedAtoms.All(mapping.Contains));
-            if (match == null) return screenesP;
+            if (match == null || ReactantFreeValence.Count != ProductFreeValence.Count) return screenesP;
 
             // copies of the atoms the molecule keeps and of the product screen;
             // a mapped atom at a free valence stands for the product atom at the same free valence

@@ -67,6 +67,10 @@ namespace Toolbox.Tests
             Assert.True(reaction.Valid);
             var product = Assert.Single(Assert.Single(products));
             AssertSameMolecule("CC(=O)OC", product);
+
+            var reduction = new Reaction("[N+](=O)[O-]", "[NH2]", new ScreenParser());
+            var aniline = Assert.Single(Assert.Single(reduction.GetProducts(new SmilesParser().Parse("[O-][N+](=O)c1ccccc1"))));
+            AssertSameMolecule("Nc1ccccc1", aniline);
         }
 
         [Fact]
