@@ -2,6 +2,8 @@ using System.Linq;
 using RENDALOR.MolGraph;
 using RENDALOR.MolGraph.AtomPropertiesLibrary;
 using RENDALOR.MolGraph.Algorithms;
+using RENDALOR.MolGraph.Algorithms.Data;
+using RENDALOR.MolGraph.Algorithms.LANLAREL;
 using RENDALOR.MolGraph.Declarations;
 using RENDALOR.MolGraph.Declarations.AtomQualifiers;
 using RENDALOR.MolGraph.Facades;
@@ -53,6 +55,10 @@ namespace Toolbox.Tests
             Assert.Equal(4, fragment.Sum(x => x.Links.Count));
             Assert.DoesNotContain(fragment, x => mol.Contains(x));
             Assert.Equal("CCO", fragment.DayligthSMILES);
+
+            var visited = new System.Collections.Generic.List<IConnectedAtom>();
+            new LANLARELTraversal<NodeVisitor>(mol, (atom, info) => info.CanVisit(), (atom, info) => visited.Add(atom)).LANLAREL(mol[1]);
+            Assert.Equal(new[] { mol[1], mol[0], mol[2], mol[3] }, visited);
         }
 
         [Fact]

@@ -46,6 +46,7 @@ namespace RENDALOR.MolGraph.Algorithms.LANLAREL
         {
             _next = next;
             _beforeVisit = beforeVisit;
+            _visit = (node, info) => Visit(node, info);
             _canvisit = CanVisit;
             _afterVisit = AfterVisit;
             _initialiazer = Initialiazer;
