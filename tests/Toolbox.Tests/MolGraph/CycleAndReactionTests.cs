@@ -30,6 +30,10 @@ namespace Toolbox.Tests
             Assert.False(Found(search, "c1ccccc1"));
             Assert.False(Found(search, "c1ccnnc1"));
             Assert.Equal(search.Text, search.Text.ToCycleSearch().Text);
+
+            var reread = "{cycleSize:{in:{[5..7]},!in:{6}}}".ToCycleSearch().Text.ToCycleSearch();
+            Assert.False(Found(reread, "C1CCCCC1"));
+            Assert.True(Found(reread, "C1CCCCCC1"));
         }
 
         [Fact]
@@ -63,6 +67,10 @@ namespace Toolbox.Tests
             Assert.True(reaction.Valid);
             var product = Assert.Single(Assert.Single(products));
             AssertSameMolecule("CC(=O)OC", product);
+
+            var reduction = new Reaction("[N+](=O)[O-]", "[NH2]", new ScreenParser());
+            var aniline = Assert.Single(Assert.Single(reduction.GetProducts(new SmilesParser().Parse("[O-][N+](=O)c1ccccc1"))));
+            AssertSameMolecule("Nc1ccccc1", aniline);
         }
 
         [Fact]
