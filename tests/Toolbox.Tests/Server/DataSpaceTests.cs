@@ -127,6 +127,11 @@ namespace Toolbox.Tests
             var duration = Assert.Single(space.Descriptors);
             Assert.Equal("Duration", duration.Name);
             Assert.Equal(96, UnitsContainer.Group.Unit(duration.Value.Unit).ConvertTo(duration.Value.MeanValue.Value, UnitsContainer.Group.Unit("h")).Value, 9);
+            var pQuery = Query("Aquatic OASIS");
+            (pQuery.Data.MeanValue, pQuery.Data.Unit) = (new ValueQueryDefinition(QualifierType.Greater, 3), "-log(mol/L)");
+            var pUnified = Assert.Single(pQuery.ToDataSpaceCollection(options, _container)).DataPoint.MeanValue;
+            Assert.Contains(pUnified.Qualifier, new[] { QualifierType.Lower, QualifierType.LowerEqual });
+            Assert.Equal(1, pUnified.Value.Value, 9);
 
             var designation = DesignationHelper.FromREF17(Lc50);
             var point = new DataPoint(12, space.EPath,

@@ -38,6 +38,7 @@ using Toolbox.General.Objects;
 using Toolbox.General.Substance;
 using Toolbox.General.Substance.QA;
 using RENDALOR.Toolbox.ServiceImplement;
+using RENDALOR.UoM.Interfaces.SmoothConvert;
 using Xunit;
 using SortType = RENDALOR.Toolbox.CS.Declarations.Declarations.SortType;
 
@@ -106,7 +107,7 @@ namespace Toolbox.Tests
             {
                 ["Container"] = container,
                 ["DomainObjectSource"] = objectSource,
-                ["Options"] = new ClientOptions(),
+                ["Options"] = new ClientOptions { FormatOptions = new ToolboxFormatOptions { Conversion = new ConversionCollection() } },
                 ["ParallelOptions"] = new System.Threading.Tasks.ParallelOptions(),
                 ["Token"] = new ToolboxCancellationToken(System.Threading.CancellationToken.None),
                 ["TbToken"] = new ToolboxCancellationToken(System.Threading.CancellationToken.None),
@@ -236,6 +237,25 @@ namespace Toolbox.Tests
             Assert.Same(point, Assert.IsType<ToolboxDataPointResult>(Assert.Single(Results(true))).Data);
             Assert.Equal(1, physChem.DataStatistic.ChemicalsWithValue);
             Assert.Equal(0, physChem.DataStatistic.OwnValuesCount);
+
+            // a database value as the list loads it and a QSAR prediction, in the same unit
+            var stored = new DataPoint(new EndpointPath("Physical Chemical Properties#Water Solubility"),
+                new MeasuredData("Water solubility", new ToolboxData(0.007, DataQualifier.Equal, UnitsContainer.Group.Unit("g/L"))), 8);
+            solubility.AddData(ethanol, stored.StripData(SubstanceMode.BySubstance));
+            solubility.AddData(ethanol, new QsarDataPoint(new EndpointPath("Physical Chemical Properties#Water Solubility"),
+                new MeasuredData("Water solubility", new ToolboxData(0.02, DataQualifier.Equal, UnitsContainer.Group.Unit("g/L")))));
+            physChem.AggregateData(true, new HashSet<ResultProvider>());
+            Assert.Equal(new[] { DataType.Measured, DataType.Measured, DataType.PredictionQsar },
+                Results(true).Select(r => Assert.IsType<ToolboxDataPointResult>(r).DataType));
+            IEnumerable<double?> Filtered(ResultFilterType filter)
+            {
+                physChem.Filter = filter;
+                return Results(false).Select(r => Assert.IsType<ToolboxDataPointResult>(r).Data.Value);
+            }
+            Assert.Equal(new double?[] { 0.005, 0.007 }, Filtered(ResultFilterType.Experimental));
+            Assert.Equal(new double?[] { 0.02 }, Filtered(ResultFilterType.Estimated));
+            Assert.Equal(new double?[] { 0.02 }, Filtered(ResultFilterType.Maximum));
+            physChem.Filter = ResultFilterType.None;
 
             // data of a hidden node are not aggregated
             physChem.AggregateData(true, new HashSet<ResultProvider> { solubility });

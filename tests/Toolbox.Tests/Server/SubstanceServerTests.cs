@@ -23,8 +23,13 @@ using Toolbox.General.Chemical;
 using Toolbox.General.Data;
 using Toolbox.General.Metadata;
 using Toolbox.General.Substance;
+using Toolbox.General.Substance.Connectivity;
 using Toolbox.General.Substance.QA;
 using Toolbox.Server.SubstanceImport;
+using Moq;
+using RENDALOR.Toolbox.Server.Declarations.DomainObjects;
+using RENDALOR.Toolbox.Server.Declarations.Service;
+using Toolbox.General.EndpointTree;
 using RENDALOR.Toolbox.ServiceImplement;
 using Xunit;
 
@@ -72,10 +77,15 @@ namespace Toolbox.Tests
             importer.AddSubstance(Build(0, "unknown reaction mass", ""), false);
             Assert.Empty(unitOfWork.Substances);
 
+            var propanol = new InputSubstance(67630, "2-propanol", "CC(C)O") { SubstanceType = InputSubstanceType.MultiConstituent };
+            propanol.Composition = new Composition<AbstractSubstance<string, string>, string>();
+            propanol.Composition.AddConstituent(new CompositionRecord<AbstractSubstance<string, string>, string>(new InputSubstance(67630, "2-propanol", "CC(C)O")));
+            importer.AddSubstance(new InventorySubstance2(propanol, new DummyNameAnalyzer(), _unifier, UnitsContainer.Group), false);
             importer.AddSubstance(Build(71432, "benzene", "c1ccccc1"), true);
-            Assert.Equal(new[] { 64175, 71432 }, unitOfWork.Substances.Select(x => (int)x.Cas));
+            Assert.Equal(new[] { 64175, 67630, 71432 }, unitOfWork.Substances.Select(x => (int)x.Cas));
+            Assert.Equal("CC(C)O", unitOfWork.Substances[1].OriginSmiles);
             Assert.All(unitOfWork.Substances, x => Assert.Same(inventory, x.Source));
-            Assert.Equal(new[] { 1, 0 }, unitOfWork.DataPointsAtAdd);
+            Assert.Equal(new[] { 1, 0, 0 }, unitOfWork.DataPointsAtAdd);
             Assert.Empty(ethanol.DataPoints);
             Assert.Equal("unknown reaction mass", Assert.Single(importer.UndefinedSubstances).ChemicalName);
         }
@@ -140,6 +150,11 @@ namespace Toolbox.Tests
             var value = Assert.Single(data.DataList);
             Assert.Equal(5, value.MeanValue.Value, 9);
             Assert.Equal(UnitsContainer.Group.Unit("g/m3"), value.Unit);
+
+            var pec50 = new DataPoint(new EndpointPath("Ecotoxicological Information#Aquatic Toxicity"),
+                new MeasuredData("pEC50", new ToolboxData(5, DataQualifier.Equal, UnitsContainer.Group.Unit("-log(mol/L)"), 4, DataQualifier.GreaterOrEqual, 6, DataQualifier.LessOrEqual)), 8);
+            var range = Assert.Single(Assert.Single(pec50.ConvertToUnifiedData("CCO").Datalist).DataList);
+            Assert.Equal((0.001, 0.1), (Math.Round(range.MinValue.Value, 9), Math.Round(range.MaxValue.Value, 9)));
         }
 
         [Fact]
@@ -157,6 +172,23 @@ namespace Toolbox.Tests
             Assert.Equal("Daphnia magna", item.SpeciesName);
             Assert.Equal(new[] { "water flea" }, item.CommonNames);
             Assert.Null(new BioLibraryItem(new TaxonomyHierarchy()).SpeciesName);
+
+            // a QSAR prediction for a species is given the species' taxonomy
+            var bio = new Mock<IBiolibraryService>();
+            bio.Setup(b => b.AugmentMetadataForSpecies(It.IsAny<IDescription>(), null, It.IsAny<Description>()))
+                .Returns((IDescription d, IReadOnlyList<string> r, Description n) =>
+                {
+                    n.AppendDescription(d);
+                    n.AddStringMetaData("Family", "Salmonidae");
+                    return d.StringDescription["Species"].Value == "Oncorhynchus mykiss";
+                });
+            var container = new StructureMap.Container(x => x.For<IBiolibraryService>().Use(bio.Object));
+            var task = Mock.Of<IDomainTask>(t => t.DomainObjectSource == Mock.Of<IDomainObjectSource>(s => s.Container == container));
+            var lc50 = new QsarDataPoint(new EndpointPath("Ecotoxicological Information#Aquatic Toxicity"),
+                new MeasuredData("LC50", new ToolboxData(12.5, DataQualifier.Equal, UnitsContainer.Group.Unit("mg/L"))),
+                new Description(new[] { new MetaDText("Species", "Oncorhynchus mykiss") }, new IDataMetaData[0]));
+            PositionalDataHelper.AugmentDataWithTaxonomy(task, new IPositionalData[] { lc50 });
+            Assert.Equal("Salmonidae", lc50.Description.StringDescription["Family"].Value);
         }
 
         [Fact]

@@ -24,7 +24,7 @@ namespace Toolbox.Tests
             var list = new ToolboxObjectIdListXmlCompatible
             {
                 new ToolboxObjectId("ECOSAR", EcosarGuid, new Version(2, 2)),
-                new ToolboxObjectId("Aquatic ECETOC", KowwinGuid, new Version(1, 0, 3)),
+                new ToolboxObjectInfo("Aquatic ECETOC", KowwinGuid, new Version(1, 0, 3)),
             };
             var serializer = new XmlSerializer(typeof(ToolboxObjectIdListXmlCompatible));
             var writer = new StringWriter();
@@ -34,6 +34,13 @@ namespace Toolbox.Tests
             Assert.Equal(new[] { "ECOSAR", "Aquatic ECETOC" }, read.Select(i => i.Caption));
             Assert.Equal(new[] { EcosarGuid, KowwinGuid }, read.Select(i => i.Guid));
             Assert.Equal(new[] { new Version(2, 2), new Version(1, 0, 3) }, read.Select(i => i.Version));
+
+            var pairs = new ToolboxObjectIdPairsXmlCompatible { Tuple.Create(list[0], list[1]) };
+            var pairsSerializer = new XmlSerializer(typeof(ToolboxObjectIdPairsXmlCompatible));
+            var pairsWriter = new StringWriter();
+            pairsSerializer.Serialize(pairsWriter, pairs);
+            var pair = Assert.Single((ToolboxObjectIdPairsXmlCompatible)pairsSerializer.Deserialize(new StringReader(pairsWriter.ToString())));
+            Assert.Equal((EcosarGuid, KowwinGuid), (pair.Item1.Guid, pair.Item2.Guid));
         }
 
         [Fact]

@@ -18,22 +18,25 @@ namespace Toolbox.General.Data
     }
 
     /// <summary>
-    /// The value and id of a data point without its designation, kept with the way its substance was gathered
+    /// The value, id and data type of a data point without its designation, kept with the way its substance was gathered
     /// (<see cref="Mode"/>, read back when the data are loaded again by id).
     /// </summary>
     [Serializable]
-    public class SimpleDataWithId : ToolboxData, IDataWithId
+    public class SimpleDataWithId : ToolboxData, IDataWithId, IDefinedDataType
     {
         public SimpleDataWithId(IDataWithId data, SubstanceMode mode)
             : base(data)
         {
             Id = data.Id;
             Mode = mode;
+            DataType = (data as IDefinedDataType)?.DataType ?? DataType.NotDefined;
         }
 
         public int Id { get; }
 
         public SubstanceMode Mode { get; }
+
+        public DataType DataType { get; }
     }
 
     public static class PositionalDataExtensions

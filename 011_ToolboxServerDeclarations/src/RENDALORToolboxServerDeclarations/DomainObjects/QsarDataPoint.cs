@@ -4,7 +4,7 @@ using Toolbox.General.Metadata;
 
 namespace RENDALOR.Toolbox.Server.Declarations.Data
 {
-    public class QsarDataPoint: DataPoint, INonDbPositionalData
+    public class QsarDataPoint: DataPoint, INonDbPositionalData, IToolboxDescriptionEditable
     {
         private static int _uniqueIdGenerator = 1000000000;
         

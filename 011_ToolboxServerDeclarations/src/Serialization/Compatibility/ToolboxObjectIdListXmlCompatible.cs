@@ -47,6 +47,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Serialization.Compatibility
         public void WriteXml(XmlWriter writer)
         {
             var dataContract = new ToolboxObjectIdListDataContract(this);
+            dataContract.ReplaceDescendents(new StreamingContext());
             var dataContractSerializer = new DataContractSerializer(typeof(ToolboxObjectIdListDataContract));
             dataContractSerializer.WriteObject(writer, dataContract);
         }

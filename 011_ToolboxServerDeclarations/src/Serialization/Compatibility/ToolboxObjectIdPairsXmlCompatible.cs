@@ -47,6 +47,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Serialization.Compatibility
         public void WriteXml(XmlWriter writer)
         {
             var dataContract = new ToolboxObjectIdPairsDataContract(this);
+            dataContract.ReplaceDescendents(new StreamingContext());
             var dataContractSerializer = new DataContractSerializer(typeof(ToolboxObjectIdPairsDataContract));
             dataContractSerializer.WriteObject(writer, dataContract);
         }

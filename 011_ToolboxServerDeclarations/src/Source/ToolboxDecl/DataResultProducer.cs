@@ -97,7 +97,9 @@ namespace RENDALOR.Toolbox.Server.Declarations.ResultProviders.Endpoint
     private List <ToolboxResult> FilterResults (
       List <ToolboxResult> results, IStructure structure, IToolboxFormatOptions options)
     {
-      if (Filter == ResultFilterType.None) return results;
+      if (Filter == ResultFilterType.None || Filter == ResultFilterType.ExperimentalAndEstimated) return results;
+      if (Filter == ResultFilterType.Experimental || Filter == ResultFilterType.Estimated)
+        return results.Where (r => !(r is ToolboxDataPointResult d) || d.DataType.IsPrediction () == (Filter == ResultFilterType.Estimated)).ToList ();
 
       var result = new List <ToolboxResult>();
       var groupsByFamily = new Dictionary <string, List <ImpersonationResult>> ();

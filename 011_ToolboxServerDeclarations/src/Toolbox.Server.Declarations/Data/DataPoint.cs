@@ -13,6 +13,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Data
     public class DataPoint :
         IMeasuredData,
         IPositionalData,
+        IDefinedDataType,
         IEquatable<IDesignation>,
         IComparable
     {

@@ -332,7 +332,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Data.DataQueryHelpers
 
             if (unit != null &&
                 to2ConvertBase.Unit != null &&
-                unit.Operations.ShouldSwapMinMax(to2ConvertBase.Unit.Operations))
+                unit.Operations.ShouldSwapMinMax(converted.Unit.Operations))
                 newData.Qualifier = InvertDueMinMaxChange(data.Qualifier);
             else
                 newData.Qualifier = data.Qualifier;

@@ -306,12 +306,19 @@ namespace RENDALOR.Toolbox.Server.Declarations.ResultProviders
                     return ResultFilterType.Estimated;
                 if (Flags.HasFlag(TreeNodeFlags.FilterExperimentalAndEstimated))
                     return ResultFilterType.ExperimentalAndEstimated;
+                if (Flags.HasFlag(TreeNodeFlags.FilterAverage))
+                    return ResultFilterType.Average;
+                if (Flags.HasFlag(TreeNodeFlags.FilterMinimum))
+                    return ResultFilterType.Minimum;
+                if (Flags.HasFlag(TreeNodeFlags.FilterMaximum))
+                    return ResultFilterType.Maximum;
                 return ResultFilterType.None;
             }
             set
             {
                 Flags &= ~(TreeNodeFlags.FilterExperimental | TreeNodeFlags.FilterEstimated |
-                           TreeNodeFlags.FilterExperimentalAndEstimated);
+                           TreeNodeFlags.FilterExperimentalAndEstimated |
+                           TreeNodeFlags.FilterAverage | TreeNodeFlags.FilterMinimum | TreeNodeFlags.FilterMaximum);
                 switch (value)
                 {
                     case ResultFilterType.Experimental:
@@ -322,6 +329,15 @@ namespace RENDALOR.Toolbox.Server.Declarations.ResultProviders
                         break;
                     case ResultFilterType.ExperimentalAndEstimated:
                         Flags |= TreeNodeFlags.FilterExperimentalAndEstimated;
+                        break;
+                    case ResultFilterType.Average:
+                        Flags |= TreeNodeFlags.FilterAverage;
+                        break;
+                    case ResultFilterType.Minimum:
+                        Flags |= TreeNodeFlags.FilterMinimum;
+                        break;
+                    case ResultFilterType.Maximum:
+                        Flags |= TreeNodeFlags.FilterMaximum;
                         break;
                 }
             }

@@ -46,6 +46,9 @@ namespace Toolbox.General.EndpointTree.Roots
         DynamicHierarchy = 4,
         FilterExperimental = 8,
         FilterEstimated = 16,
-        FilterExperimentalAndEstimated = 32
+        FilterExperimentalAndEstimated = 32,
+        FilterAverage = 64,
+        FilterMinimum = 128,
+        FilterMaximum = 256
     }
 }

@@ -157,6 +157,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Substance.Quantitative
         public InventorySubstance2(InventorySubstance2 otherSubstance, bool skipComposition)
         {
             AddIDs(otherSubstance.ChemIDs);
+            OriginSmiles = otherSubstance.OriginSmiles;
             Smiles = new Input.InputSmiles((Smiles)otherSubstance.Smiles);
             TwoDSmiles = new Input.InputSmiles((Smiles)(otherSubstance.TwoDSmiles));
             SubstanceType = otherSubstance.SubstanceType;
