@@ -157,6 +157,24 @@ namespace Toolbox.General.ChemicalList
         /// List generated from labels.
         /// </summary>
         LabelList = 33,
+
+        /// <summary>
+        /// Products of the converted metabolism simulator (see <see cref="Metabolites"/>).
+        /// </summary>
+        ConvertedMetabolism = 34,
+
+        /// <summary>
+        /// Components of a mixture (<see cref="MixtureList"/>).
+        /// </summary>
+        Composition = MixtureList,
+        /// <summary>
+        /// Products of the metabolism simulator (<see cref="Metabolites"/>).
+        /// </summary>
+        Metabolism = Metabolites,
+        /// <summary>
+        /// The list of one component of a mixture (<see cref="MixtureItem"/>).
+        /// </summary>
+        SpeciesOfReaction = MixtureItem,
     }
 
     /// <summary>
@@ -190,6 +208,7 @@ namespace Toolbox.General.ChemicalList
             switch (listType) {
                 case ChemListType.MixtureList:
                 case ChemListType.Metabolites:
+                case ChemListType.ConvertedMetabolism:
                 case ChemListType.Tautomers:
                     return true;
 
@@ -242,6 +261,7 @@ namespace Toolbox.General.ChemicalList
                     return false;
 
                 case ChemListType.Metabolites:
+                case ChemListType.ConvertedMetabolism:
                     return false;
 
                 default: return false;
@@ -256,6 +276,7 @@ namespace Toolbox.General.ChemicalList
                 case ChemListType.Document25D:
                 case ChemListType.MixtureList:
                 case ChemListType.Metabolites:
+                case ChemListType.ConvertedMetabolism:
                 case ChemListType.Tautomers:
                 case ChemListType.Category:
                 case ChemListType.SubCategory:
@@ -328,6 +349,7 @@ namespace Toolbox.General.ChemicalList
                 case ChemListType.TestSet:
                 case ChemListType.MixtureList:
                 case ChemListType.Metabolites:
+                case ChemListType.ConvertedMetabolism:
                 case ChemListType.Tautomers:
                 case ChemListType.MixtureItem:
                 case ChemListType.Category:
@@ -376,6 +398,7 @@ namespace Toolbox.General.ChemicalList
                 case ChemListType.TestSet:
                 case ChemListType.MixtureList:
                 case ChemListType.Metabolites:
+                case ChemListType.ConvertedMetabolism:
                 case ChemListType.Tautomers:
                 case ChemListType.Category:
                 case ChemListType.SubCategory:
@@ -426,6 +449,7 @@ namespace Toolbox.General.ChemicalList
                     return true;
                 case ChemListType.MixtureList:
                 case ChemListType.Metabolites:
+                case ChemListType.ConvertedMetabolism:
                 case ChemListType.Tautomers:
                     return false;
 
@@ -474,6 +498,7 @@ namespace Toolbox.General.ChemicalList
                 case ChemListType.GapFillDataFilter:
                 case ChemListType.MixtureList:
                 case ChemListType.Metabolites:
+                case ChemListType.ConvertedMetabolism:
                 case ChemListType.Tautomers:
                     return false;
                 default: throw new ArgumentOutOfRangeException("listType", listType, null);
@@ -520,6 +545,7 @@ namespace Toolbox.General.ChemicalList
                 case ChemListType.GapFillDataFilter:
                 case ChemListType.MixtureList:
                 case ChemListType.Metabolites:
+                case ChemListType.ConvertedMetabolism:
                 case ChemListType.Tautomers:
                     return false;
                 default: throw new ArgumentOutOfRangeException("listType", listType, null);
@@ -545,6 +571,7 @@ namespace Toolbox.General.ChemicalList
                 case ChemListType.TestSet:
                 case ChemListType.MixtureList:
                 case ChemListType.Metabolites:
+                case ChemListType.ConvertedMetabolism:
                 case ChemListType.Tautomers:
                 case ChemListType.MixtureItem:
                 case ChemListType.SubCategory:
@@ -573,6 +600,7 @@ namespace Toolbox.General.ChemicalList
                 case ChemListType.Cluster:
                 case ChemListType.MixtureList:
                 case ChemListType.Metabolites:
+                case ChemListType.ConvertedMetabolism:
                 case ChemListType.Tautomers:
                 case ChemListType.MixtureItem:
                     return true;
@@ -645,6 +673,7 @@ namespace Toolbox.General.ChemicalList
                 case ChemListType.TestSet:
                 case ChemListType.MixtureList:
                 case ChemListType.Metabolites:
+                case ChemListType.ConvertedMetabolism:
                 case ChemListType.Tautomers:
                 case ChemListType.MixtureItem:
                 case ChemListType.Category:
@@ -665,6 +694,7 @@ namespace Toolbox.General.ChemicalList
             switch (listType) {
                 case ChemListType.MixtureList:
                 case ChemListType.Metabolites:
+                case ChemListType.ConvertedMetabolism:
                 case ChemListType.Tautomers:
                     return false;
 
@@ -733,6 +763,7 @@ namespace Toolbox.General.ChemicalList
                 case ChemListType.TestSet:
                 case ChemListType.MixtureList:
                 case ChemListType.Metabolites:
+                case ChemListType.ConvertedMetabolism:
                 case ChemListType.Tautomers:
                 case ChemListType.MixtureItem:
                 case ChemListType.Category:

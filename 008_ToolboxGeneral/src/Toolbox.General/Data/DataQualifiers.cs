@@ -43,6 +43,14 @@ namespace Toolbox.General.Data
 		Circa = 8,
 		ClosedRange = 10,
 		/// <summary>
+		/// Qualifies the value as lower than the minimum of a range (below the range).
+		/// </summary>
+		LowerThanMinimum = 11,
+		/// <summary>
+		/// Qualifies the value as greater than the maximum of a range (above the range).
+		/// </summary>
+		GreaterThanMaximum = 12,
+		/// <summary>
 		/// No qualification: the same as <see cref="None"/>.
 		/// </summary>
 		Undefined = None,

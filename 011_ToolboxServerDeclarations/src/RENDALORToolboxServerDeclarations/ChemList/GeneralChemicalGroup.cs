@@ -34,7 +34,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.ChemList
         public virtual string Caption => ListCaption;
         public string ListCaption { get; set; }
         public ChemListType ListType { get; }
-        public virtual ListCreatePurpose Purpose => ListCreatePurpose.General;
+        public virtual ListCreatePurpose Purpose => ListCreatePurpose.Undefined;
         public IReadOnlyList<IListCreationOptions> Parents => _parentOptions;
 
         static void AddHistory(Stack<IListCreationOptions> h, IListCreationOptions lco)

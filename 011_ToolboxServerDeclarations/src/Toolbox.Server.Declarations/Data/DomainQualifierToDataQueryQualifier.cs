@@ -20,6 +20,10 @@ namespace RENDALOR.Toolbox.Server.Declarations.Data.DataQueryHelpers
                     return QualifierType.Higher;
                 case DataQualifier.GreaterOrEqual:
                     return QualifierType.HigherEqual;
+                case DataQualifier.LowerThanMinimum:
+                    return QualifierType.LowerExclRange;
+                case DataQualifier.GreaterThanMaximum:
+                    return QualifierType.HigherExclRange;
                 case DataQualifier.Undefined:
                     return QualifierType.Equal;
                 default:

@@ -111,7 +111,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Tools
             {
                 for (int i = 0; i < components.Count; i++)
                 {
-                    var childListCreationOptions = new GeneralChemicalGroup(listCreationOptions, strucLitName[i], ChemListType.MixtureItem, PredefinedResultProviderType.All);
+                    var childListCreationOptions = new GeneralChemicalGroup(listCreationOptions, strucLitName[i], ChemListType.SpeciesOfReaction, PredefinedResultProviderType.All);
                     StructureList childList = new StructureList(childListCreationOptions, document, workList,
                         new List<IStructure>() { components[i] }, task);
                     childList.SetTargetChemical(components[i]);
@@ -183,7 +183,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Tools
                     List<IStructure> result = DecomposeMixture(structure, out quantities, out componentNames);
                     if (result == null) return null;
                     var list = InitialiseComponentsList(workDoc, parentList, structure, includeParentChemical, createChildSubLists, 
-                        result, componentNames, quantities, "Composition list", task, ChemListType.MixtureList, options);
+                        result, componentNames, quantities, "Composition list", task, ChemListType.Composition, options);
                     return list;
                 case MultiplicationType.ConvertedMdMetabolism:
                 case MultiplicationType.MdMetabolism:
@@ -206,7 +206,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Tools
                         quantities.Add(products[i], qty);
                     }
                     ChemListType clt = options.Type == MultiplicationType.ConvertedMdMetabolism
-                        ? ChemListType.Metabolites : ChemListType.Metabolites;
+                        ? ChemListType.ConvertedMetabolism : ChemListType.Metabolism;
                     StructureList metaboList = InitialiseComponentsList(workDoc, parentList, structure, includeParentChemical, createChildSubLists,
                         products, componentNames, quantities, metaboliser.Caption, task, clt, options);
                     return metaboList;

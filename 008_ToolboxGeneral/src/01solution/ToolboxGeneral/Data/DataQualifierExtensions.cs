@@ -10,6 +10,7 @@ namespace Toolbox.General.Data
         private static readonly List<DataQualifier> MinToMax =
             new List<DataQualifier>
                 {
+                    DataQualifier.LowerThanMinimum,
                     DataQualifier.Lower,
                     DataQualifier.LessOrEqual,
                     DataQualifier.Circa,
@@ -18,7 +19,8 @@ namespace Toolbox.General.Data
                     DataQualifier.Equal,
                     DataQualifier.ClosedRange,
                     DataQualifier.GreaterOrEqual,
-                    DataQualifier.Greater
+                    DataQualifier.Greater,
+                    DataQualifier.GreaterThanMaximum
                 };
 
         public static DataQualifier Min(this IEnumerable<DataQualifier> qualifiers)
@@ -122,7 +124,9 @@ namespace Toolbox.General.Data
                     {DataQualifier.GreaterOrEqual, "≥"},
                     {DataQualifier.NotEqual, "≠"},
                     {DataQualifier.None, ""},
-                    {DataQualifier.ClosedRange, "in range"}
+                    {DataQualifier.ClosedRange, "in range"},
+                    {DataQualifier.LowerThanMinimum, "< min"},
+                    {DataQualifier.GreaterThanMaximum, "> max"}
                 };
 
         static DataQualifierExtensions()

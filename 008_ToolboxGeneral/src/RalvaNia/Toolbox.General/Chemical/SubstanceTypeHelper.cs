@@ -13,6 +13,10 @@ namespace Toolbox.General.Chemical {
         MultiConstituent = 2,
         Polymer = 3,
         Uvcb = 4,
+        /// <summary>
+        /// A multi constituent substance with additives.
+        /// </summary>
+        MixturePlusAdds = 5,
         MetaboliteSet = 100,
         TautomericSet = 101,
         Other = 255,

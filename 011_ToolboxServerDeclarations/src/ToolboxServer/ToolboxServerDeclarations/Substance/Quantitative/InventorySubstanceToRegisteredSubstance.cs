@@ -19,6 +19,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Substance.Quantitative
             switch (substance2.SubstanceTypeTB)
             {
                 case global::Toolbox.General.Chemical.SubstanceType.Mixture:
+                case global::Toolbox.General.Chemical.SubstanceType.MixturePlusAdds:
                     r = new MultiConstituentSubstance((int) substance2.Cas, s,substance2.SubstanceTypeTB) { Id = u };
                     break;
                 default:
