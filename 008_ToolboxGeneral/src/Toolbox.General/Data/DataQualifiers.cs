@@ -66,6 +66,10 @@ namespace Toolbox.General.Data
 		/// The same as <see cref="GreaterOrEqual"/> (&gt;=).
 		/// </summary>
 		MoreThanOrEqual = GreaterOrEqual,
+		/// <summary>
+		/// The same as <see cref="Equal"/>.
+		/// </summary>
+		EqualTo = Equal,
 	}
 
 	/// <summary>
@@ -92,6 +96,10 @@ namespace Toolbox.General.Data
 		/// The same as <see cref="Undefined"/>.
 		/// </summary>
 		NotDefined							 = Undefined,
+		/// <summary>
+		/// A data point of a database: the same as <see cref="Measured"/>.
+		/// </summary>
+		DataPoint							 = Measured,
 	}
 
 	/// <summary>

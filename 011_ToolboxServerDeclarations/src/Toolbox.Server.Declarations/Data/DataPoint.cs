@@ -138,7 +138,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Data
         public IUnitInfo Unit => _data?.Unit;
         public string UnitString => _data.Unit == null ? "" : _data.Unit.Unit;
 
-        public virtual DataType DataType => DataType.Measured;
+        public virtual DataType DataType => DataType.DataPoint;
 
         public IRigidPath RigidPath => EndpointPath;
 

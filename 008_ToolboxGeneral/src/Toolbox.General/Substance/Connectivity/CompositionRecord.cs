@@ -93,7 +93,7 @@ namespace Toolbox.General.Substance.Connectivity
 				sbuilder.Append("PRMi");
 				sbuilder.Append(ProportionRealMin);
 
-				if (ProportionRealMinQualifier != DataQualifier.Equal)
+				if (ProportionRealMinQualifier != DataQualifier.EqualTo)
 				{
 					sbuilder.Append("PRMiQ");
 					sbuilder.Append(ProportionRealMinQualifier.ToText());
@@ -104,7 +104,7 @@ namespace Toolbox.General.Substance.Connectivity
 				sbuilder.Append("PRMa");
 				sbuilder.Append(ProportionRealMax);
 
-				if (ProportionRealMaxQualifier != DataQualifier.Equal)
+				if (ProportionRealMaxQualifier != DataQualifier.EqualTo)
 				{
 					sbuilder.Append("PRMaQ");
 					sbuilder.Append(ProportionRealMaxQualifier.ToText());
@@ -115,7 +115,7 @@ namespace Toolbox.General.Substance.Connectivity
 				sbuilder.Append("PT");
 				sbuilder.Append(ProportionTypical);
 
-				if (ProportionTypicalQualifier != DataQualifier.Equal)
+				if (ProportionTypicalQualifier != DataQualifier.EqualTo)
 				{
 					sbuilder.Append("PTQ");
 					sbuilder.Append(ProportionTypicalQualifier.ToText());
