@@ -43,6 +43,14 @@ namespace Toolbox.General.Data
 		Circa = 8,
 		ClosedRange = 10,
 		/// <summary>
+		/// Qualifies the value as lower than the minimum of a range (below the range).
+		/// </summary>
+		LowerThanMinimum = 11,
+		/// <summary>
+		/// Qualifies the value as greater than the maximum of a range (above the range).
+		/// </summary>
+		GreaterThanMaximum = 12,
+		/// <summary>
 		/// No qualification: the same as <see cref="None"/>.
 		/// </summary>
 		Undefined = None,
@@ -58,6 +66,10 @@ namespace Toolbox.General.Data
 		/// The same as <see cref="GreaterOrEqual"/> (&gt;=).
 		/// </summary>
 		MoreThanOrEqual = GreaterOrEqual,
+		/// <summary>
+		/// The same as <see cref="Equal"/>.
+		/// </summary>
+		EqualTo = Equal,
 	}
 
 	/// <summary>
@@ -84,6 +96,10 @@ namespace Toolbox.General.Data
 		/// The same as <see cref="Undefined"/>.
 		/// </summary>
 		NotDefined							 = Undefined,
+		/// <summary>
+		/// A data point of a database: the same as <see cref="Measured"/>.
+		/// </summary>
+		DataPoint							 = Measured,
 	}
 
 	/// <summary>
