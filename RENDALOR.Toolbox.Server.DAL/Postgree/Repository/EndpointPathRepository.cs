@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using RENDALOR.Queries.Definitions.DataQuery;
 using RENDALOR.Toolbox.Server.Declarations.Data;
 using RENDALOR.Toolbox.Server.Declarations.Repositories;
@@ -7,7 +8,8 @@ using RENDALOR.Toolbox.Server.Declarations.Repositories;
 namespace RENDALOR.Toolbox.Server.DAL.Postgree.Repository
 {
     /// <summary>
-    /// Endpoint paths of table <c>endpointpath</c>, one row per '#'-joined path.
+    /// Endpoint paths of table <c>endpointpath</c>, one row per '#'-joined path. Nodes compare ignoring case, as
+    /// <see cref="Toolbox.General.EndpointTree.RigidPath"/> does.
     /// </summary>
     public class EndpointPathRepository : IEndpointPathRepository
     {
@@ -32,26 +34,64 @@ namespace RENDALOR.Toolbox.Server.DAL.Postgree.Repository
             return path == null ? null : new EndpointPath(path.Split('#'), id);
         }
 
-        public IEnumerable<EndpointPath> GetFullPaths(EndpointPath path) => throw new NotSupportedException();
+        /// <summary>The stored paths at the path or below it, with their ids.</summary>
+        public IEnumerable<EndpointPath> GetFullPaths(EndpointPath path)
+        {
+            var key = path.DelimitedString().ToLowerInvariant();
+            return Fetch("where lower(path) = @0 or starts_with(lower(path), @1) order by id", key, key + "#");
+        }
 
         public IEnumerable<int> GetSubPathLeafIDs(EndpointPath path) => throw new NotSupportedException();
 
         public int? Contains(IEnumerable<string> epath) => throw new NotSupportedException();
 
-        public bool SetID(EndpointPath epath) => throw new NotSupportedException();
+        /// <summary>Gives the path the id of its stored row (none when it is not stored); true when it has one.</summary>
+        public bool SetID(EndpointPath epath)
+        {
+            if (epath == null)
+                return false;
+            epath.Id = _db.ExecuteScalar<int?>("select min(id) from endpointpath where lower(path) = @0", epath.DelimitedString().ToLowerInvariant());
+            return epath.Id != null;
+        }
 
-        public bool GetExistingPath(string endpointPath, out EndpointPath path, char delimiter = '#') => throw new NotSupportedException();
+        public bool GetExistingPath(string endpointPath, out EndpointPath path, char delimiter = '#') =>
+            GetExistingPath(new EndpointPath(endpointPath, delimiter), out path);
 
-        public bool GetExistingPath(IEnumerable<string> endpointPath, out EndpointPath path) => throw new NotSupportedException();
+        /// <summary>
+        /// True when the nodes are a stored path or lead to one (a node of the endpoint tree); the path then carries the id
+        /// of its row, none for an inner node. Null when the path is not in the tree.
+        /// </summary>
+        public bool GetExistingPath(IEnumerable<string> endpointPath, out EndpointPath path)
+        {
+            var nodes = endpointPath.ToList();
+            path = new EndpointPath(nodes, null);
+            var key = path.DelimitedString().ToLowerInvariant();
+            if (SetID(path) || _db.ExecuteScalar<bool>("select exists (select 1 from endpointpath where starts_with(lower(path), @0))", key + "#"))
+                return true;
+            path = null;
+            return false;
+        }
 
         public int? GetID(IEnumerable<string> nodes) => throw new NotSupportedException();
 
-        public IReadOnlyList<EndpointPath> GetRoots() => throw new NotSupportedException();
+        /// <summary>The stored paths, each the rigid root of the data (and their metadata) on it.</summary>
+        public IReadOnlyList<EndpointPath> GetRoots() => Fetch("order by id");
 
         public IReadOnlyList<IPathTreeNode> GetPredefinedEndpointTree() => throw new NotSupportedException();
 
         public void Dispose()
         {
+        }
+
+        private List<EndpointPath> Fetch(string where, params object[] args)
+        {
+            return _db.Fetch<PathRow>("select id, path from endpointpath " + where, args).Select(x => new EndpointPath(x.Path.Split('#'), x.Id)).ToList();
+        }
+
+        private class PathRow
+        {
+            public int Id { get; set; }
+            public string Path { get; set; }
         }
     }
 }

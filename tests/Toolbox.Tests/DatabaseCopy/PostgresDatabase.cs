@@ -12,6 +12,12 @@ namespace Toolbox.Tests
     {
         public const string Variable = "TOOLBOX_TEST_POSTGRES";
 
+        /// <summary>
+        /// The test collection of the classes that make their database the copier's destination (one application
+        /// configuration for all), so that they do not run at once.
+        /// </summary>
+        public const string Collection = "PostgreSQL destination";
+
         private readonly string _server;
         private readonly string _name = "tb_" + Guid.NewGuid().ToString("N");
 

@@ -32,6 +32,7 @@ namespace Toolbox.Tests
     /// Jobs D1, D4 and D5 of the database copier: the destination container of the start-up over a PostgreSQL database
     /// (the server .ci/run starts), a Toolbox 4 source read back into substances, substances written through the importer.
     /// </summary>
+    [Collection(PostgresDatabase.Collection)]
     public class Tb4CopyTests : IDisposable
     {
         private static readonly Guid SkinIdentity = new Guid("84EF419F-A60C-423A-AC7E-F02A26F99431");

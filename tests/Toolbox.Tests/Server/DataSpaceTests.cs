@@ -6,6 +6,7 @@ using Moq;
 using RENDALOR.Queries.Definitions.DataQuery;
 using RENDALOR.Toolbox.Interfaces.Chemicals;
 using RENDALOR.Toolbox.Interfaces.Control;
+using RENDALOR.Toolbox.Server.Declarations;
 using RENDALOR.Toolbox.Server.Declarations.Data;
 using RENDALOR.Toolbox.Server.Declarations.Data.DataQueryHelpers;
 using RENDALOR.Toolbox.Server.Declarations.DomainObjects;
@@ -14,89 +15,118 @@ using RENDALOR.Toolbox.Server.Declarations.Interfaces;
 using RENDALOR.Toolbox.Server.Declarations.Repositories;
 using RENDALOR.Toolbox.Server.Declarations.Service;
 using RENDALOR.Toolbox.Server.Declarations.Sources;
+using RENDALOR.Toolbox.Server.Declarations.Substance;
+using RENDALOR.Toolbox.Server.Declarations.Substance.Input;
+using RENDALOR.Toolbox.Server.Declarations.Substance.Quantitative;
 using RENDALOR.UoM.Interfaces;
 using StructureMap;
+using Toolbox.DatabaseCopy4;
 using Toolbox.General;
 using Toolbox.General.Data;
 using Toolbox.General.EndpointTree;
 using Toolbox.General.Extensions;
 using Toolbox.General.Helper;
 using Toolbox.General.Metadata;
+using Toolbox.General.Substance;
 using Toolbox.General.Substance.QA;
 using Xunit;
 
 namespace Toolbox.Tests
 {
-    /// <summary>The endpoint paths of a database, kept in memory.</summary>
-    internal sealed class InMemoryEndpointPathRepository : IEndpointPathRepository
+    /// <summary>
+    /// Writes substances with their data points through the import unit of work of a DAL container (the copier's
+    /// start-up over a new PostgreSQL database).
+    /// </summary>
+    internal static class DalData
     {
-        private readonly List<EndpointPath> _paths = new List<EndpointPath>();
-
-        public void Add(EndpointPath entity)
+        public static IContainer Start(PostgresDatabase database)
         {
-            entity.Id = _paths.Count + 1;
-            _paths.Add(entity);
+            database.UseAsDestination("destination");
+            var container = new Container();
+            StructureMapBootstrap.LoadContainer(container);
+            return container;
         }
 
-        public EndpointPath GetByID(int id) => _paths.FirstOrDefault(p => p.Id == id);
-        public int? GetID(IEnumerable<string> nodes) => Find(nodes)?.Id;
-        public int? Contains(IEnumerable<string> epath) => GetID(epath);
-        public bool SetID(EndpointPath epath) => (epath.Id = GetID(epath)) != null;
-        public IEnumerable<EndpointPath> GetFullPaths(EndpointPath path) => _paths.Where(p => p.Take(path.Count).SequenceEqual(path));
-        public IEnumerable<int> GetSubPathLeafIDs(EndpointPath path) => GetFullPaths(path).Select(p => p.Id.Value);
-        public IReadOnlyList<EndpointPath> GetRoots() => _paths;
-        public IReadOnlyList<IPathTreeNode> GetPredefinedEndpointTree() => new List<IPathTreeNode>();
-
-        public bool GetExistingPath(string endpointPath, out EndpointPath path, char delimiter = '#') =>
-            GetExistingPath(endpointPath.Split(delimiter), out path);
-
-        public bool GetExistingPath(IEnumerable<string> endpointPath, out EndpointPath path)
+        /// <summary>A data point of the value in the unit, with textual metadata given as name=value and descriptors.</summary>
+        public static DataPoint Point(IContainer container, string path, string parameter, double value, DataQualifier qualifier, string unit,
+            string[] metadata, params MeasuredData[] descriptors)
         {
-            path = Find(endpointPath);
-            return path != null;
+            var point = new DataPoint(new EndpointPath(path),
+                new MeasuredData(parameter, new ToolboxData(value, qualifier, container.GetInstance<IFamilyGroup>().Unit(unit))));
+            foreach (var meta in metadata)
+                point.AddMetadata(meta.Split('=')[0], meta.Split('=')[1]);
+            foreach (var descriptor in descriptors)
+                point.AddDataDescriptor(descriptor);
+            return point;
         }
 
-        private EndpointPath Find(IEnumerable<string> nodes) => _paths.FirstOrDefault(p => p.SequenceEqual(nodes));
+        public static MeasuredData Descriptor(IContainer container, string name, double value, string unit) =>
+            new MeasuredData(name, new ToolboxData(value, DataQualifier.Equal, container.GetInstance<IFamilyGroup>().Unit(unit)));
 
-        public void Dispose() { }
-    }
+        /// <summary>Writes a substance of the SMILES in the source with the data points.</summary>
+        public static void Write(IContainer container, Source source, int cas, string name, string smiles, params DataPoint[] points)
+        {
+            var substance = new InventorySubstance2(new InputSubstance(cas, name, smiles), new DummyNameAnalyzer(),
+                container.GetInstance<IStructureUnifier>(), container.GetInstance<IFamilyGroup>()) { Source = source };
+            foreach (var point in points)
+                substance.DataPoints.Add(point);
+            using (var unitOfWork = container.GetInstance<IImportUnitOfWork>())
+            {
+                unitOfWork.Start();
+                unitOfWork.Add(substance);
+                unitOfWork.Save();
+            }
+        }
 
-    /// <summary>The registered sources of a database, kept in memory.</summary>
-    internal sealed class InMemorySourceRepository : ISourceRepositoryReadOnly
-    {
-        private readonly List<RegisteredSource> _sources = new List<RegisteredSource>();
-
-        public ICollection<T> GetAll<T>() where T : RegisteredSource => _sources.OfType<T>().ToList();
-        public Source GetByID(int id) => _sources.FirstOrDefault(s => s.Id == id);
-        public bool Contains(int id) => GetByID(id) != null;
-        public Source GetByName(string name) => _sources.FirstOrDefault(s => s.Name == name);
-        public void Add(RegisteredSource source) => _sources.Add(source);
-        public void Remove(RegisteredSource source) => _sources.Remove(source);
-        public void Dispose() { }
+        public static IStructure Structure(IContainer container, string smiles) => new Smiles(container.GetInstance<IStructureUnifier>().Unify(smiles));
     }
 
     /// <summary>Job S4 of the server declarations: data points, data spaces and the query to data-space conversion.</summary>
-    public class DataSpaceTests
+    [Collection(PostgresDatabase.Collection)]
+    public class DataSpaceTests : IDisposable
     {
         private const string Lc50 =
             "Ecotoxicological Information#Aquatic Toxicity#[s]Endpoint:LC50#[s]Effect:Mortality#[v]Duration:96 h";
+        private const string Aquatic = "Ecotoxicological Information#Aquatic Toxicity";
 
         private readonly Database _aquatic = new Database("Aquatic OASIS", SubstanceSourceQaFlag.None);
+        private readonly PostgresDatabase _database = new PostgresDatabase();
         private readonly IContainer _container;
+        private readonly List<DataPoint> _phenol;
 
         public DataSpaceTests()
         {
-            var paths = new InMemoryEndpointPathRepository();
-            paths.Add(new EndpointPath("Ecotoxicological Information#Aquatic Toxicity"));
-            var sources = new InMemorySourceRepository();
-            sources.Add(_aquatic);
-            _container = new Container(x =>
+            _container = DalData.Start(_database);
+            // the designation's values are read in the units of the static container
+            _ = UnitsContainer.Group;
+            // the DAL serves sources through ISourceRepository; the query conversion reads them by name
+            var sources = new Mock<ISourceRepositoryReadOnly>();
+            sources.Setup(x => x.GetByName(It.IsAny<string>())).Returns((string name) =>
             {
-                x.For<IEndpointPathRepository>().Use(paths);
-                x.For<ISourceRepositoryReadOnly>().Use(sources);
-                x.For<IFamilyGroup>().Use(UnitsContainer.Group);
+                using (var repository = _container.GetInstance<ISourceRepository>())
+                    return repository.FindByName(name);
             });
+            _container.Configure(x => x.For<ISourceRepositoryReadOnly>().Use(sources.Object));
+
+            string[] lc50 = { "Endpoint=LC50", "Effect=Mortality" };
+            var fourDays = DalData.Descriptor(_container, "Duration", 4, "d");
+            _phenol = new List<DataPoint>
+            {
+                DalData.Point(_container, Aquatic, "LC50", 4, DataQualifier.Equal, "mg/L", lc50, fourDays),
+                DalData.Point(_container, Aquatic, "LC50", 0.04, DataQualifier.Equal, "mmol/L", lc50, fourDays),
+                DalData.Point(_container, Aquatic, "LC50", 8, DataQualifier.Equal, "mg/L", lc50, fourDays),
+                DalData.Point(_container, Aquatic, "LC50", 4, DataQualifier.Equal, "mg/L", lc50, DalData.Descriptor(_container, "Duration", 48, "h")),
+                DalData.Point(_container, Aquatic, "LC50", 4, DataQualifier.Equal, "mg/L", new[] { "Endpoint=LC50", "Effect=Growth" }, fourDays),
+                DalData.Point(_container, "Ecotoxicological Information#Terrestrial Toxicity", "LC50", 4, DataQualifier.Equal, "mg/L", lc50, fourDays),
+            };
+            DalData.Write(_container, _aquatic, 108952, "phenol", "Oc1ccccc1", _phenol.ToArray());
+            DalData.Write(_container, _aquatic, 64175, "ethanol", "CCO",
+                DalData.Point(_container, Aquatic, "LC50", 4, DataQualifier.Equal, "mg/L", lc50, DalData.Descriptor(_container, "Duration", 96, "h")));
+            DalData.Write(_container, new Database("Aquatic ECOTOX", SubstanceSourceQaFlag.None), 108952, "phenol", "c1ccccc1O",
+                DalData.Point(_container, Aquatic, "LC50", 4, DataQualifier.Equal, "mg/L", lc50, DalData.Descriptor(_container, "Duration", 96, "h")));
         }
+
+        public void Dispose() => _database.Dispose();
 
         private static DataPointQuery Query(params string[] databases)
         {
@@ -112,14 +142,15 @@ namespace Toolbox.Tests
             var options = new DataSpaceConversionOptions(DataFetchType.IDandDP, StereoMode.AccountStereo)
             {
                 UnifyNumericalData = true,
+                ExtractSubPaths = true,
                 IncludeEndpointPathAsMetaData = true,
             };
 
             var space = Assert.Single(Query("Aquatic OASIS").ToDataSpaceCollection(options, _container));
 
             Assert.Equal(new[] { "Ecotoxicological Information", "Aquatic Toxicity" }, Assert.Single(space.EndpointPaths));
-            Assert.Equal(1, space.EPath.Id);
-            Assert.Same(_aquatic, Assert.Single(space.Source));
+            Assert.Equal(_phenol[0].EndpointPath.Id, space.EPath.Id);
+            Assert.Equal(_aquatic.Id, Assert.Single(space.Source).Id);
             Assert.Equal(new[] { ("Endpoint", "LC50"), ("Effect", "Mortality") },
                 space.TextualMetadata.Select(t => (t.Name, Assert.Single(t.Values).Label)));
             Assert.Equal((QualifierType.Lower, 5d), (space.DataPoint.MeanValue.Qualifier, space.DataPoint.MeanValue.Value.Value));
@@ -127,6 +158,17 @@ namespace Toolbox.Tests
             var duration = Assert.Single(space.Descriptors);
             Assert.Equal("Duration", duration.Name);
             Assert.Equal(96, UnitsContainer.Group.Unit(duration.Value.Unit).ConvertTo(duration.Value.MeanValue.Value, UnitsContainer.Group.Unit("h")).Value, 9);
+
+            // the phenol data of the database below 5 mg/L (4 mg/L; 0.04 mmol/L = 3.8 mg/L) over 4 days (96 h) on mortality
+            IStructure phenol = DalData.Structure(_container, "c1ccc(O)cc1");
+            using (var data = _container.GetInstance<IDataRepository>())
+            {
+                var found = data.Get(null, new[] { phenol }, SubstanceMode.BySmiles, space).ToList();
+                Assert.Equal(new[] { _phenol[0].ID, _phenol[1].ID }, found.Select(x => x.Item2.ID));
+                Assert.All(found, x => Assert.Same(phenol, x.Item1));
+                Assert.All(found, x => Assert.Equal("Aquatic OASIS", x.Item2.Origin.Name));
+                Assert.All(found, x => Assert.Empty(x.Item2.MetaData));
+            }
 
             var designation = DesignationHelper.FromREF17(Lc50);
             var point = new DataPoint(12, space.EPath,
@@ -162,73 +204,54 @@ namespace Toolbox.Tests
             var databasesOnly = new DataPointQuery();
             databasesOnly.DataPath.Add(new DatabaseTreeNode("Aquatic OASIS"));
             databasesOnly.DataPath.Add(new DatabaseTreeNode("Unknown database"));
-            Assert.Same(_aquatic, Assert.Single(databasesOnly.ToSubstanceSources(_container)));
+            Assert.Equal(_aquatic.Id, Assert.Single(databasesOnly.ToSubstanceSources(_container)).Id);
         }
     }
 
     /// <summary>Job S5 of the server declarations: gathering database data for the chemicals of a list.</summary>
-    public class GatherDataTests
+    [Collection(PostgresDatabase.Collection)]
+    public class GatherDataTests : IDisposable
     {
+        private const string Aquatic = "Ecotoxicological Information#Aquatic Toxicity";
+        private const string Skin = "Human Health Hazards#Skin Sensitisation";
+
         private readonly Database _aquatic = new Database("Aquatic OASIS", SubstanceSourceQaFlag.None);
-        private readonly List<Tuple<IStructure, DataPoint>> _stored = new List<Tuple<IStructure, DataPoint>>();
+        private readonly PostgresDatabase _database = new PostgresDatabase();
+        private readonly IContainer _container;
         private readonly IDomainTask _task;
-
-        private static IStructure Structure()
-        {
-            var id = Guid.NewGuid();
-            return Mock.Of<IStructure>(s => s.UniqueId == id);
-        }
-
-        private DataPoint Store(IStructure structure, int id, string path, double value, string effect)
-        {
-            var point = new DataPoint(id, new EndpointPath(path),
-                new MeasuredData("LC50", new ToolboxData(value, DataQualifier.Lower, UnitsContainer.Group.Unit("mg/L"))),
-                new[] { new MetaDText("Effect", effect) }, new IDataMetaData[0]) { Origin = _aquatic };
-            _stored.Add(Tuple.Create(structure, point));
-            return point;
-        }
 
         public GatherDataTests()
         {
-            var paths = new InMemoryEndpointPathRepository();
-            paths.Add(new EndpointPath("Ecotoxicological Information#Aquatic Toxicity"));
-            paths.Add(new EndpointPath("Human Health Hazards#Skin Sensitisation"));
-
-            // the data repository the caller hands in, over the stored data points
-            var data = new Mock<IDataRepository>();
-            data.Setup(r => r.Get(It.IsAny<IToolboxTask>(), It.IsAny<IEnumerable<IStructure>>(), It.IsAny<SubstanceMode>(), It.IsAny<DataSpace[]>()))
-                .Returns((IToolboxTask t, IEnumerable<IStructure> structures, SubstanceMode m, DataSpace[] spaces) =>
-                    _stored.Where(x => structures.Contains(x.Item1)
-                                       && spaces.Any(s => s.EndpointPaths.Contains(x.Item2.EndpointPath) && s.Source.Contains(x.Item2.Origin))).ToList());
-            data.Setup(r => r.GetDataById(It.IsAny<IEnumerable<int>>(), It.IsAny<DataComponents>()))
-                .Returns((IEnumerable<int> ids, DataComponents c) => _stored.Select(x => x.Item2).Where(p => ids.Contains(p.Id)).ToList());
+            _container = DalData.Start(_database);
             var biolibrary = new Mock<IBiolibraryService>();
             biolibrary.Setup(b => b.AugmentMetadataForSpecies(It.IsAny<IPositionalData>(), null)).Returns((IPositionalData p, IReadOnlyList<string> r) => p);
-            var container = new Container(x =>
-            {
-                x.For<IEndpointPathRepository>().Use(paths);
-                x.For<IDataRepository>().Use(data.Object);
-                x.For<IBiolibraryService>().Use(biolibrary.Object);
-            });
+            _container.Configure(x => x.For<IBiolibraryService>().Use(biolibrary.Object));
 
             var ontology = new Mock<IDomainOntologyService>();
             ontology.Setup(o => o.OntologizeDataPoint(It.IsAny<IPositionalData>())).Returns((IPositionalData p) => p);
-            var source = Mock.Of<IDomainObjectSource>(s => s.Container == container && s.DomainOntologyService == ontology.Object);
+            var source = Mock.Of<IDomainObjectSource>(s => s.Container == _container && s.DomainOntologyService == ontology.Object);
             var task = new Mock<IDomainTask> { DefaultValue = DefaultValue.Mock };
-            task.Setup(t => t.Container).Returns(container);
+            task.Setup(t => t.Container).Returns(_container);
             task.Setup(t => t.DomainObjectSource).Returns(source);
             task.Setup(t => t.ParallelOptions).Returns(new ParallelOptions());
             task.Setup(t => t.WokSpaceMode).Returns(StereoMode.AccountStereo);
             _task = task.Object;
         }
 
+        public void Dispose() => _database.Dispose();
+
+        private DataPoint Point(string path, double value, string effect) =>
+            DalData.Point(_container, path, "LC50", value, DataQualifier.Lower, "mg/L", new[] { "Effect=" + effect });
+
         [Fact]
         public void S5_GatherDataOfTheListChemicals()
         {
-            IStructure fish = Structure(), other = Structure();
-            Store(fish, 1, "Ecotoxicological Information#Aquatic Toxicity", 4.2, "Mortality");
-            Store(fish, 2, "Ecotoxicological Information#Aquatic Toxicity", 7.5, "Growth");
-            Store(other, 3, "Human Health Hazards#Skin Sensitisation", 1, "Mortality");
+            DataPoint fishMortality = Point(Aquatic, 4.2, "Mortality"), otherMortality = Point(Skin, 1, "Mortality");
+            DalData.Write(_container, _aquatic, 108952, "phenol", "Oc1ccccc1", fishMortality, Point(Aquatic, 7.5, "Growth"));
+            DalData.Write(_container, _aquatic, 64175, "ethanol", "OCC", otherMortality);
+            DalData.Write(_container, _aquatic, 67561, "methanol", "CO", Point(Aquatic, 3, "Mortality"));
+            DalData.Write(_container, new Database("Aquatic ECOTOX", SubstanceSourceQaFlag.None), 108952, "phenol", "Oc1ccccc1", Point(Aquatic, 5, "Mortality"));
+            IStructure fish = DalData.Structure(_container, "c1ccccc1O"), other = DalData.Structure(_container, "CCO");
 
             var options = new GatherDataOptions(new[] { _aquatic }, SubstanceMode.BySmiles, null, null);
             var mortality = new Description();
@@ -237,11 +260,11 @@ namespace Toolbox.Tests
 
             var bucket = GatherDataHelper.GatherDataAllPaths(_task, options, new[] { fish, fish, other });
 
-            Assert.Equal(new[] { (fish, 1), (other, 3) }, bucket.Select(x => (x.Item1, x.Item2.Id)).OrderBy(x => x.Item2));
-            var data = bucket.GetAllResults().Single(x => x.Id == 1);
+            Assert.Equal(new[] { (fish, fishMortality.Id), (other, otherMortality.Id) }, bucket.Select(x => (x.Item1, x.Item2.Id)).OrderBy(x => x.Item2));
+            var data = bucket.GetAllResults().Single(x => x.Id == fishMortality.Id);
             Assert.Equal("<", data.Description.StringDescription["Qualifier"].Value);
 
-            var qsar = new QsarDataPoint(new EndpointPath("Human Health Hazards#Skin Sensitisation"),
+            var qsar = new QsarDataPoint(new EndpointPath(Skin),
                 new MeasuredData("EC3", new ToolboxData(2.0, DataQualifier.Equal, UnitsContainer.Group.Unit("mg/L"))));
             var loaded = GatherDataHelper.LoadDataDetails(_task, new[]
             {
@@ -252,7 +275,7 @@ namespace Toolbox.Tests
             var fromDb = loaded.Single(x => x.Item1 == fish);
             Assert.Equal(new[] { "Ecotoxicological Information", "Aquatic Toxicity" }, fromDb.Item2.RigidPath);
             Assert.Equal("Mortality", fromDb.Item2.Description.StringDescription["Effect"].Value);
-            Assert.Equal((1, 4.2), (fromDb.Item3.Id, fromDb.Item3.Value.Value));
+            Assert.Equal((fishMortality.Id, 4.2), (fromDb.Item3.Id, fromDb.Item3.Value.Value));
             Assert.Same(qsar, loaded.Single(x => x.Item1 == other).Item2);
         }
     }
