@@ -14,6 +14,7 @@ namespace RENDALOR.Toolbox.Server.DAL.Postgree.Repository
             container.Configure(x =>
             {
                 x.For<ISourceRepository>().Use<SourceRepository>();
+                x.For<ISourceRepositoryReadOnly>().Use<SourceRepository>();
                 x.For<ISubstanceRepository>().Use<SubstanceRepository>();
                 x.For<IEndpointPathRepository>().Use<EndpointPathRepository>().Singleton();
                 x.For<ICustomFamilyRepository>().Use<CustomFamilyRepository>().Singleton();

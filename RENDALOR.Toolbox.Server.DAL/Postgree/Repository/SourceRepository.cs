@@ -10,7 +10,7 @@ namespace RENDALOR.Toolbox.Server.DAL.Postgree.Repository
     /// <summary>
     /// Sources (databases, inventories, training sets) of table <c>source</c>.
     /// </summary>
-    public class SourceRepository : ISourceRepository
+    public class SourceRepository : ISourceRepository, ISourceRepositoryReadOnly
     {
         private const string Columns = "id, name, kind, qaflag, description, donator, disclaimer, authors, url, version, adopted";
 
@@ -44,6 +44,14 @@ namespace RENDALOR.Toolbox.Server.DAL.Postgree.Repository
         public Source GetByID(int id) => Fetch("where id = @0", id).SingleOrDefault();
 
         public Source FindByName(string name) => Fetch("where name = @0", name).SingleOrDefault();
+
+        public Source GetByName(string name) => FindByName(name);
+
+        public bool Contains(int id) => GetByID(id) != null;
+
+        public void Add(RegisteredSource source) => Add((Source)source);
+
+        public void Remove(RegisteredSource source) => Delete(source);
 
         public ICollection<Source> GetAll() => Fetch("order by id");
 

@@ -99,14 +99,6 @@ namespace Toolbox.Tests
             _container = DalData.Start(_database);
             // the designation's values are read in the units of the static container
             _ = UnitsContainer.Group;
-            // the DAL serves sources through ISourceRepository; the query conversion reads them by name
-            var sources = new Mock<ISourceRepositoryReadOnly>();
-            sources.Setup(x => x.GetByName(It.IsAny<string>())).Returns((string name) =>
-            {
-                using (var repository = _container.GetInstance<ISourceRepository>())
-                    return repository.FindByName(name);
-            });
-            _container.Configure(x => x.For<ISourceRepositoryReadOnly>().Use(sources.Object));
 
             string[] lc50 = { "Endpoint=LC50", "Effect=Mortality" };
             var fourDays = DalData.Descriptor(_container, "Duration", 4, "d");
