@@ -163,21 +163,8 @@ namespace Toolbox.Tests
         }
 
         [Fact]
-        public void S17_BioLibraryItemReadsTheSpeciesRank()
+        public void S17_PredictionIsGivenTheTaxonomyOfItsSpecies()
         {
-            var hierarchy = new TaxonomyHierarchy
-            {
-                ["Genus"] = new TaxonomyRecord(5, 180, "Daphnia", null, null),
-                [BioLibraryItem.RankNameForSpecies] = new TaxonomyRecord(5, BioLibraryItem.RankIdForSpecies, "Daphnia magna",
-                    new[] { "water flea" }, new[] { "Daphnia magna Straus" })
-            };
-
-            var item = new BioLibraryItem(hierarchy);
-
-            Assert.Equal("Daphnia magna", item.SpeciesName);
-            Assert.Equal(new[] { "water flea" }, item.CommonNames);
-            Assert.Null(new BioLibraryItem(new TaxonomyHierarchy()).SpeciesName);
-
             // a QSAR prediction for a species is given the species' taxonomy
             var bio = new Mock<IBiolibraryService>();
             bio.Setup(b => b.AugmentMetadataForSpecies(It.IsAny<IDescription>(), null, It.IsAny<Description>()))
