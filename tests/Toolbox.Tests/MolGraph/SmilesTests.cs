@@ -62,6 +62,12 @@ namespace Toolbox.Tests
         [InlineData("c1ccc2ccccc2c1")]
         [InlineData("[NH4+].[Cl-]")]
         [InlineData("c1cc[nH]c1")]
+        [InlineData("C[Si](C)(C)C")]
+        [InlineData("CC(=O)[O-].[Na+]")]
+        [InlineData("[13CH4]")]
+        [InlineData("N[C@@H](C)C(=O)O")]
+        [InlineData("N[C@H](C)C(=O)O")]
+        [InlineData("F[C@@](Cl)(Br)I")]
         public void M3_WrittenDaylightSmilesParsesBack(string smiles)
         {
             var mol = Parse(smiles);
@@ -71,6 +77,7 @@ namespace Toolbox.Tests
             Assert.Equal(BondList(mol), BondList(back));
             Assert.Equal(mol.Select(x => x.HydrogensImplicit).OrderBy(x => x), back.Select(x => x.HydrogensImplicit).OrderBy(x => x));
             Assert.Equal(BondList(mol), BondList(Parse(mol.OasisSMILES)));
+            Assert.Equal(written, Parse(mol.OasisSMILES).DayligthSMILES);
         }
 
         [Fact]

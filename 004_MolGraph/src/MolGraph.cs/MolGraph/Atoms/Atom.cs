@@ -110,7 +110,14 @@ namespace RENDALOR.MolGraph.Declarations
                 case SMILESNotationType.DaylightFragmentSMILES:
                     return ToDaylightSMILES();
             }
-            var smiles = Element.Symbol(Aromatic) + Charge.ToOasisQualifier() + Parity.ToOasisQualifier();
+            // tetrahedral parity in writing order: {P-}/{P+} (as @/@@) with three neighbours, else Daylight @/@@ in the bracket
+            var parity = Parity.IsThetraedral() && this is IConnectedAtom { Links.Count: 3 }
+                ? (Parity.RotateSign() > 0 ? Parity.ThetraedralNegative : Parity.ThetraedralPositive) : Parity;
+            var daylightParity = parity.ToOasis() == string.Empty ? parity.ToDayligth() : string.Empty;
+            var symbol = Element.Symbol(Aromatic) + daylightParity;
+            if (daylightParity != string.Empty || !ChemicalElementsConsts.InOrganicSet.Contains(Element)) symbol = "[" + symbol + "]";
+            var smiles = symbol + ((Isotope)(int)Isotope).ToOasisQualifier() + Charge.ToOasisQualifier()
+                         + (daylightParity == string.Empty ? parity.ToOasisQualifier() : string.Empty);
             if (exportList.HasFlag(AtomQualifierList.Hydrogens)) smiles += ((Hydrogens)HydrogensImplicit).ToOasisQualifier();
             else if (HydrogensExplicit > 0) smiles += ((Hydrogens)HydrogensExplicit).ToOasisQualifier();
             if (exportList.HasFlag(AtomQualifierList.Hybridization)) smiles += Hybridization.ToOasisQualifier();
