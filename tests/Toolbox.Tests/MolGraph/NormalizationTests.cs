@@ -33,6 +33,13 @@ namespace Toolbox.Tests
             Assert.Equal(lAlanine, Canonic("OC(=O)[C@@H](N)C"));
             Assert.Equal(lAlanine, Canonic("C[C@H](N)C(=O)O"));
             Assert.NotEqual(lAlanine, Canonic("N[C@H](C)C(=O)O"));
+
+            // meso-2,3-butanediol written from either end; (R,R) is another molecule
+            var meso = Canonic("C[C@@H](O)[C@H](C)O");
+            Assert.Equal(meso, Canonic("C[C@H](O)[C@@H](C)O"));
+            Assert.Equal(meso, Canonic("O[C@@H](C)[C@@H](C)O"));
+            Assert.Equal(2, meso.Split("[C@").Length - 1);
+            Assert.NotEqual(meso, Canonic("C[C@@H](O)[C@@H](C)O"));
         }
 
         [Fact]

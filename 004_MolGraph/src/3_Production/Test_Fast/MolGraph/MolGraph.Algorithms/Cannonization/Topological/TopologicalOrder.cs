@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using RENDALOR.MolGraph.Declarations;
+using RENDALOR.MolGraph.Declarations.AtomQualifiers;
 
 namespace RENDALOR.MolGraph.Algorithms.Cannonization.Topological
 {
@@ -61,7 +62,7 @@ namespace RENDALOR.MolGraph.Algorithms.Cannonization.Topological
             return ranks;
         }
 
-        private sealed class KeyComparer : IComparer<long[]>
+        internal sealed class KeyComparer : IComparer<long[]>
         {
             public static readonly KeyComparer Instance = new KeyComparer();
 
@@ -93,15 +94,57 @@ namespace RENDALOR.MolGraph.Algorithms.Cannonization.Topological
         public int[] OrderedAtoms(IEditableAtomsGraph molecule)
         {
             var ranks = TopologicalOrder.Symmetry(molecule, _calculator);
+            bool stereo = molecule.Any(x => x.Parity != Parity.None && x.Parity != Parity.Unspecified);
+            return (stereo ? StereoComplete(molecule, ranks) : Complete(molecule, ranks)).Select(x => (int)x).ToArray();
+        }
+
+        /// <summary>
+        /// Ranks with each remaining tie broken so that the parities read in the final order are lowest: where the atoms
+        /// of the lowest tied class give different parities (symmetric atoms of opposite parities, meso compounds),
+        /// each is followed to its end; else the first is taken.
+        /// </summary>
+        private static long[] StereoComplete(IEditableAtomsGraph molecule, long[] ranks)
+        {
             while (ranks.Distinct().Count() < ranks.Length)
             {
                 long tied = ranks.GroupBy(x => x).Where(g => g.Count() > 1).Min(g => g.Key);
-                int chosen = Array.IndexOf(ranks, tied);
-                var split = ranks.Select(x => x * 2).ToArray();
-                split[chosen] -= 1;
-                ranks = TopologicalOrder.Refine(molecule, TopologicalOrder.Rank(split.Select(x => new[] { x }).ToList()));
+                var splits = Enumerable.Range(0, ranks.Length).Where(i => ranks[i] == tied).Select(i => Split(molecule, ranks, i)).ToList();
+                var keys = splits.Select(x => ParitiesInOrder(molecule, Complete(molecule, x))).ToList();
+                if (keys.Any(x => TopologicalOrder.KeyComparer.Instance.Compare(x, keys[0]) != 0))
+                    return splits.Select(x => StereoComplete(molecule, x)).MinBy(x => ParitiesInOrder(molecule, x), TopologicalOrder.KeyComparer.Instance);
+                ranks = splits[0];
             }
-            return ranks.Select(x => (int)x).ToArray();
+            return ranks;
+        }
+
+        /// <summary> Ranks with one atom put before the others of its class, refined. </summary>
+        private static long[] Split(IEditableAtomsGraph molecule, long[] ranks, int chosen)
+        {
+            var split = ranks.Select(x => x * 2).ToArray();
+            split[chosen] -= 1;
+            return TopologicalOrder.Refine(molecule, TopologicalOrder.Rank(split.Select(x => new[] { x }).ToList()));
+        }
+
+        /// <summary> Ranks with each remaining tie broken by the first atom of the lowest tied class. </summary>
+        private static long[] Complete(IEditableAtomsGraph molecule, long[] ranks)
+        {
+            while (ranks.Distinct().Count() < ranks.Length)
+            {
+                long tied = ranks.GroupBy(x => x).Where(g => g.Count() > 1).Min(g => g.Key);
+                ranks = Split(molecule, ranks, Array.IndexOf(ranks, tied));
+            }
+            return ranks;
+        }
+
+        /// <summary> Parities of the atoms of a copy sorted by the ranks (each parity turned to the new order). </summary>
+        private static long[] ParitiesInOrder(IEditableAtomsGraph molecule, long[] ranks)
+        {
+            var copy = molecule.Clone();
+            var rank = new Dictionary<IConnectedAtom, long>();
+            for (int i = 0; i < copy.Count; i++)
+                rank.Add(copy[i], ranks[i]);
+            copy.Sort((x, y) => rank[x].CompareTo(rank[y]));
+            return copy.Select(x => (long)x.Parity).ToArray();
         }
     }
 }
