@@ -50,6 +50,23 @@ namespace Toolbox.Tests
             unifier.ErrorOccured += (s, e) => errors.Add(e);
 
             Assert.Equal(unifier.UnifyToSmiles("OCC"), unifier.UnifyToSmiles("[H]OC([H])([H])C"));
+
+            // Kekulé and aromatic texts of one structure give one aromatic SMILES
+            Assert.Equal("c1ccccc1", unifier.UnifyToSmiles("C1=CC=CC=C1"));
+            var xylene = unifier.UnifyToSmiles("Cc1ccccc1C");
+            Assert.Equal(xylene, unifier.UnifyToSmiles("CC1=CC=CC=C1C"));
+            Assert.Equal(xylene, unifier.UnifyToSmiles("CC1=C(C)C=CC=C1"));
+
+            // the 2D form drops the stereo with its bracket, and keeps the hydrogens written on charged or isotope atoms
+            Assert.Equal("CC(N)O", unifier.UnifyTo2DSmiles("C[C@H](N)O"));
+            Assert.Equal(unifier.UnifyToSmiles("C[NH3+]"), unifier.UnifyTo2DSmiles("C[NH3+]"));
+            Assert.Equal("[13CH4]", unifier.UnifyTo2DSmiles("[13CH4]"));
+
+            // nitro and N-oxide lose their charges and read back
+            var nitro = unifier.UnifyToSmiles("[O-][N+](=O)c1ccccc1");
+            Assert.Equal(nitro, unifier.InitAsItIs(nitro).DayligthSMILES);
+            Assert.Equal(nitro, unifier.UnifyToSmiles(nitro));
+            Assert.Equal(unifier.UnifyToSmiles("[O-][N+]1=CC=CC=C1"), unifier.UnifyTo2DSmiles("[O-][n+]1ccccc1"));
             Assert.Empty(errors);
 
             Assert.Equal(string.Empty, unifier.UnifyToSmiles("C1CC"));

@@ -194,7 +194,7 @@ namespace RENDALOR.MolGraph.ValenceModel
                 {
                             {-2, new Int32[]{ 1 }},
                             {-1, new Int32[]{ 2 }},
-                            { 0, new Int32[]{ 3 }},
+                            { 0, new Int32[]{ 3, 5 }},
                             { 1, new Int32[]{ 4 }},
                             { 2, new Int32[]{ 3 }},
                             { 3, new Int32[]{ 2 }},

@@ -34,7 +34,7 @@ namespace RENDALOR.MolGraph.Normalization.Hydrogens
 
             if (atomValentStates.ToList().IndexOf(gNewValence) > 0) return false;
 
-            if (atom.Parity != Declarations.AtomQualifiers.Parity.None)
+            if (atom.Parity != Declarations.AtomQualifiers.Parity.None && atom.Parity != Declarations.AtomQualifiers.Parity.Unspecified)
             {
                 return false;
             }

@@ -10,8 +10,8 @@ namespace RENDALOR.MolGraph.RingModel.HuckelRules
     public partial class HuckelRuleRevised
     {
         /// <summary>
-        /// Pi electrons an atom written aromatic gives to its ring: 1 for c, pyridine n or o+, 2 for a lone pair (pyrrole n,
-        /// o, s, c-), 0 for c+ or a carbon with an exocyclic double bond.
+        /// Pi electrons an atom written aromatic gives to its ring: 1 for c, pyridine n, n+ (or n=O, an N-oxide without its
+        /// charges) or o+, 2 for a lone pair (pyrrole n, o, s, c-), 0 for c+ or a carbon with an exocyclic double bond.
         /// </summary>
         /// <param name="atom">Aromatic atom</param>
         /// <param name="usedBondCode">Doubled order of its bonds (4 marks a lone pair donor, see UsedCovalentBondsCode)</param>
@@ -33,7 +33,7 @@ namespace RENDALOR.MolGraph.RingModel.HuckelRules
                 case ChemicalElement.P:
                 case ChemicalElement.As:
                     if (charge < 0) electrons = 2;
-                    else if (charge > 0) electrons = 1;
+                    else if (charge > 0 || atom.Links.Any(x => x.Bond.IsDouble())) electrons = 1;
                     else electrons = usedBondCode == 4 || atom.Links.Count == 3 || atom.HydrogensExplicit > 0 ? 2u : 1u;
                     break;
                 case ChemicalElement.O:
