@@ -56,6 +56,10 @@ namespace Toolbox.Tests
             var xylene = unifier.UnifyToSmiles("Cc1ccccc1C");
             Assert.Equal(xylene, unifier.UnifyToSmiles("CC1=CC=CC=C1C"));
             Assert.Equal(xylene, unifier.UnifyToSmiles("CC1=C(C)C=CC=C1"));
+            var kekule = new MoleculeUnifier(new SmilesParser(), NormalizationFlowFactory.MoleculeKekuleCanonic());
+            var kekuleXylene = kekule.UnifyToSmiles("Cc1ccccc1C");
+            Assert.Equal(kekuleXylene, kekule.UnifyToSmiles("CC1=CC=CC=C1C"));
+            Assert.Equal(kekuleXylene, kekule.UnifyToSmiles("CC1=C(C)C=CC=C1"));
 
             // the 2D form drops the stereo with its bracket, and keeps the hydrogens written on charged or isotope atoms
             Assert.Equal("CC(N)O", unifier.UnifyTo2DSmiles("C[C@H](N)O"));
