@@ -65,6 +65,7 @@ namespace Toolbox.Tests
         [InlineData("C[Si](C)(C)C")]
         [InlineData("CC(=O)[O-].[Na+]")]
         [InlineData("[13CH4]")]
+        [InlineData("[CH3]")]
         [InlineData("N[C@@H](C)C(=O)O")]
         [InlineData("N[C@H](C)C(=O)O")]
         [InlineData("F[C@@](Cl)(Br)I")]

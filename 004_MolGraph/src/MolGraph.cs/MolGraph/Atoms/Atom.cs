@@ -114,12 +114,13 @@ namespace RENDALOR.MolGraph.Declarations
             var parity = Parity.IsThetraedral() && this is IConnectedAtom { Links.Count: 3 }
                 ? (Parity.RotateSign() > 0 ? Parity.ThetraedralNegative : Parity.ThetraedralPositive) : Parity;
             var daylightParity = parity.ToOasis() == string.Empty ? parity.ToDayligth() : string.Empty;
+            // a bracket keeps an atom given explicitly with its hydrogens as written
+            bool bracket = daylightParity != string.Empty || ExplicitlyDefinedAtom == true || !ChemicalElementsConsts.InOrganicSet.Contains(Element);
             var symbol = Element.Symbol(Aromatic) + daylightParity;
-            if (daylightParity != string.Empty || !ChemicalElementsConsts.InOrganicSet.Contains(Element)) symbol = "[" + symbol + "]";
-            var smiles = symbol + ((Isotope)(int)Isotope).ToOasisQualifier() + Charge.ToOasisQualifier()
+            var smiles = (bracket ? "[" + symbol + "]" : symbol) + ((Isotope)(int)Isotope).ToOasisQualifier() + Charge.ToOasisQualifier()
                          + (daylightParity == string.Empty ? parity.ToOasisQualifier() : string.Empty);
             if (exportList.HasFlag(AtomQualifierList.Hydrogens)) smiles += ((Hydrogens)HydrogensImplicit).ToOasisQualifier();
-            else if (HydrogensExplicit > 0) smiles += ((Hydrogens)HydrogensExplicit).ToOasisQualifier();
+            else if (bracket || HydrogensExplicit > 0) smiles += ((Hydrogens)System.Math.Max(HydrogensImplicit, HydrogensExplicit)).ToOasisQualifier();
             if (exportList.HasFlag(AtomQualifierList.Hybridization)) smiles += Hybridization.ToOasisQualifier();
             if (exportList.HasFlag(AtomQualifierList.Cyclic) && this is IConnectedAtom connected && connected.RingInfo != null)
                 smiles += connected.RingInfo.CountOfRings.ToOasis().ToOasisQualifier();
