@@ -110,9 +110,17 @@ namespace RENDALOR.MolGraph.Declarations
                 case SMILESNotationType.DaylightFragmentSMILES:
                     return ToDaylightSMILES();
             }
-            var smiles = Element.Symbol(Aromatic) + Charge.ToOasisQualifier() + Parity.ToOasisQualifier();
+            // tetrahedral parity in writing order: {P-}/{P+} (as @/@@) with three neighbours, else Daylight @/@@ in the bracket
+            var parity = Parity.IsThetraedral() && this is IConnectedAtom { Links.Count: 3 }
+                ? (Parity.RotateSign() > 0 ? Parity.ThetraedralNegative : Parity.ThetraedralPositive) : Parity;
+            var daylightParity = parity.ToOasis() == string.Empty ? parity.ToDayligth() : string.Empty;
+            // a bracket keeps an atom given explicitly with its hydrogens as written
+            bool bracket = daylightParity != string.Empty || ExplicitlyDefinedAtom == true || !ChemicalElementsConsts.InOrganicSet.Contains(Element);
+            var symbol = Element.Symbol(Aromatic) + daylightParity;
+            var smiles = (bracket ? "[" + symbol + "]" : symbol) + ((Isotope)(int)Isotope).ToOasisQualifier() + Charge.ToOasisQualifier()
+                         + (daylightParity == string.Empty ? parity.ToOasisQualifier() : string.Empty);
             if (exportList.HasFlag(AtomQualifierList.Hydrogens)) smiles += ((Hydrogens)HydrogensImplicit).ToOasisQualifier();
-            else if (HydrogensExplicit > 0) smiles += ((Hydrogens)HydrogensExplicit).ToOasisQualifier();
+            else if (bracket || HydrogensExplicit > 0) smiles += ((Hydrogens)System.Math.Max(HydrogensImplicit, HydrogensExplicit)).ToOasisQualifier();
             if (exportList.HasFlag(AtomQualifierList.Hybridization)) smiles += Hybridization.ToOasisQualifier();
             if (exportList.HasFlag(AtomQualifierList.Cyclic) && this is IConnectedAtom connected && connected.RingInfo != null)
                 smiles += connected.RingInfo.CountOfRings.ToOasis().ToOasisQualifier();
