@@ -34,13 +34,10 @@ namespace Toolbox.Tests
             var copier = new DatabaseCopier(new Container());
 
             var databases = copier.GetAvailableDBs();
-            Assert.DoesNotContain(databases, x => x.DatabaseName == "destination");
-            var tb3 = databases.Single(x => x.DatabaseName == "Toolbox 3.x");
-            Assert.True(tb3.IsFirebirdDB);
-            Assert.Equal("3", tb3.ToolboxVersion);
-            var tb4 = databases.Single(x => x.DatabaseName == "Toolbox 4");
-            Assert.False(tb4.IsFirebirdDB);
-            Assert.Equal("4", tb4.ToolboxVersion);
+            // all but the source database another test of the collection may have configured; nothing machine-wide
+            Assert.Equal(new[] { "Toolbox 3.x 3 Firebird", "Toolbox 4 4 " }, databases.Where(x => x.DatabaseName != "tb4source")
+                .Select(x => x.DatabaseName + " " + x.ToolboxVersion + " " + (x.IsFirebirdDB ? "Firebird" : "")));
+            var tb3 = databases.First();
 
             Assert.Equal(new[] { "2 Aquatic ECOTOX database", "3 EINECS inventory" },
                 copier.GetSources(tb3).OrderBy(x => x.ID).Select(x => x.ID + " " + x.Name + (x.IsDatabase ? " database" : " inventory")));

@@ -29,12 +29,12 @@ namespace Toolbox.DatabaseCopy4.Tools
         /// <summary>Raised as substances go through and at the end of each source.</summary>
         public event EventHandler<TransferStatusEventArgs> TransferStatus;
 
-        /// <summary>One database per connection string other than the destination; Toolbox 3.x databases are Firebird.</summary>
+        /// <summary>One database per connection string other than the destination; Toolbox 3.x databases are Firebird, Toolbox 4 ones Npgsql.</summary>
         public IList<AvailableDBs> GetAvailableDBs()
         {
             var destination = ConfigurationManager.AppSettings["destinationDBConnStringName"];
             return ConfigurationManager.ConnectionStrings.Cast<ConnectionStringSettings>()
-                .Where(x => x.Name != destination)
+                .Where(x => x.Name != destination && (x.ProviderName.Contains("Firebird") || x.ProviderName == "Npgsql"))
                 .Select(x => x.ProviderName.Contains("Firebird")
                     ? new AvailableDBs { IsFirebirdDB = true, ToolboxVersion = "3", DatabaseName = x.Name }
                     : new AvailableDBs { ToolboxVersion = "4", DatabaseName = x.Name })
