@@ -135,6 +135,9 @@ namespace Toolbox.Tests
             _calcService.Verify(c => c.CalculateParameter(MolWeightId, null, _basket.Object), Times.Once);
             ITbCalcService pluginCalcService = factory.Last.Target.WorkTask.CalcService;
             Assert.Same(molWeightInfo, pluginCalcService.GetCalculatorInfo(MolWeightId, factory.InitTask));
+            ITbWorkTask workTask = factory.Last.Target.WorkTask;
+            Assert.Same(molWeightInfo, pluginCalcService.GetCalculatorInfo(MolWeightId, workTask));
+            Assert.Same(molWeightInfo, workTask.ObjectCatalog.GetCalculatorInfo(MolWeightId, workTask));
 
             // profiling, metabolism and the domain check through the calc service get the host's own basket too
             var functionalGroupsId = new TbObjectId("Organic functional groups", Guid.Parse("0f6b2c1e-8d4a-4e7b-9c3f-2a1d5e6f7b80"), new Version(1, 0));

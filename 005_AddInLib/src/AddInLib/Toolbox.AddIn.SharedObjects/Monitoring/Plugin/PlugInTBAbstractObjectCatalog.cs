@@ -113,7 +113,7 @@ namespace Toolbox.AddIn.SharedObjects.Monitoring.Plugin
 
         public virtual TbCalculatorInfo GetCalculatorInfo(TbObjectId id, ITbInitTask initTask)
         {
-            return MarshaledCatalog.GetCalculatorInfo(id, initTask is PlugInTbInitTask pluginTask ? pluginTask.HostTask : new ExTbInitTask(initTask));
+            return MarshaledCatalog.GetCalculatorInfo(id, (initTask as PlugInTbInitTask)?.HostTask ?? (initTask as PluginTbWorkTask)?.HostTask ?? new ExTbInitTask(initTask));
         }
 
         public TbMetabolismInfo GetMetabolismInfo(TbObjectId id)

@@ -179,8 +179,9 @@ namespace Toolbox.AddIn.SharedObjects.Monitoring.Plugin {
         /// <param name="initTask">Restricted <see cref="T:Toolbox.AddIn.SharedObjects.Monitoring.ExTbInitTask" />casted to the implicit <see cref="T:Toolbox.Docking.Api.Control.ITbInitTask" />.</param>
         /// <returns>New initialized object of the calculator service.</returns>
         public override TbCalculatorInfo GetCalculatorInfo(TbObjectId id, ITbInitTask initTask) {
-            if (!(initTask is PlugInTbInitTask et)) return null;
-            return MarshaledCatalog.GetCalculatorInfo(id, et.HostTask);
+            var et = (initTask as PlugInTbInitTask)?.HostTask ?? (initTask as PluginTbWorkTask)?.HostTask;
+            if (et == null) return null;
+            return MarshaledCatalog.GetCalculatorInfo(id, et);
         }
 
         /// <inheritdoc />
