@@ -150,11 +150,13 @@ namespace Toolbox.Tests
             var duration = Assert.Single(space.Descriptors);
             Assert.Equal("Duration", duration.Name);
             Assert.Equal(96, UnitsContainer.Group.Unit(duration.Value.Unit).ConvertTo(duration.Value.MeanValue.Value, UnitsContainer.Group.Unit("h")).Value, 9);
-            var pQuery = Query("Aquatic OASIS");
-            (pQuery.Data.MeanValue, pQuery.Data.Unit) = (new ValueQueryDefinition(QualifierType.Greater, 3), "-log(mol/L)");
-            var pUnified = Assert.Single(pQuery.ToDataSpaceCollection(options, _container)).DataPoint.MeanValue;
-            Assert.Contains(pUnified.Qualifier, new[] { QualifierType.Lower, QualifierType.LowerEqual });
-            Assert.Equal(1, pUnified.Value.Value, 9);
+            foreach (var (pQualifier, unifiedQualifier) in new[] { (QualifierType.Greater, QualifierType.Lower), (QualifierType.Lower, QualifierType.Higher) })
+            {
+                var pQuery = Query("Aquatic OASIS");
+                (pQuery.Data.MeanValue, pQuery.Data.Unit) = (new ValueQueryDefinition(pQualifier, 3), "-log(mol/L)");
+                var pUnified = Assert.Single(pQuery.ToDataSpaceCollection(options, _container)).DataPoint.MeanValue;
+                Assert.Equal((unifiedQualifier, 1d), (pUnified.Qualifier, Math.Round(pUnified.Value.Value, 9)));
+            }
 
             // the phenol data of the database below 5 mg/L (4 mg/L; 0.04 mmol/L = 3.8 mg/L) over 4 days (96 h) on mortality
             IStructure phenol = DalData.Structure(_container, "c1ccc(O)cc1");

@@ -227,17 +227,17 @@ namespace RENDALOR.Toolbox.Server.Declarations.Data.DataQueryHelpers
                 case QualifierType.Equal:
                     return QualifierType.Equal;
                 case QualifierType.Lower:
-                    return QualifierType.Lower;
-                case QualifierType.LowerEqual:
                     return QualifierType.Higher;
+                case QualifierType.LowerEqual:
+                    return QualifierType.HigherEqual;
                 case QualifierType.LowerExclRange:
                     return QualifierType.HigherExclRange;
                 case QualifierType.Higher:
-                    return QualifierType.LowerEqual;
+                    return QualifierType.Lower;
                 case QualifierType.HigherExclRange:
-                    return QualifierType.HigherExclRange;
+                    return QualifierType.LowerExclRange;
                 case QualifierType.HigherEqual:
-                    return QualifierType.HigherEqual;
+                    return QualifierType.LowerEqual;
                 case QualifierType.LowerEqualExclRange:
                     return QualifierType.LowerEqualExclRange;
                 case QualifierType.Range:
