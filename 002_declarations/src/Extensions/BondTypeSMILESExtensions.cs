@@ -43,18 +43,21 @@ namespace RENDALOR.MolGraph.Declarations.Extesions
 
         public static bool Parse(this string text, int position, bool daylight, out BondType btype)
         {
+            bool found = false;
+            int bestLength = 0;
+            btype = BondType.None;
             foreach(var regb in _registeredBonds.Values)
             {
                 var value = regb.Value(daylight);
-                if(!text.AtPosition(value,position,true))
+                if((found && value.Length <= bestLength) || !text.AtPosition(value,position,true))
                 {
                     continue;
                 }
                 btype = regb.Bond;
-                return true;
+                bestLength = value.Length;
+                found = true;
             }
-            btype = BondType.None;
-            return false;
+            return found;
         }
 
         /// <summary>
@@ -130,7 +133,7 @@ namespace RENDALOR.MolGraph.Declarations.Extesions
 
         static readonly Dictionary<BondType, BondStrings> _registeredBonds = new Dictionary<BondType, BondStrings>()
         {
-            {BondType.None, new BondStrings(BondType.Single,"_",".") },
+            {BondType.None, new BondStrings(BondType.None,"_",".") },
             { BondType.Single,new BondStrings(BondType.Single,"-","-") },
             { BondType.SingleUp4Edral,new BondStrings(BondType.SingleUp4Edral,"-","-") },
             { BondType.SingleDown4Edral,new BondStrings(BondType.SingleDown4Edral,"-","-") },
