@@ -152,7 +152,7 @@ namespace RENDALOR.MolGraph.Algorithms.Cannonization.Permutation {
         /// <param name="node">The atom</param>
         /// <param name="value">The information</param>
         public void AddNewNode(int node, NodeInfo value) {
-            if (node > nodeInfo.Length + 1) {
+            if (node >= nodeInfo.Length) {
                 Array.Resize(ref nodeInfo, node + 1);
             }
 
