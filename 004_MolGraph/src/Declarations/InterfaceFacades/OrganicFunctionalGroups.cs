@@ -8,7 +8,7 @@ namespace RENDALOR.MolGraph.Facades {
         public static string Ether = "[OD2;!$(OC~[!#1;!#6]):2]([#6:1])[#6:1]";
         public static string Ketone = "[#6:2][CX3:1](=[O:3])[#6:2]";
         public static string Nitrile = "[NX1:2]#[CX2:1]";
-        public static string Nitro = "[NX1:2]#[CX2:1][#6:1][$([NX3:2](=[O:3])=[O:3]),$([NX3+:1](=[O:3])[O-:3])]";
+        public static string Nitro = "[#6:1][$([NX3:2](=[O:3])=[O:3]),$([NX3+:1](=[O:3])[O-:3])]";
         public static string Peroxide = "[OX2,OX1-][OX2,OX1-]";
         public static string Phenol = "[c:1][OX2H:2]";
         public static string Sulfide = "[#6][SX2H0;!$(SC~[!#1;!#6])][#6]";
