@@ -178,7 +178,7 @@ namespace RENDALOR.MolGraph.SMILES
             {
                 molecule = _molecule;
             }
-            return false;
+            return true;
         }
 
         private bool ValidPosition(int index)
