@@ -27,9 +27,9 @@ namespace RENDALOR.MolGraph.Calculators
         {
             var rings = MoleculeAnalyser.FilterRings(_molecule,
                 RingCaptureOptions.Aromatic);
-            var score = rings.Count * CarbocyclicAromaticRingValue;
+            var score = rings.Count * AromaticRingValue;
 
-            score += MoleculeAnalyser.CountRings(rings, RingCaptureOptions.CarbonOnly) * AromaticRingValue;
+            score += MoleculeAnalyser.CountRings(rings, RingCaptureOptions.CarbonOnly) * CarbocyclicAromaticRingValue;
 
             return score;
         }
