@@ -62,6 +62,10 @@ namespace RENDALOR.MolGraph.Algorithms.LANLAREL
             _canvisit = canVisit;
             _afterVisit = afterVisit;
             _beforeVisit = beforeVisit;
+            foreach (var atom in molecule)
+            {
+                _initialiazer(atom, _visitor.GetInfo(atom));
+            }
         }
 
         public void LANLAREL(IConnectedAtom node)
