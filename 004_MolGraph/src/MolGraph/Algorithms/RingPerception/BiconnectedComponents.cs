@@ -92,7 +92,7 @@ namespace RENDALOR.MolGraph.Algorithms.RingPerception
 
         public IList<int> CyclicNodes()
         {
-            return _biconList.Values.SelectMany(x => x).ToList();
+            return _biconList.Values.Where(x => x.Count > 2).SelectMany(x => x).ToList();
         }
 
 
@@ -148,7 +148,9 @@ namespace RENDALOR.MolGraph.Algorithms.RingPerception
 
         public override void Modify(IEditableAtomsGraph container)
         {
-            Define(container);
+            Determine(container);
+            ExtractComponnets();
+            SetComponents(container);
         }
 
         public override string Description()
