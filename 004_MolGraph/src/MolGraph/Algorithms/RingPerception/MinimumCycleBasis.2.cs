@@ -183,7 +183,26 @@ namespace RENDALOR.MolGraph.Algorithms.RingPerception
         {
             var n = molecule.Count;
             var linksum = molecule.Sum(x => x.Links.Count) / 2;
-            return linksum - n + 1;
+            return linksum - n + CountFragments(molecule);
+        }
+
+        private static int CountFragments(IEnumerable<IConnectedAtom> molecule)
+        {
+            var seen = new HashSet<int>();
+            var fragments = 0;
+            foreach (var atom in molecule)
+            {
+                if (!seen.Add(atom.Number))
+                    continue;
+                fragments++;
+                var stack = new Stack<IConnectedAtom>();
+                stack.Push(atom);
+                while (stack.Count > 0)
+                    foreach (var link in stack.Pop().Links)
+                        if (seen.Add(link.ToAtom.Number))
+                            stack.Push(link.ToAtom);
+            }
+            return fragments;
         }
 
         public static IReadOnlyList<Ring> GetRings(IAtomsGraph<IConnectedAtom> molecule)
