@@ -146,8 +146,10 @@ namespace RENDALOR.MolGraph.Extensions
             }
 
             //  Non-carbon tetravalent
-            if (atom.Element == ChemicalElement.Phosphorus && !((atom.Links.Count == 4 && distribution.DoubleBonds == 1 && distribution.SingleBonds == 3) ||
-                                                   (atom.Links.Count == 3 && distribution.SingleBonds == 3)))
+            int hydrogens = atom.HydrogensImplicit + atom.HydrogensExplicit;
+            if (atom.Element == ChemicalElement.Phosphorus && !((atom.Links.Count + hydrogens == 4 && distribution.DoubleBonds == 1 && distribution.SingleBonds + hydrogens == 3) ||
+                                                   (atom.Links.Count + hydrogens == 3 && distribution.SingleBonds + hydrogens == 3) ||
+                                                   (atom.Links.Count + hydrogens == 4 && distribution.SingleBonds + hydrogens == 4)))
             {
                 return false;
             }
