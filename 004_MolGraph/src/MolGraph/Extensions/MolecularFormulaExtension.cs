@@ -61,30 +61,30 @@ namespace RENDALOR.MolGraph.Extensions
                 foreach (var pair in metalls)
                 {
                     metalSaltBuilder.Append('.');
-                    atomCounter[pair.Key]--;
+                    atomCounter[pair.Key] -= pair.Value;
                     metalSaltBuilder.Append(pair.Key.Symbol());
                     if (pair.Value >=2 )metalSaltBuilder.Append(pair.Value); 
-                    hydrogenCount++;
+                    hydrogenCount += pair.Value;
                 }
                 
                  foreach (var pair in halogenCounter)
                  {
                     metalSaltBuilder.Append('.');
-                    atomCounter[pair.Key]--;
+                    atomCounter[pair.Key] -= pair.Value;
                     if(hydrogenCount>0){
-                        hydrogenCount--;
+                        hydrogenCount -= pair.Value;
                         var atomType = pair.Key;
                         
                         if (atomType.CompareTo(ChemicalElement.Hydrogen)<0){
                             metalSaltBuilder.Append(pair.Key.Symbol());
                             
-                            if(atomCounter[pair.Key]>=2) metalSaltBuilder.Append(pair.Value); 
+                            if(pair.Value>=2) metalSaltBuilder.Append(pair.Value); 
                             metalSaltBuilder.Append(ChemicalElement.Hydrogen.Symbol());}
 
                         else{
                             metalSaltBuilder.Append(ChemicalElement.Hydrogen.Symbol());
                             metalSaltBuilder.Append(pair.Key.Symbol());
-                            if(atomCounter[pair.Key]>=2) metalSaltBuilder.Append(pair.Value);
+                            if(pair.Value>=2) metalSaltBuilder.Append(pair.Value);
                         }
                             
                         
