@@ -94,6 +94,7 @@ namespace RENDALOR.MolGraph.Normalization
             {
                 foreach (var bond in toRemove)
                 {
+                    if (atom.Charge == Declarations.AtomQualifiers.Charges.Neutral) break;
                     DecrementChanrgeAndIncrementBond(atom, bond);
                 }
             }
