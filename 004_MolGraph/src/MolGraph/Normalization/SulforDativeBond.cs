@@ -46,11 +46,7 @@ namespace RENDALOR.MolGraph.Normalization
                    bond.ToAtom.Element == ChemicalElement.CARBON ||
                    bond.ToAtom.Element == ChemicalElement.SULFUR))
                 {
-                    BondType newbond = bond.Bond.DecrementBond();
-                    if (newbond == BondType.Unknown)
-                        return false;
-                    atom.SetBond(bond.ToAtom, newbond);
-                    newbond = bond.Bond.IncrementBond();
+                    BondType newbond = bond.Bond.IncrementBond();
                     if (newbond == BondType.Unknown)
                         return false;
                     atom.SetBond(bond.ToAtom, newbond);
