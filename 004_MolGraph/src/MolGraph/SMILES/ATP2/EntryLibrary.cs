@@ -58,7 +58,7 @@ namespace RENDALOR.MolGraph.SMILES.Parsable.ParseLibrary
 
         public bool Contains(string key)
         {
-            return ByKey[key[0]].Any(x => x.Key == key);
+            return ByKey.TryGetValue(key[0], out var entries) && entries.Any(x => x.Key == key);
         }
         public T GetUnambiguousEntry(int number)
         {
