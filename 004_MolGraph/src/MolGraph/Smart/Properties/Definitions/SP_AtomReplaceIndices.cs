@@ -120,7 +120,11 @@ namespace RENDALOR.MolGraph.Smart
                 public override ISmartProperty Determine(IConnectedAtom atom)
                 {
                     if (atom.ChemicalClass != 0)
-                        return new SP_AtomReplaceIndices() { Value = atom.ChemicalClass };
+                    {
+                        SP_AtomReplaceIndices prop = new SP_AtomReplaceIndices() { Value = atom.ChemicalClass };
+                        prop.AddAtomIndex(atom.ChemicalClass);
+                        return prop;
+                    }
                     return new NoDefinedProperty();
                 }
                 readonly System.Text.RegularExpressions.Regex _regex = new System.Text.RegularExpressions.Regex("^((?<mark>[1-9]|%[1-9][0-9]+)+)?");
