@@ -19,9 +19,12 @@ namespace RENDALOR.MolGraph.Stereo
             var all = 0;
             for (var i = 1; i < value.Links.Count; i++)
             {
-                if (compare(value.Links[i - 1], value.Links[i]) > 0)
+                for (var j = 0; j < i; j++)
                 {
-                    all++;
+                    if (compare(value.Links[j], value.Links[i]) > 0)
+                    {
+                        all++;
+                    }
                 }
             }
             return all;
