@@ -11,7 +11,7 @@ namespace RENDALOR.MolGraph.AtomQualifiers.Connectivity {
         private readonly HashSet<int> _ringSize;
         private readonly HashSet<int> _ringIndexes;
 
-        public int CountOfRings => _ringIndexes.Count;
+        public int CountOfRings => _ringIndexes?.Count ?? 0;
         public bool Initialized { get; }
 
         public IEnumerable<int> RingIndexes => _ringIndexes;
@@ -45,10 +45,10 @@ namespace RENDALOR.MolGraph.AtomQualifiers.Connectivity {
         public bool ParticipateInRings(int rings)
             => rings == 0 ? this.CountOfRings == 0 : this.CountOfRings >= rings;
 
-        public bool OnThisCycle(int ringIndex) => _ringIndexes.Contains(ringIndex);
+        public bool OnThisCycle(int ringIndex) => _ringIndexes != null && _ringIndexes.Contains(ringIndex);
 
         public object Clone() {
-            return new RingInfo(RingsSizes(), RingIndexes);
+            return Initialized ? new RingInfo(RingsSizes(), RingIndexes) : new RingInfo();
         }
     }
 }
