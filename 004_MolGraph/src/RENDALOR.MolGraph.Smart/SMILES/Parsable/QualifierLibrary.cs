@@ -114,7 +114,7 @@ namespace RENDALOR.MolGraph.SMILES.Parsable.ParseLibrary
 
         public override bool ParseExact(string sequence, int fromPos, int length, out IQualifierParsable entry)
         {
-            string seqValue = sequence.Substring(fromPos, length);
+            string seqValue = sequence.Substring(fromPos, length).ToUpper();
             if (_entryByHash.ContainsKey(seqValue))
             {
                 entry = _entryByHash[seqValue];
