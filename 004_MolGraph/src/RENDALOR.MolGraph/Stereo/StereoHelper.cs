@@ -296,6 +296,7 @@ namespace RENDALOR.MolGraph.Stereo
                 {
                     if (compare(neg[n - 1].ToAtom, neg[n].ToAtom) > 0)
                     {
+                        change = true;
                         if (neg[n - 1].Bond.BondCode() == 2 && neg[n].Bond.BondCode() == 2)
                         {
                             atomParity = atomParity.Invert();
@@ -773,7 +774,10 @@ namespace RENDALOR.MolGraph.Stereo
                 case Parity.Thi:
                 case Parity.Th:
                 case Parity.Td:
-                    ThetraedralSort(atomToSort, compare, indexes);
+                    if (indexes is null)
+                        ThetraedralSort(atomToSort, compare);
+                    else
+                        ThetraedralSort(atomToSort, compare, indexes);
                     break;
                 case Parity.Tbi:
                 case Parity.Tb:
@@ -901,7 +905,7 @@ namespace RENDALOR.MolGraph.Stereo
                     case Parity.Sp2:
                     case Parity.Sp3:
                         clon = CloneWithMatchOrder(molecule[atomIdx], molecule);
-                        ThetraedralSort(clon, Compare);
+                        SquarePlanarSort(clon, Compare);
                         if (clon.Parity != screen[atomIdx].Parity)
                         {
                             return false;
