@@ -36,8 +36,8 @@ namespace RENDALOR.MolGraph.Smart.SubSearch {
                 do {
                     _counter.Add(new ComponentCounter());
                 } while (_counter.Count < targetIndex + 1);
-                _counter[targetIndex].ComponentIndex = queryIndex;
             }
+            _counter[targetIndex].ComponentIndex = queryIndex;
             _counter[targetIndex].Counter++;
             _query[queryIndex] = targetIndex;
         }
@@ -53,6 +53,7 @@ namespace RENDALOR.MolGraph.Smart.SubSearch {
             _counter[targetIndex].Counter--;
             if (_counter[targetIndex].Counter <= 0) {
                 _query.Remove(queryIndex);
+                _counter[targetIndex].ComponentIndex = 0;
             }
         }
     }
