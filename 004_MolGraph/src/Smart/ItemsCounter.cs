@@ -73,7 +73,7 @@ namespace RENDALOR.MolGraph.Smart.SubSearch {
         /// </summary>
         /// <returns>true if more items can be used</returns>
         public bool CanUseMore() {
-            return UsedItems < _countedNode.UsedTotalCount.Max && TotalUsedItemsCount < _countedNode.UsedTotalCount.Max;
+            return UsedItems < _countedNode.UsedItemsCount.Max && TotalUsedItemsCount < _countedNode.UsedTotalCount.Max;
         }
 
         /// <summary>
