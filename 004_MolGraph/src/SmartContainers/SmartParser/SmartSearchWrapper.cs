@@ -331,7 +331,7 @@ namespace RENDALOR.MolGraph.Smart
                 if (elements.Count <= 1 && categories.Distinct().Count() == categories.Count)
                 {
                     var first = elements.FirstOrDefault() ?? props[0];
-                    var merged = new PropNode(first.Element, first.Aromacity) { PutSelfBracket = true };
+                    var merged = new PropNode(first.Element, first.Aromacity) { PutSelfBracket = true, Parity = first.Parity };
                     merged.Properties = new SmartPropertyBucket(props.SelectMany(x => Categories(x.Properties).Select(c => x.Properties.FindPropertyByCategory(c))));
                     return merged;
                 }
