@@ -13,7 +13,13 @@ namespace RENDALOR.MolGraph.Smart
 
             if (_back.Count > 100)
             {
-                File.AppendAllLines(@"D:\WorkFolder\TB4smarts.txt", _back);
+                try
+                {
+                    File.AppendAllLines(@"D:\WorkFolder\TB4smarts.txt", _back);
+                }
+                catch (IOException)
+                {
+                }
                 _back.Clear();
             }
 
