@@ -126,6 +126,8 @@ namespace RENDALOR.MolGraph.RingModel.KekuleForms
         private void GenerateKekuleForms(IAtomsGraph<IConnectedAtom> molecule)
         {
             m_molecule = molecule.Clone();
+            this.connectivity.Clear();
+            this.kekuleForms.Clear();
             this.GetConnectivityInformation(m_molecule);
             this.ConvertAllAromaticBondsToSingleOnes(m_molecule);
 
