@@ -43,7 +43,7 @@ namespace Toolbox.AddIn.SharedObjects.Monitoring {
         public TbScalarData CalculateParameter(TbObjectId calculatorId, string options, ExTbBasket target) {
             ITbBasket substrate = target.HostBasket;
             TbScalarData result = HostObject.CalculateParameter(calculatorId, options, substrate);
-            return result as TbData ?? new TbScalarData(result.Unit, result.Value, result.Qualifier);
+            return result as TbData ?? (result == null ? null : new TbScalarData(result.Unit, result.Value, result.Qualifier));
         }
         /// <inheritdoc />
         /// <summary>
