@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using RENDALOR.Toolbox.Interfaces.Control;
 using RENDALOR.Toolbox.Interfaces.Extensions;
 using RENDALOR.UoM.Interfaces;
 using Toolbox.Docking.Api.Chemical;
@@ -90,6 +91,8 @@ namespace Toolbox.AddIn.SharedObjects.Monitoring {
             HostWorkTask = hostTask;
             _crossToken = new CrossDomainCancelationToken(hostTask.TbToken);
             TargetChemical = hostTask.TargetChemical;
+            _targetEndpoint = (hostTask as IToolboxTask)?.TargetEndpoint as Designation;
+            FormatOptions = (hostTask as IToolboxTask)?.FormatOptions;
             CalcService = new ExTbCalcService(hostTask.CalcService);
         }
 
