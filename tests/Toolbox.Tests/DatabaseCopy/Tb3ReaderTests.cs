@@ -103,8 +103,9 @@ namespace Toolbox.Tests
 
                 var substances = substanceReader.GetSubstances(new TbSourceModel { ID = 2 }).ToList();
 
-                // toluene's category names a scale whose declaration was dropped: the whole substance is left out
-                Assert.Equal(new[] { 108952, 71432 }, substances.Select(x => (int)x.Cas).OrderByDescending(x => x));
+                // toluene's category names a scale whose declaration was dropped: that data point is left out, not the substance
+                Assert.Equal(new[] { 108952, 108883, 71432 }, substances.Select(x => (int)x.Cas).OrderByDescending(x => x));
+                Assert.Empty(substances.Single(x => (int)x.Cas == 108883).DataPoints);
                 var phenol = substances.Single(x => (int)x.Cas == 108952);
                 Assert.Equal(new StructureUnifier(new ToolboxSmilesIntepreter()).Unify("Oc1ccccc1"), phenol.Smiles.Value);
                 Assert.Equal(2, phenol.DataPoints.Count);

@@ -181,7 +181,7 @@ namespace Toolbox.Tests
                 copier.Copy(db, copier.GetSources(db));
             }
 
-            Assert.Equal(2, status.Last(x => x.Source == "Aquatic ECOTOX").CounterSubstance);
+            Assert.Equal(3, status.Last(x => x.Source == "Aquatic ECOTOX").CounterSubstance);
             // aniline's SMILES is cut short: reported with the parser's error, kept apart for having no CAS either
             Assert.Contains(status, x => x.Source == "EINECS" && x.StatusInfo.StartsWith("Aniline: ") && x.StatusInfo.Contains("Unterminated cycle"));
             Assert.EndsWith(": Aniline", status.Last().StatusInfo);
@@ -195,8 +195,8 @@ namespace Toolbox.Tests
                 Assert.All(written, x => Assert.Same(stored, x.Source));
                 Assert.Equal(new[] { "Ethanol" }, substances.GetAll(null, Assert.IsType<Inventory>(sources.FindByName("EINECS"))).Select(x => x.ChemicalName));
             }
-            Assert.Equal(new[] { 71432, 108952 }, written.Select(x => (int)x.Cas));
-            var phenol = written[1];
+            Assert.Equal(new[] { 108883, 71432, 108952 }, written.Select(x => (int)x.Cas));
+            var phenol = written[2];
             using (var data = destination.GetInstance<IDataRepository>())
                 Assert.Equal(2, data.LoadData(phenol));
             var lc50 = phenol.DataPoints.Single(x => x.Value != null);

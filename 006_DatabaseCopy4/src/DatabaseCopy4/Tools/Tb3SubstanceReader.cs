@@ -86,12 +86,13 @@ namespace Toolbox.DatabaseCopy4.Tools
 
                     if (rawpoint.ScaleID != null && rawpoint.ScaleID > 0)
                     {
-                        UoM.Interfaces.ScaleDeclarations.ScaleDeclaration scaleDeclaration = _scaleList[(int)rawpoint.ScaleID];
+                        if (!_scaleList.TryGetValue((int)rawpoint.ScaleID, out UoM.Interfaces.ScaleDeclarations.ScaleDeclaration scaleDeclaration))
+                            continue;
                         UoM.Interfaces.ICustomFamily family = GetScale(_container, scaleDeclaration);
 
                         if (family is UoM.Interfaces.IQualitativeFamily qfamily)
                         {
-                            if (qfamily.Labels.Count > (int)rawpoint.ScaleIndex)
+                            if (rawpoint.ScaleIndex != null && qfamily.Labels.Count > (int)rawpoint.ScaleIndex)
                             {
                                 rawpoint.Unit = qfamily.Labels[(int)rawpoint.ScaleIndex];
                                 dunit = FamilyGroup.Unit(family.InvCode, rawpoint.Unit);
