@@ -19,7 +19,7 @@ namespace Toolbox.Docking.Api.Objects.Profiler
             : base(objFlags)
         {
             ProfilerType = profilerType;
-            AllCategories = new List<string>(allCategories);
+            AllCategories = allCategories != null ? new List<string>(allCategories) : new List<string>();
         }
         /// <summary>
         /// What type of profiler?
