@@ -23,6 +23,12 @@ namespace Toolbox.General.UserData
                 this.StructureSimilarityJustification = other.StructureSimilarityJustification;
                 this.MechanisticSimilarityJustification = other.MechanisticSimilarityJustification;
                 this.SummaryJustificationFreeText = other.SummaryJustificationFreeText;
+                this.ExperimenatalDataJustification = other.ExperimenatalDataJustification;
+                this.PhysicochemicalSimilarityComments = other.PhysicochemicalSimilarityComments;
+                this.StructureSimilarityComments = other.StructureSimilarityComments;
+                this.MechanisticSimilarityComments = other.MechanisticSimilarityComments;
+                this.AdditionalEndpointsComments = other.AdditionalEndpointsComments;
+                this.AdditionalComments = other.AdditionalComments;
             }
         }
 
