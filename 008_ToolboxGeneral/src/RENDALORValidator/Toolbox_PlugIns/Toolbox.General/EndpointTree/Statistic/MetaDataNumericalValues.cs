@@ -1,8 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace Toolbox.General.EndpointTree.Statistic
 {
+    [Serializable]
     public class MetaDataNumericalValues : MetaDataLabel
     {
         private List<MetaDataMeasuredDataDescription> _values;
