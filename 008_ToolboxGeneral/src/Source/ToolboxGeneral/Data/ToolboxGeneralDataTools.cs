@@ -185,7 +185,7 @@ namespace Toolbox.General.Data
                 }
                 int num = (from l in list
                            select l).ToList().FindIndex((string l) => l == unit.Unit);
-                if (num < 0 && string.IsNullOrEmpty(unit.Unit))
+                if (num < 0)
                 {
                     return null;
                 }
@@ -571,6 +571,10 @@ namespace Toolbox.General.Data
                 entryData2.Add(((!x.HasValue) ? null : new double?((double)x.GetValueOrDefault())));
             }
             double? value = ToolboxGeneralDataTools.AggregateValues(entryData2, aggregationType, true, null);
+            if (!value.HasValue)
+            {
+                return null;
+            }
             IUnitInfo unit = toFamily.Units.Reverse().ToList()[(int)value.Value];
             return new ScalarData(value, unit);
         }
