@@ -35,7 +35,7 @@ namespace Toolbox.General.Metadata
 
         public override object Clone()
         {
-            return new Duration(this);
+            return new Duration(this) { Id = _id };
         }
     }
 }
