@@ -118,7 +118,7 @@ namespace Toolbox.General.Metadata
 
         public override int GetHashCode()
         {
-            return Parameter.GetHashCode();
+            return Parameter?.GetHashCode() ?? 0;
         }
 
         #endregion
