@@ -237,7 +237,7 @@ namespace Toolbox.General
             get
             {
                 var appSetting = ConfigurationManager.AppSettings["LocalConnect"];
-                return appSetting != "1";
+                return appSetting == null || appSetting == "1";
             }
         }
 
