@@ -22,7 +22,7 @@ namespace Toolbox.General.Metadata
 
     private string _value;
 
-    public bool IsArtificial => false;
+    public virtual bool IsArtificial => false;
 
     public MetaDText(string name, string value)
     {
@@ -125,7 +125,7 @@ namespace Toolbox.General.Metadata
 
     public override int GetHashCode()
     {
-      var code = (Name.GetHashCode()*31) + Value.GetHashCode();
+      var code = (StringComparer.InvariantCultureIgnoreCase.GetHashCode(Name)*31) + StringComparer.InvariantCultureIgnoreCase.GetHashCode(Value);
       return code;
     }
 
@@ -146,7 +146,7 @@ namespace Toolbox.General.Metadata
   [Serializable]
   public class ArtificialMetaDText : MetaDText
   {
-    public new bool IsArtificial => true;
+    public override bool IsArtificial => true;
 
     public ArtificialMetaDText(string name, string value) : base(name, value) {}
 
