@@ -193,7 +193,7 @@ namespace Toolbox.General.Data
 
             string minStr = FormatDouble(min.Value.Value, formatOptions);
 
-            if (Equals(min.Value, max.Value))
+            if (max == null || !max.Value.HasValue || Equals(min.Value, max.Value))
                 return minStr;
 
             return minStr + " " + formatOptions.RangeSeparator + " " + FormatDouble(max.Value.Value, formatOptions);
@@ -411,7 +411,7 @@ namespace Toolbox.General.Data
                 if (d1.Unit.Family is IQualitativeFamily)
                     return string.CompareOrdinal(d1.Unit.Unit,
                         d2.Unit.Unit);
-                return d1.Value.Value.CompareTo(d2.Value.Value);
+                return Nullable.Compare(d1.Value ?? d1.GetDataValue(), d2.Value ?? d2.GetDataValue());
             }
 
             return string.CompareOrdinal(d1.Unit.FamilyName, d2.Unit.FamilyName);
