@@ -93,7 +93,7 @@ namespace Toolbox.General.Substance
 
         protected virtual string GetStringHash(BaseSubstance substance)
         {
-            return StructureAsSmiles;
+            return substance.StructureAsSmiles;
         }
 
         public abstract string StructureAsSmiles { get; }
