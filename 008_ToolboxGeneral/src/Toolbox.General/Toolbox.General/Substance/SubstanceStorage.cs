@@ -157,7 +157,8 @@ namespace Toolbox.General.Substance.Storage
 			var smiles = ReadValue<string>(obj, "smiles");
 			var subsTypeStr = ReadValue<string>(obj, "substance_type");
 			var substance = new InputSubstance(0,string.Empty,smiles.Result??"");
-			substance.SubstanceType =(InputSubstanceType) Enum.Parse(typeof(InputSubstanceType), subsTypeStr.Result);
+			if (subsTypeStr.Result != null)
+				substance.SubstanceType =(InputSubstanceType) Enum.Parse(typeof(InputSubstanceType), subsTypeStr.Result);
 			ReadIdentifiers(obj, substance);
 			ReadSubstanceNames(obj, substance);
 			var comp = ReadValue<JObject>(obj, "composition");
