@@ -72,13 +72,13 @@ namespace Toolbox.General.Tools
             FailureTxt(msg);
         }
 
-        [Event(1, Message = "Application Failure: {0}", Level = EventLevel.Critical, Keywords = Keywords.Diagnostic)]
+        [Event(3, Message = "Application Failure: {0}", Level = EventLevel.Critical, Keywords = Keywords.Diagnostic)]
         public void FailureTxt(string error)
         {
             var f = new LogInfo(error, LogInfoType.Error);
             lock(ErrLog) ErrLog.Add(f);
             FailureEvent?.Invoke(this, f);
-            WriteEvent(1, error);
+            WriteEvent(3, error);
         }
         #endregion
 
