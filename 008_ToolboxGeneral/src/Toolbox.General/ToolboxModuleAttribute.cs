@@ -32,7 +32,7 @@ namespace Toolbox.General.Attributes
             else
             {
                 if (foundImplementations == 0) return true;
-                else if (!this.AllowMultipleImlementations && foundImplementations == 1) return true;
+                else if (this.AllowMultipleImlementations || foundImplementations == 1) return true;
                 else return false;
             }
         }
