@@ -32,7 +32,7 @@ namespace Toolbox.General.Helper
                 int rankOrder = GetRankOrder(rank);
                 if (dict.Keys.Any(o => o > rankOrder))
                 {
-                    string nextItem = dict.First((o => o.Key > rankOrder)).Value;
+                    string nextItem = dict.Where(o => o.Key > rankOrder).OrderBy(o => o.Key).First().Value;
                     int idxNextItem = namesOrdered.IndexOf(nextItem);
                     namesOrdered.Insert(idxNextItem, rank);
                 }
