@@ -3,6 +3,7 @@ using RENDALOR.UoM.Options;
 using Newtonsoft.Json;
 using RENDALOR.StructureMap;
 using RENDALOR.Tools.Utilities;
+using System.Globalization;
 
 namespace Toolbox.General.Helper
 {
@@ -52,7 +53,7 @@ namespace Toolbox.General.Helper
             for (int i = 1; i <= expr.Length; i++)
             {
                 string si = expr.Substring(0, i);
-                if (double.TryParse(si, out var _))
+                if (double.TryParse(si, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out var _))
                 {
                     len = i;
                     foundValue = true;
@@ -60,7 +61,7 @@ namespace Toolbox.General.Helper
             }
 
             if (foundValue)
-                value = double.Parse(expr.Substring(0, len));
+                value = double.Parse(expr.Substring(0, len), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture);
             if (len < expr.Length)
             {
                 string uni = expr.Substring(len);
