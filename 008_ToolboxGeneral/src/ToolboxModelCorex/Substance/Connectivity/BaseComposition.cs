@@ -93,7 +93,9 @@ public abstract class BaseComposition : ICompositionQuantity, IQuantitativeRange
     public virtual void FillKeyData(StringBuilder sbuilder, Func<BaseSubstance, string> structKeySelector)
     {
         sbuilder.Append(DegreeOfPuritiMin);
+        sbuilder.Append('|');
         sbuilder.Append(DegreeOfPuritiMax);
+        sbuilder.Append('|');
         sbuilder.Append(Units);
     }
 }
