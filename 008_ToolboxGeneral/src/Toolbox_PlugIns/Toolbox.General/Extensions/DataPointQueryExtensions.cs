@@ -35,6 +35,8 @@ namespace Toolbox.General.Extensions
                     return DataQualifier.GreaterOrEqual;
                 case QualifierType.NotEqual:
                     return DataQualifier.NotEqual;
+                case QualifierType.Circa:
+                    return DataQualifier.Circa;
                 case QualifierType.ClosedRange:
                     return DataQualifier.ClosedRange;
                 default:
