@@ -44,8 +44,9 @@ namespace Toolbox.General.Data
             
             if (MinQualifier != DataQualifier.None)
             {
+                var oldMaxQualifier = MaxQualifier;
                 MaxQualifier = MinQualifier.GetReversedDataQualifier();
-                MinQualifier = DataQualifier.None;
+                MinQualifier = oldMaxQualifier != DataQualifier.None ? oldMaxQualifier.GetReversedDataQualifier() : DataQualifier.None;
             }
             else if (MaxQualifier != DataQualifier.None)
             {
