@@ -113,7 +113,7 @@ namespace Toolbox.General.Objects.Profiling
 
             const int minCategoryPartCountLimit = 2;
 
-            for (int j = minCategoryPartCountLimit; j < maxHierarchyDepth; j++)
+            for (int j = minCategoryPartCountLimit; j <= maxHierarchyDepth; j++)
             {
                 var toAdd = accounting.Where(kvp => kvp.Value > 1).ToList();
 
