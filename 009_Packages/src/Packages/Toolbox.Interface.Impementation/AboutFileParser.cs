@@ -38,7 +38,8 @@ namespace RENDALOR.Toolbox.Extensions
 			}
 
 			var dict = valuePairs
-				.ToDictionary(x => x.Item1, x => x.Item2, StringComparer.InvariantCultureIgnoreCase);
+				.GroupBy(x => x.Item1, StringComparer.InvariantCultureIgnoreCase)
+				.ToDictionary(g => g.Key, g => g.Last().Item2, StringComparer.InvariantCultureIgnoreCase);
 
 			var additionalics = valuePairs.Where(x => !ToolboxObjectAbout.IsMainLabel(x.Item1))
 				.Select(x => new AboutTextPair(x.Item1, x.Item2)).ToList();
