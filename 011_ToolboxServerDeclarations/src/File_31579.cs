@@ -1225,6 +1225,8 @@ namespace RENDALOR.Toolbox.Server.Declarations.ChemList
             ResultProvider retVal;
             if (foundRigid == null)
                 retVal = null;
+            else if (designation.Description == null)
+                retVal = foundRigid;
             else
             {
                 var metadata = designation.Description.AllMetaData.ToList();
