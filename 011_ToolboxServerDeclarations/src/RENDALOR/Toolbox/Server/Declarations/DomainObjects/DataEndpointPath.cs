@@ -31,7 +31,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Data
         public int GetHashCode(DataEndpointPath obj)
         {
             int hash  = 17;
-            var stringList = new List<string>(Source.OrderBy(x=>x.Name).Select(x=>x.Name)){Endpoint??string.Empty,EPath.DelimitedString("#")};
+            var stringList = new List<string>(obj.Source.OrderBy(x=>x.Name).Select(x=>x.Name)){obj.Endpoint??string.Empty,obj.EPath.DelimitedString("#")};
             foreach (string s in stringList)
             {
                 hash = hash*s.GetHashCode();
