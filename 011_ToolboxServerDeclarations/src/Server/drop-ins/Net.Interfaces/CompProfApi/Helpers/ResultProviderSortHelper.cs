@@ -80,6 +80,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Helpers
                             }
 
                             usage.Data++;
+                            usage.Chemicals.Add(item.Key);
                         }
                     }
 
@@ -160,7 +161,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Helpers
             var unitB = b;
 
             if (domain.List.TargetChemical == unitA.Structure)
-                return -1;
+                return domain.List.TargetChemical == unitB.Structure ? 0 : -1;
 
             if (domain.List.TargetChemical == unitB.Structure)
                 return 1;
@@ -336,7 +337,13 @@ namespace RENDALOR.Toolbox.Server.Declarations.Helpers
                 cmp = intA.Max().CompareTo(intB.Max());
             }
             else
+            {
+                // missing preferred id to the right
+                if (!strA.Any() || !strB.Any())
+                    return strA.Any() ? -1 : 1;
+
                 cmp = CompareOrderedStringList(strA, strB);
+            }
 
             return domain.Mode == Declarations.SortType.Ascending ? cmp : -cmp;
         }
@@ -527,7 +534,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Helpers
                 if (cmp != 0)
                     return cmp;
             }
-            return 0;
+            return a.Count.CompareTo(b.Count);
         }
 
         private static bool CompareStringNumericData(string a, string b, out int cmp)
