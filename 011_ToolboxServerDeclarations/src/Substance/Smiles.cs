@@ -86,6 +86,12 @@ namespace RENDALOR.Toolbox.Server.Declarations.Substance
         }
 
         /// <inheritdoc/>
+        public override int GetHashCode()
+        {
+            return RSmiles?.GetHashCode() ?? 0;
+        }
+
+        /// <inheritdoc/>
         public Guid UniqueId
         {
             get
