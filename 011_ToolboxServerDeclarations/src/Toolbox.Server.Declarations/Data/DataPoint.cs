@@ -153,7 +153,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Data
 
         public override int GetHashCode()
         {
-            return ID.Value;
+            return ID.GetHashCode();
         }
 
         public override bool Equals(object obj)
