@@ -217,6 +217,8 @@ namespace RENDALOR.Toolbox.Server.Declarations.Data.DataQueryHelpers
                 }
             }
 
+            infoExtractor.Dispose();
+
             return result;
         }
 
@@ -303,6 +305,12 @@ namespace RENDALOR.Toolbox.Server.Declarations.Data.DataQueryHelpers
             out ValueQueryDefinition unifiedData,
             IUnitInfo unit)
         {
+            if (unit == null)
+            {
+                unifiedData = data;
+                return false;
+            }
+
             ConvertData to2ConvertBase = new ConvertData(data.Qualifier.IsRange() ? null : data.Value,
                                                      data.Qualifier.IsRange() ? data.MinBoundary : null,
                                                      data.Qualifier.IsRange() ? data.MaxBoundary : null,
