@@ -469,7 +469,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.Tools
                     {
                         if (relativeComponentsQuantitiesDict[key] == null)
                         {
-                            relativeComponentsQuantitiesDict[key] = System.Math.Max(0.0, unwanted);
+                            relativeComponentsQuantitiesDict[key] = System.Math.Max(0.0, unwanted * missingMoles);
                         }
                         else
                         {
