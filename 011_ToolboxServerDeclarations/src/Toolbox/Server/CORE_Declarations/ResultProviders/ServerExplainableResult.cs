@@ -42,6 +42,7 @@ namespace RENDALOR.Toolbox.Server.Declarations.ResultProviders
                 yield return Caption;
             else
             {
+                yield return Caption;
                 foreach (ServerExplainableResult childRes in ChildResults)
                 {
                     IEnumerable<string> childFlat = childRes.TreeText(delimiter);
