@@ -45,7 +45,9 @@ namespace RENDALOR.Toolbox.Server.Declarations.Results.ResultObjects.ResultBucke
         
         public override void AddResults(IStructure chem, IEnumerable<T> results)
         {
-            AddResult(chem, results.Last());
+            var list = results.ToList();
+            if (list.Count > 0)
+                AddResult(chem, list[list.Count - 1]);
         }
 
         public override void AddOrUpdateResults(IStructure chem, IEnumerable<T> results)
