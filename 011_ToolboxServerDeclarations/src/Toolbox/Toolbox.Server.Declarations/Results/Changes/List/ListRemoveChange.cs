@@ -36,7 +36,10 @@ namespace RENDALOR.Toolbox.Server.Declarations.Results.Changes.List
             ActionChanges reApplyChanges
         )
         {
-            list.ParentList.DeleteChildList(list as StructureList);
+            if (list is StructureList sl && sl.IsOrphan)
+                sl.OwnerDocument.RemoveOrphanLit(sl);
+            else
+                list.ParentList.DeleteChildList(list as StructureList);
             reApplyChanges.AddChange(list, this);
         }
 
