@@ -162,12 +162,13 @@ namespace RENDALOR.Toolbox.Server.Declarations.Results.ResultObjects
         {
             foreach (var prod in onlyThese)
             {
-                if (prod.Parent == null)
+                if (prod.Parent == null || prod.Parent is ITreeNodeMasterRoot)
                 {
                     lock (_roots)
                         _roots.Remove(prod);
                 }
-                else
+
+                if (prod.Parent != null)
                     prod.Parent.DeleteChildNode(prod);
 
                 _allProviders.TryRemove(prod.Id, out ResultProvider _);
