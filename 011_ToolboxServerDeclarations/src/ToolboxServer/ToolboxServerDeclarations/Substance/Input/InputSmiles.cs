@@ -40,18 +40,10 @@ namespace RENDALOR.Toolbox.Server.Declarations.Substance.Input
 
         public InputSmiles(string inputSmiles, string unifiedSmiles, IStructureUnifier unifyChemId)
         {
-            if (!string.IsNullOrEmpty(inputSmiles))
-            {
-                ImportSmiles = inputSmiles;
-                Value = unifiedSmiles;
-            }
-            else
-            {
-                unifiedSmiles = unifiedSmiles ?? string.Empty;
-                ImportSmiles = inputSmiles;
-                Value = unifiedSmiles;
-                Components = new MixtureSet(unifiedSmiles, unifyChemId.SplitMixture(this));
-            }
+            unifiedSmiles = unifiedSmiles ?? string.Empty;
+            ImportSmiles = inputSmiles;
+            Value = unifiedSmiles;
+            Components = new MixtureSet(unifiedSmiles, unifyChemId.SplitMixture(this));
         }
 
 
