@@ -71,8 +71,11 @@ namespace Toolbox.Server.SubstanceImport
                     var s1=InventorySubstance2Extension.RemoveEchaDummyCompositions(substance);
                    s1.Source=_sourceLazy.Invoke();
                     _importer.Add(s1);
-                    substance.DataPoints.Clear();
-                    s1.DataPoints.Clear();
+                    if (ClearDataAfterSet)
+                    {
+                        substance.DataPoints.Clear();
+                        s1.DataPoints.Clear();
+                    }
                 }
                 
             }
