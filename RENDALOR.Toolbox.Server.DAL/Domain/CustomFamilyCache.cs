@@ -52,9 +52,26 @@ namespace RENDALOR.Toolbox.Server.Domain.Persistance
 
         public ICollection<IUnitFamily> GetFamiliesWithData(IFamilyGroup familyGroup) => _inner.GetFamiliesWithData(familyGroup);
 
-        public void Update(ICollection<ICustomFamily> family) => _inner.Update(family);
+        public void Update(ICollection<ICustomFamily> family)
+        {
+            lock (this)
+            {
+                _inner.Update(family);
+                if (_families != null)
+                    foreach (var f in family)
+                        _families[f.Identity] = f;
+            }
+        }
 
-        public bool Remove(Guid familyId) => _inner.Remove(familyId);
+        public bool Remove(Guid familyId)
+        {
+            lock (this)
+            {
+                var removed = _inner.Remove(familyId);
+                _families?.Remove(familyId);
+                return removed;
+            }
+        }
 
         /// <summary>The cache lives as long as its container; its repository stays open with it.</summary>
         public void Dispose()
