@@ -24,7 +24,7 @@ namespace RENDALOR.Toolbox.Server.DAL.Postgree.Repository
         public void Add(EndpointPath entity)
         {
             var path = entity.DelimitedString();
-            entity.Id = _db.ExecuteScalar<int?>("select id from endpointpath where path = @0", path) ??
+            entity.Id = _db.ExecuteScalar<int?>("select min(id) from endpointpath where lower(path) = @0", path.ToLowerInvariant()) ??
                         _db.ExecuteScalar<int>("insert into endpointpath (path) values (@0) returning id", path);
         }
 
