@@ -121,6 +121,8 @@ namespace Toolbox.Tests
             Assert.Equal("Acute" + sep + "Fish", shortened[full[0]]);
             Assert.Equal("Chronic" + sep + "Fish", shortened[full[1]]);
             Assert.Equal("Daphnia", shortened[full[2]]);
+            var deepest = new List<string> { "a >> x >> z", "b >> x >> z" };
+            Assert.Equal(deepest, HierarchicalProfilerCategoriesTools.RemoveLessInformativeHierarchy(deepest).Values);
             Assert.Equal(new[] { "a >> b" }, HierarchicalProfilerCategoriesTools.StripUpperLevelProfilingResults(new[] { "a", "a >> b" }));
             Assert.Equal(EnCategoryType.CtEndpointSpecific, EnCategoryType.CtEndpointSpecific.AsString().FromString());
         }

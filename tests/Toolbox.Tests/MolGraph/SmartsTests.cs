@@ -56,6 +56,7 @@ namespace Toolbox.Tests
         [InlineData("C=C", "C/C=C/C", true)]
         [InlineData("[C@H](N)(C)C(=O)O", "N[C@@H](C)C(=O)O", true)]
         [InlineData("[C@@H](N)(C)C(=O)O", "N[C@@H](C)C(=O)O", false)]
+        [InlineData("[C@@H;X4](N)(C)C(=O)O", "N[C@@H](C)C(=O)O", false)]
         [InlineData("N[C@@H](C)C(=O)O", "NC(C)C(=O)O", false)]
         public void StereoOfQueryMustMatch(string smarts, string smiles, bool found)
         {
@@ -94,6 +95,7 @@ namespace Toolbox.Tests
             int enol = MoleculeAnalyser.GetTautomerStabilityScore(Parse("CC(O)=C"));
 
             Assert.True(keto > enol, $"keto {keto}, enol {enol}");
+            Assert.Equal(100, MoleculeAnalyser.GetTautomerStabilityScore(Parse("c1ccncc1")));
         }
 
         [Theory]

@@ -97,6 +97,8 @@ namespace Toolbox.Tests
             var cyclohexane = Parse("C1CCCCC1");
             Assert.Single(new MinimumCycleBasis().Rings(cyclohexane));
             Assert.Empty(new MinimumCycleBasis().Rings(Parse("CCCCCC")));
+            // as many rings as the cycle rank (bonds - atoms + fragments): cubane 5, pentaprismane beside methane 6
+            Assert.Equal(new[] { 5, 6 }, new[] { "C12C3C4C1C5C2C3C45", "C12C3C4C5C1C6C2C3C4C56.C" }.Select(s => new MinimumCycleBasis().Rings(Parse(s)).Count));
         }
 
         [Theory]
@@ -177,6 +179,8 @@ namespace Toolbox.Tests
         [InlineData("OS(=O)(=O)O", "H2O4S")]
         [InlineData("CC(=O)[O-].[Na+]", "C2H4O2.Na")]
         [InlineData("C[NH3+].[Cl-]", "CH5N.HCl")]
+        [InlineData("[Na+].[Na+].[O-]C(=O)C(=O)[O-]", "C2H2O4.Na2")]
+        [InlineData("C[NH3+].C[NH3+].[Cl-].[Cl-]", "C2H10N2.HCl2")]
         public void M17_MolecularFormula(string smiles, string formula)
         {
             Assert.Equal(formula, Parse(smiles).MolecularFormula());

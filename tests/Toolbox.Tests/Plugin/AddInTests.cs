@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Moq;
+using RENDALOR.Toolbox.Interfaces.Control;
 using RENDALOR.UoM.StandardDefinition;
 using Toolbox.AddIn.ScharedObjects.Calculators;
 using Toolbox.AddIn.ScharedObjects.Metabolism;
@@ -19,6 +20,7 @@ using Toolbox.Docking.Api.Objects.Metabolism;
 using Toolbox.Docking.Api.Objects.Profiler;
 using Toolbox.Docking.Api.Objects.Qsar;
 using Toolbox.Docking.Api.Units;
+using Toolbox.General;
 using Xunit;
 
 namespace Toolbox.Tests
@@ -41,6 +43,7 @@ namespace Toolbox.Tests
         public AddInTests()
         {
             var token = new HostToken(_cancel.Token);
+            _task.As<IToolboxTask>();
             _calcService.SetupGet(c => c.ServerMode).Returns(TbServerMode.Standalone);
             _calcService.Setup(c => c.UnifySmiles("c1ccccc1")).Returns("c1ccccc1");
             _calcService.Setup(c => c.UnifyToKekuleSmiles("c1ccccc1")).Returns("C1=CC=CC=C1");
@@ -138,6 +141,9 @@ namespace Toolbox.Tests
             ITbWorkTask workTask = factory.Last.Target.WorkTask;
             Assert.Same(molWeightInfo, pluginCalcService.GetCalculatorInfo(MolWeightId, workTask));
             Assert.Same(molWeightInfo, workTask.ObjectCatalog.GetCalculatorInfo(MolWeightId, workTask));
+            var formatOptions = new Mock<IToolboxFormatOptions>().Object;
+            _task.As<IToolboxTask>().SetupGet(t => t.FormatOptions).Returns(formatOptions);
+            Assert.Same(formatOptions, new ExTbWorkTask(_task.Object).FormatOptions);
 
             // profiling, metabolism and the domain check through the calc service get the host's own basket too
             var functionalGroupsId = new TbObjectId("Organic functional groups", Guid.Parse("0f6b2c1e-8d4a-4e7b-9c3f-2a1d5e6f7b80"), new Version(1, 0));

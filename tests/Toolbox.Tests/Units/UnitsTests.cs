@@ -214,6 +214,18 @@ namespace Toolbox.Tests
             Assert.Equal("Mass", unit.FamilyName);
 
             Assert.Null(UnitOperations.TryParse("abc"));
+
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.True(UnitOperations.TryParse("1.5 mg/L", out value, out unit));
+                Assert.Equal(1.5, value);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
