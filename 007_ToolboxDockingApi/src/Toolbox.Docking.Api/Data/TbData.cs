@@ -4,34 +4,19 @@ using Toolbox.Docking.Api.Units;
 namespace Toolbox.Docking.Api.Data
 {
     /// <summary>
-    /// Value of some property or property description of some Chemical.
+    /// Structure for various data types.
     /// </summary>
     [Serializable]
-    public class TbScalarData
+    public sealed class TbData : TbScalarData
     {
-
-        /// <summary>
-        /// TbUnit for this data.
-        /// </summary>
-        public TbUnit Unit { get; }
-        /// <summary>
-        /// The actual value.
-        /// </summary>
-        public double? Value { get; }
-        /// <summary>
-        /// Qualifier.
-        /// </summary>
-        public TbDataQualifier Qualifier { get; }
 
         /// <summary>
         /// A copy constructor.
         /// </summary>
-        /// <param name="data">A copy.</param>
-        public TbScalarData(TbScalarData data)
+        /// <param name="scalarData">A copy.</param>
+        public TbData(TbScalarData scalarData)
+            : base(scalarData)
         {
-            Unit = data.Unit;
-            Value = data.Value;
-            Qualifier = data.Qualifier;
         }
 
         /// <summary>
@@ -40,11 +25,9 @@ namespace Toolbox.Docking.Api.Data
         /// <param name="unit">The relevant natural unit, which fully describes the semantic
         /// of the value, together with the context it is presented in.</param>
         /// <param name="value">A number representing the value in the specified natural unit.</param>
-        public TbScalarData(TbUnit unit, double? value)
+        public TbData(TbUnit unit, double? value)
+            : base(unit, value)
         {
-            Unit = unit;
-            Value = value;
-            Qualifier = TbDataQualifier.None;
         }
 
         /// <summary>
@@ -54,11 +37,49 @@ namespace Toolbox.Docking.Api.Data
         /// of the value, together with the context it is presented in.</param>
         /// <param name="value">A number representing the value in the specified natural unit.</param>
         /// <param name="qualifier">Qualification as of > and &lt;, or simple denial (none).</param>
-        public TbScalarData(TbUnit unit, double? value, TbDataQualifier qualifier)
+        public TbData(TbUnit unit, double? value, TbDataQualifier qualifier)
+            : base(unit, value, qualifier)
         {
-            Unit = unit;
-            Value = value;
-            Qualifier = qualifier;
         }
+
+        /// <summary>
+        /// A constructor for a qualified data.
+        /// </summary>
+        /// <param name="unit">The relevant natural unit, which fully describes the semantic
+        /// of the value, together with the context it is presented in.</param>
+        /// <param name="value">A number representing the value in the specified natural unit.</param>
+        /// <param name="qualifier">Qualification as of > and &lt;, or simple denial (none).</param>
+        /// <param name="minValue">A confident lower boundary for the exact value.</param>
+        /// <param name="minQualifier">Qualifier for the confident lower boundary for the exact value.</param>
+        /// <param name="maxValue">A confident upper boundary for the exact value.</param>
+        /// <param name="maxQualifier">Qualifier for the confident upper boundary for the exact value.</param>
+        public TbData(TbUnit unit, double? value, TbDataQualifier qualifier, double? minValue, TbDataQualifier minQualifier, double? maxValue, TbDataQualifier maxQualifier)
+            : base(unit, value, qualifier)
+        {
+            MinValue = minValue;
+            MinQualifier = minQualifier;
+            MaxValue = maxValue;
+            MaxQualifier = maxQualifier;
+        }
+
+        /// <summary>
+        /// A confident lower boundary for the exact value.
+        /// </summary>
+        public double? MinValue { get; }
+
+        /// <summary>
+        /// Qualifier for the confident lower boundary for the exact value.
+        /// </summary>
+        public TbDataQualifier MinQualifier { get; }
+
+        /// <summary>
+        /// A confident upper boundary for the exact value.
+        /// </summary>
+        public double? MaxValue { get; }
+
+        /// <summary>
+        /// Qualifier for the confident upper boundary for the exact value.
+        /// </summary>
+        public TbDataQualifier MaxQualifier { get; }
     }
 }
