@@ -2,196 +2,256 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using RENDALOR.MolGraph.Algorithms.Data;
-using RENDALOR.MolGraph.Algorithms.LANLAREL;
-using RENDALOR.MolGraph.AtomQualifiers.Connectivity;
 using RENDALOR.MolGraph.Declarations;
-using RENDALOR.MolGraph.Declarations.Extesions;
 
 namespace RENDALOR.MolGraph.Algorithms.RingPerception
 {
-
-    public class FactoryRingPerception
+    public sealed class MinimumCycleBasis : IRingFinder
     {
-
-        public static IModifyAtomAdjacentContainer GetAtomRingInfoSetter()
+        private enum BondState
         {
-            return new AtomRingInfoSetter(RingFinder());
+            None = 0,
+            Connected = 1,
+            Disabled = 2
         }
 
-        public static IModifyAtomAdjacentContainer GetBiconnectedComponentSetter()
+        private readonly UniiqueCycles _validator = new UniiqueCycles();
+
+        private readonly IList<IList<IConnectedAtom>> _rings = new List<IList<IConnectedAtom>>();
+
+        private Dictionary<int, Dictionary<int, BondState>> _bondStates;
+
+        private int _nodeCount;
+
+        private void AddRemoveConnection(IConnectedAtom a1, IConnectedAtom a2, BondState state)
         {
-            return new BiConnectedComponents();
+            if (!_bondStates.ContainsKey(a1.Number))
+                _bondStates.Add(a1.Number, new Dictionary<int, BondState>());
+            if (!_bondStates.ContainsKey(a2.Number))
+                _bondStates.Add(a2.Number, new Dictionary<int, BondState>());
+            _bondStates[a1.Number][a2.Number] = state;
+            _bondStates[a2.Number][a1.Number] = state;
         }
 
-        public static IRingFinder RingFinder()
+        private void Init(IReadOnlyCollection<IConnectedAtom> molecule)
         {
-            return new MinimumCycleBasis();
-        }
-    }
-
-    public static class RingNeigbourhood
-    {
-        static HashSet<Ring> InitDictionaryGet(Dictionary<int, HashSet<Ring>> container, int indx)
-        {
-            if (container.TryGetValue(indx, out var getting)) return getting;
-
-            getting = new HashSet<Ring>();
-            container.Add(indx, getting);
-            return getting;
-
-        }
-
-        public static Dictionary<Ring, ICollection<int>> Convert(this Dictionary<int, HashSet<Ring>> pdictionary)
-        {
-            var dictionary = new Dictionary<Ring, ICollection<int>>();
-            foreach (var i in pdictionary)
-            {
-                foreach (var j in i.Value)
+            _nodeCount = molecule.Count + 1;
+            _bondStates = new Dictionary<int, Dictionary<int, BondState>>();
+            foreach (var atom in molecule)
+                foreach (var bond in atom.Links)
                 {
-                    if (!dictionary.ContainsKey(j))
-                        dictionary.Add(j, new HashSet<int>());
+                    if (!_bondStates.ContainsKey(atom.Number))
+                        _bondStates.Add(atom.Number, new Dictionary<int, BondState>());
+                    _bondStates[atom.Number].Add(bond.ToAtom.Number, BondState.Connected);
                 }
-            }
-
-            foreach (var i in pdictionary)
-            {
-                foreach (var j in i.Value)
-                {
-                    dictionary[j].Add(i.Key);
-                }
-            }
-
-
-            return dictionary;
         }
-        /// <summary>
-        /// Should sort it by common atoms number.
-        /// If number of commond atoms in ring list is same, then is on the same container. 0 = diferent bic. component 
-        /// </summary>
-        public static Dictionary<int, HashSet<Ring>> GroupByCommonAtoms(this IReadOnlyList<Ring> ringList, bool allowZeroCommonOnSameComponent)
+
+        public int CycleCount => _rings.Count;
+
+        private IList<IList<IConnectedAtom>> FindCycle(IConnectedAtom fromNode, IAtom toNode,
+            int minimumSize)
         {
-            var conectedWith = new Dictionary<int, HashSet<int>>();
-            for (var i = 0; i < ringList.Count; i++)
-                conectedWith.Add(i, new HashSet<int>());
-            for (var i = 0; i < ringList.Count; i++)
+            IList<IList<IConnectedAtom>> cycles = null;
+            var visited = new Dictionary<int, IConnectedAtom>();
+            var queue = new Queue<IConnectedAtom>();
+            queue.Enqueue(fromNode);
+            visited[fromNode.Number] = new AtomAdjacent();
+            while (queue.Count > 0)
             {
-                var ring1 = ringList[i];
-                for (var j = i + 1; j < ringList.Count; j++)
+                var atom = queue.Dequeue();
+                foreach (var atomLink in atom.Links.Where(a =>
+                    !(visited.ContainsKey(a.ToAtom.Number) && visited[a.ToAtom.Number] != null)))
                 {
-                    var ring2 = ringList[j];
-                    if (ring1.First().BiConnectedComponent == ring2.First().BiConnectedComponent)
+                    var nextAtom = atomLink.ToAtom;
+                    if (!(_bondStates[nextAtom.Number].ContainsKey(atom.Number) &&
+                          _bondStates[nextAtom.Number][atom.Number] == BondState.Connected))
+                        continue;
+                    queue.Enqueue(nextAtom);
+                    visited[nextAtom.Number] = atom;
+                    if (nextAtom != toNode)
+                        continue;
+                    var number = nextAtom.Number;
+                    var cycle = new List<IConnectedAtom> {nextAtom};
+                    for (; visited[number].Number != 0; number = visited[number].Number)
+                        cycle.Add(visited[number]);
+
+                    if (cycles == null)
+                        cycles = new List<IList<IConnectedAtom>>();
+
+                    if (minimumSize == 0)
                     {
-                        conectedWith[i].Add(j);
-                        conectedWith[j].Add(i);
+                        if (cycle.Count <= (cycles.FirstOrDefault()?.Count ?? int.MaxValue))
+                            cycles.Add(cycle);
+                        else
+                            return cycles;
+                    }
+                    else
+                    {
+                        if (minimumSize <= cycle.Count)
+                            if (cycle.Count <= (cycles.FirstOrDefault()?.Count ?? int.MaxValue))
+                                cycles.Add(cycle);
+                            else
+                                return cycles;
                     }
                 }
             }
-            var dictionary = new Dictionary<int, HashSet<Ring>>(4);
-            for (var i = 0; i < ringList.Count; i++)
+
+            return cycles;
+        }
+
+        private MinimumCycleBasis(IAtomsGraph<IConnectedAtom> molecule)
+        {
+            Init(molecule);
+            TraverseAtoms(molecule);
+            var targetCyclesInMolecule = CalculateNumberOfCycles(molecule);
+            if (_rings.Count < targetCyclesInMolecule)
+                TraverseLowEdges(targetCyclesInMolecule);
+        }
+
+        public MinimumCycleBasis()
+        {
+        }
+
+        private void TraverseLowEdges(int targetCyclesInMolecule)
+        {
+            var edges = _validator.GetCheckAgainEdges();
+            var cycles = new List<IList<IConnectedAtom>>();
+            foreach (var edge in edges)
             {
-                var first = ringList[i];
-                if (conectedWith[i].Count == 0)
+                var maximumCycleSize = _validator.GetMinimumCycleSize(edge);
+                AddRemoveConnection(edge.Item1, edge.Item2, BondState.Disabled);
+                foreach (var atomLink in edge.Item2.Links.Where(l=>l.ToAtom != edge.Item1))
                 {
-                    var com = InitDictionaryGet(dictionary, 0);
-                    com.Add(first);
+                    var atom = atomLink.ToAtom;
+                    AddRemoveConnection(edge.Item1, atom, BondState.Disabled);
+                    var find = FindCycle(edge.Item1, atom, maximumCycleSize);
+                    if (find != null)
+                    {
+                        foreach (var cycle in find)
+                        {
+                            cycle.Add(edge.Item2);
+                            cycles.Add(cycle);
+                        }
+                    }
+
+                    AddRemoveConnection(edge.Item1, atom, BondState.Connected);
+                }
+
+                AddRemoveConnection(edge.Item1, edge.Item2, BondState.Connected);
+            }
+
+            cycles.Sort((l, b) => l.Count - b.Count);
+            foreach (var cycle in cycles)
+                if (_validator.Contribute(cycle))
+                {
+                    _rings.Add(cycle);
+                    if (targetCyclesInMolecule == _rings.Count)
+                        break;
+                }
+        }
+
+        private void TraverseAtoms(IEnumerable<IConnectedAtom> molecule)
+        {
+            foreach (var atom in molecule)
+                foreach (var atomLink in atom.Links.Where(l=>l.ToAtom.Number > atom.Number))
+                {
+                    var atomTo = atomLink.ToAtom;
+                    if (_validator.EdgeParticipateInCycles(atom, atomTo) != 0)
+                        continue;
+                    AddRemoveConnection(atom, atomTo, BondState.Disabled);
+                    var cycles = FindCycle(atom, atomTo, 0);
+                    if (cycles != null)
+                        foreach (var cycle in cycles)
+                            if (_validator.Contribute(cycle))
+                                _rings.Add(cycle);
+                    
+                    AddRemoveConnection(atom, atomTo, BondState.Connected);
+                }
+        }
+
+        public IReadOnlyList<Ring> Rings(IAtomsGraph<IConnectedAtom> molecule)
+        {
+            return GetRings(molecule);
+        }
+
+        public static IList<IList<IConnectedAtom>> GetCycles(IEditableAtomsGraph molecule)
+        {
+            return new MinimumCycleBasis(molecule)._rings;
+        }
+
+        public static int CalculateNumberOfCycles(IAtomsGraph<IConnectedAtom> molecule)
+        {
+            var n = molecule.Count;
+            var linksum = molecule.Sum(x => x.Links.Count) / 2;
+            return linksum - n + CountFragments(molecule);
+        }
+
+        private static int CountFragments(IEnumerable<IConnectedAtom> molecule)
+        {
+            var seen = new HashSet<int>();
+            var fragments = 0;
+            foreach (var atom in molecule)
+            {
+                if (!seen.Add(atom.Number))
                     continue;
-                }
-                for (int j = i + 1; j < ringList.Count; j++)
-                {
-                    if (!conectedWith[i].Contains(j)) continue;
-                    var second = ringList[j];
-                    var commonAtomNum = first.CountCommonAtoms(second);
-                    var component = InitDictionaryGet(dictionary, commonAtomNum);
-                    if (commonAtomNum == 0 & allowZeroCommonOnSameComponent)
-                    {
-                        component.Add(second);
-                        component.Add(first);
-                    }
-                    else
-                    {
-                        component.Add(first);
-                        component.Add(second);
-                    }
-                }
+                fragments++;
+                var stack = new Stack<IConnectedAtom>();
+                stack.Push(atom);
+                while (stack.Count > 0)
+                    foreach (var link in stack.Pop().Links)
+                        if (seen.Add(link.ToAtom.Number))
+                            stack.Push(link.ToAtom);
             }
-            return dictionary;
+            return fragments;
         }
 
-
-
-    }
-
-
-    public class Ring : List<IConnectedAtom>
-    {
-
-        public bool Aromatic { get; set; }
-        public int Id { get; set; }
-        public Ring()
+        public static IReadOnlyList<Ring> GetRings(IAtomsGraph<IConnectedAtom> molecule)
         {
-            Aromatic = false;
+            MinimumCycleBasis minimumCycleBasis = new MinimumCycleBasis(molecule);
+            var result = minimumCycleBasis._rings.Select(item => new Ring(item)).ToList();
+            return result;
         }
 
-        public Ring(IEnumerable<IConnectedAtom> collection) : base(collection)
+        private class UniiqueCycles
         {
-            Aromatic = false;
-        }
+            private readonly EdgeCounter _edgeCounter = new EdgeCounter();
+            private readonly HashSet<HashSet<int>> _cycles = new HashSet<HashSet<int>>();
 
-        public int CountCommonAtoms(Ring other)
-        {
-            var common = this.Intersect(other).ToList();
-            return common.Count;
-        }
-
-        /// <summary>
-        /// In given direction, first atom is has link to the second atom.
-        /// </summary>
-        public IEnumerable<IAtomLink> Edges(bool reverseDirection)
-        {
-            for (var i = 0; i < Count; i++)
-                if (reverseDirection)
-                    yield return this[(i + 1) % Count].GetLink(this[i]);
-                else
-                    yield return this[i].GetLink(this[(i + 1) % Count]);
-        }
-
-
-        public Ring Xor(Ring other)
-        {
-            var bridge = this.Intersect(other).ToList();
-            if (bridge.Count < 2)
+            private bool CycleIsUnique(IList<IConnectedAtom> cycle)
             {
-                return null;
+                var cycleAtomIds = new HashSet<int>(cycle.Select(a => a.Number));
+                foreach (var c in _cycles)
+                    if (c.SetEquals(cycleAtomIds))
+                        return false;
+                _cycles.Add(cycleAtomIds);
+                _edgeCounter.AddCycle(cycle);
+                return true;
             }
-            else
+
+            public bool Contribute(IList<IConnectedAtom> cycle)
             {
-                var unorderedAtoms = this.Union(other).ToList();
-                var terminalBridgeAtoms = new List<IConnectedAtom>();
-                foreach (var atom in bridge)
-                {
-                    if (atom.Links.Count(x => bridge.Contains(x.ToAtom)) == 2)
-                    {
-                        unorderedAtoms.Remove(atom);
-                    }
-                    else
-                    {
-                        terminalBridgeAtoms.Add(atom);
-                    }
-
-                }
-                var orderedRing = new Ring();
-                var current = unorderedAtoms.First();
-                do
-                {
-                    orderedRing.Add(current);
-                    var nextAtom = current.Links.FirstOrDefault(x=>unorderedAtoms.Contains(x.ToAtom) && !orderedRing.Contains(x.ToAtom)
-                        && (!terminalBridgeAtoms.Contains(current) || !terminalBridgeAtoms.Contains(x.ToAtom)));
-                    current = nextAtom?.ToAtom;
-
-                } while (current != null);
-                return orderedRing;
+                return CycleIsUnique(cycle);
             }
 
+            public IEnumerable<SimpleEdge> GetCheckAgainEdges()
+            {
+                return _edgeCounter.GetCheckAgainEdges();
+            }
+
+            public int GetMinimumCycleSize(AtomAdjacent a1, AtomAdjacent a2)
+            {
+                return _edgeCounter.GetMaximumCycleSize(a1, a2);
+            }
+
+            public int GetMinimumCycleSize(SimpleEdge edge)
+            {
+                return _edgeCounter.GetMaximumCycleSize(edge);
+            }
+
+            public int EdgeParticipateInCycles(IConnectedAtom a1, IConnectedAtom a2)
+            {
+                return _edgeCounter.EdgeUsedInCycles(a1, a2);
+            }
         }
     }
 }
