@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Xml.Linq;
 using Moq;
 using RENDALOR.MolGraph.Facades;
@@ -187,6 +188,11 @@ namespace Toolbox.Tests
             var unnamed = new XmlValueDescription(new IDataMetaData[] { new MeasuredData(new ScalarData(48, Group.Unit("h"))) });
             IDataMetaData duration = Assert.Single(unnamed.GetAsObjects());
             Assert.Equal(("Duration", 48d), (duration.Name, duration.Value));
+            // the formatter builds value metadata only: a value kept as another type is refused
+            var other = new MemoryStream();
+            new BinaryFormatter().Serialize(other, new List<string> { "Duration" });
+            var foreign = new XmlValueDescription { new XmlValueMetaData { Name = "Duration", MeasuredDataSerialized = Convert.ToBase64String(other.ToArray()) } };
+            Assert.Throws<SerializationException>(() => foreign.GetAsObjects());
             var organisms = Assert.IsType<MultiValueStringMetaData>(new XmlStringMetaData { Name = "Organism", Value = "Danio rerio <OR> Oryzias latipes" }.GetAsObject());
             Assert.Equal(new[] { "Danio rerio", "Oryzias latipes" }, organisms.Values);
         }

@@ -6,6 +6,8 @@ using System.Linq;
 using System.IO;
 using System;
 using System.Runtime.Serialization.Formatters.Binary;
+using Toolbox.General.Data;
+using Toolbox.General.Tools;
 
 namespace RENDALOR.Toolbox.Qsars.Serialization.Common
 {
@@ -142,7 +144,7 @@ namespace RENDALOR.Toolbox.Qsars.Serialization.Common
     {
       var list = new List<IDataMetaData>();
 
-      BinaryFormatter bf = new BinaryFormatter();
+      BinaryFormatter bf = new BinaryFormatter { Binder = new ValueMetaDataBinder() };
 
       foreach (var item in this)
       {
@@ -160,6 +162,17 @@ namespace RENDALOR.Toolbox.Qsars.Serialization.Common
         }
       }
       return list;
+    }
+
+    /// <summary>Lets the formatter build only the types that value metadata is written with.</summary>
+    private sealed class ValueMetaDataBinder : SerializationBinder
+    {
+      private static readonly Type[] Allowed = { typeof(MeasuredData), typeof(DataQualifier), typeof(SerializableUnitInfo) };
+
+      public override Type BindToType(string assemblyName, string typeName)
+      {
+        return Allowed.FirstOrDefault(x => x.FullName == typeName) ?? throw new SerializationException(typeName + " is not value metadata");
+      }
     }
   }
 
