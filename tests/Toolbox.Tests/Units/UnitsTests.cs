@@ -194,6 +194,7 @@ namespace Toolbox.Tests
             options.Add(Group.Unit("mg/L").Family, Group.Unit("µg/L"));
             var gene = (IQualitativeFamily)Group.FamilyByGuid(TbScale.GeneMutationI.Identity);
             options.Add(Group.FamilyByGuid(TbScale.CarcinogenicityI_ISSCAN.Identity), gene);
+            Assert.Equal(TbScale.ConcentrationInBody_mole.Name, Group.FamilyByGuid(TbScale.ConcentrationInBody_mole.Identity).Name);
 
             var settings = new JsonSerializerSettings { Context = new StreamingContext(StreamingContextStates.All, Group) };
             var read = JsonConvert.DeserializeObject<ConversionsOptions>(JsonConvert.SerializeObject(options), settings);

@@ -86,7 +86,7 @@ namespace Toolbox.Docking.Api.Units
         /// <summary>
         /// Quantitative ratio scale for concentrations in the body by moles
         /// </summary>
-        public static readonly TbRatioScale ConcentrationInBody_mole = new TbRatioScale("Concentration in body (mole)", "Concentration in body (mole)", Guid.Parse("91efad4f-0e51-4460-984d-22e24020e5ca"), "mol/g");
+        public static readonly TbRatioScale ConcentrationInBody_mole = new TbRatioScale("Concentration in body (mole)", "Concentration in body (mole)", Guid.Parse("148a57e9-edb5-4b8b-ade8-ee0068d61f50"), "mol/g");
         /// <summary>
         /// Quantitative ratio scale for bioaccumulation factors
         /// </summary>
