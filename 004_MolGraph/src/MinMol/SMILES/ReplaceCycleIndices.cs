@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
 using RENDALOR.Extensions;
 using RENDALOR.MolGraph.Declarations;
 
@@ -21,6 +23,7 @@ namespace RENDALOR.MolGraph.SMILES
             char[] chars = smiles.ToCharArray();
             var unique = new HashSet<int>();
             var cycles = new Dictionary<int, CycleIndex>();
+            var closed = new List<CycleIndex>();
             for (int i = 0; i < smiles.Length; i++)
             {
                 if (chars[i] == '[')
@@ -35,6 +38,8 @@ namespace RENDALOR.MolGraph.SMILES
                         {
                             if (ReuseCycIndicies) unique.Remove(cycles[cyclIndex].NewIndex);
                             counter = System.Math.Min(counter, cycles[cyclIndex].NewIndex - 1);
+                            closed.Add(cycles[cyclIndex]);
+                            cycles.Remove(cyclIndex);
                         }
                         else
                         {
@@ -47,12 +52,12 @@ namespace RENDALOR.MolGraph.SMILES
                 }
             }
 
-            foreach (var cycle in cycles.Values)
+            foreach (var cycle in closed.Concat(cycles.Values).OrderBy(x => x.Position))
             {
                 string toReplace, replace;
                 toReplace = cycle.SmiCycleIndex.ToString();
                 replace = cycle.NewIndex.SMILESRing();
-                smiles = smiles.Replace("[" + toReplace + "]", replace);
+                smiles = new Regex(Regex.Escape("[" + toReplace + "]")).Replace(smiles, replace, 2);
             }
 
             return smiles;
