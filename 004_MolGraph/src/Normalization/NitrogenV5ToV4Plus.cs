@@ -118,6 +118,7 @@ namespace RENDALOR.MolGraph.Normalization
                             break;
                         }
                     }
+                    if (atom.UsedCovalentBondsCode() == 10) return false;
                 }
                 else if (!atom.Aromatic && atom.Charge.IsNeutral() && atomInfo.CovalentBonds == 4 && atom.Links.Count>2)
                 {
