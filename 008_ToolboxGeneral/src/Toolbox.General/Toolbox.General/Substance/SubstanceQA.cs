@@ -31,7 +31,7 @@ namespace Toolbox.General.Substance.QA
             return (int) flag;
         }
 
-        public static void FromWeight(this SubstanceSourceQaFlag flag, int weight)
+        public static void FromWeight(this ref SubstanceSourceQaFlag flag, int weight)
         {
            
             flag = (SubstanceSourceQaFlag) weight;
