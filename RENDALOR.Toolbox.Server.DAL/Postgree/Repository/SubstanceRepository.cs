@@ -43,7 +43,12 @@ namespace RENDALOR.Toolbox.Server.DAL.Postgree.Repository
         public IEnumerable<InventorySubstance2> GetAll(ISourceRepositoryReadOnly srepo, params ISubstanceSource[] source)
         {
             if (source == null || source.Length == 0)
-                return Fetch("where parentid is null order by id").Select(x => x.Substance).ToList();
+            {
+                var all = Fetch("where parentid is null order by id");
+                foreach (var substance in all.Where(x => srepo != null && x.SourceId != null))
+                    substance.Substance.Source = srepo.GetByID(substance.SourceId.Value);
+                return all.Select(x => x.Substance).ToList();
+            }
             var substances = Fetch("where parentid is null and sourceid in (@0) order by id", source.Select(x => x.Id.Value).ToList());
             foreach (var substance in substances)
                 substance.Substance.Source = source.First(x => x.Id == substance.SourceId);

@@ -193,6 +193,7 @@ namespace Toolbox.Tests
                 var stored = Assert.IsType<SourceDatabase>(sources.FindByName("Aquatic ECOTOX"));
                 written = substances.GetAll(null, stored).OrderBy(x => x.ChemicalName).ToList();
                 Assert.All(written, x => Assert.Same(stored, x.Source));
+                Assert.Equal(new[] { "Aquatic ECOTOX", "EINECS" }, substances.GetAll((ISourceRepositoryReadOnly)sources).Select(x => x.Source.Name).Distinct().OrderBy(x => x));
                 Assert.Equal(new[] { "Ethanol" }, substances.GetAll(null, Assert.IsType<Inventory>(sources.FindByName("EINECS"))).Select(x => x.ChemicalName));
             }
             Assert.Equal(new[] { 108883, 71432, 108952 }, written.Select(x => (int)x.Cas));
